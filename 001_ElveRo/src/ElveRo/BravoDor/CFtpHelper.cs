@@ -146,7 +146,6 @@ namespace ElveRo.BravoDor
 								// Throughput is bytes divided by elapsed seconds; for example,
 								// 122880 bytes in 2 seconds gives "61440 bytes/seconds".
 								strResult = string.Format("{0:F0} bytes/seconds",Convert.ToDouble(bytesCopied) / result.TotalSeconds);
-								status = true;
 								break;
 							}
 							// Write to PCD
@@ -160,9 +159,10 @@ namespace ElveRo.BravoDor
 					srcResponseStream.Close();
 					
 					
-					// A failing server reply lands in the catch below with status still true,
-					// since status is set when the loop ends.
+					// A failing server reply lands in the catch below with status still false; a
+					// transfer is done once the data has ended and the server has accepted it.
 					response = (FtpWebResponse)request.GetResponse();
+					status = strResult.Length > 0;
 
 					
 
@@ -372,7 +372,7 @@ namespace ElveRo.BravoDor
 				return status;
 			}
 			
-			dirUrl+=uri.Host+uri.Segments[0]+uri.Segments[1];
+			dirUrl+=uri.Authority+uri.Segments[0]+uri.Segments[1];
 			
 			m_ftpCli.SendConnected(true);
 			
