@@ -15,17 +15,16 @@ namespace ElveRo.PG5
 		/// <summary>
 		/// The leading comment lines of the file, each ending in "\n".
 		/// </summary>
-		protected StringBuilder		m_sbFileComment;
+		protected StringBuilder		m_sbFileComment = new StringBuilder();
 	
 		/// <summary>
 		/// The line currently being parsed, which skipwhite reads.
 		/// </summary>
 		protected string			m_sLine;
 		/// <summary>
-		/// A scratch buffer that Read and Write share. It is created only by Read, so Write throws
-		/// into its catch and returns false unless Read has run first.
+		/// A scratch buffer that Read and Write share.
 		/// </summary>
-		protected StringBuilder		m_sbTemp;
+		protected StringBuilder		m_sbTemp = new StringBuilder();
 		/// <summary>
 		/// Sections are kept in file order. A duplicate name read from a file stays in the list,
 		/// but lookups by name only ever find the first one.
@@ -109,9 +108,9 @@ namespace ElveRo.PG5
 		{
 			m_sPath = sPath;
 
-			// The buffers are created on the first Read only. Later reads empty them, so earlier
-			// contents are discarded, not merged.
-			if	(m_sbFileComment == null)
+			// The section list is created on the first Read unless AddSection made it. Later reads
+			// empty it, so earlier contents are discarded, not merged.
+			if	(m_listSections == null)
 			{
 				m_sbFileComment	= new StringBuilder();
 				m_sbTemp		= new StringBuilder();

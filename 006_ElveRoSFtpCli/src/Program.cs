@@ -37,9 +37,8 @@ namespace ElveRo.SFtpCli
 			{
 			}
 
-			// Trace stays null if CTrace.GetInstance throws, and the swallowed exception then
-			// surfaces here as a NullReferenceException.
-			Trace.TraceTrace("args = \"{0}\"\n", string.Join(" ", args));
+			// Trace stays null if CTrace.GetInstance throws; the program then runs without it.
+			Trace?.TraceTrace("args = \"{0}\"\n", string.Join(" ", args));
 
 			bool bValid = false;
 

@@ -154,7 +154,7 @@ namespace ElveRo.SFtpCli.Params
 			// unchanged. Save will then write the file anew.
 			if (!ini.Read(iniFile)) 
 			{
-				Program.Trace.TraceWarning("Settings ({0}) not found\n", iniFile);
+				Program.Trace?.TraceWarning("Settings ({0}) not found\n", iniFile);
 				User = USER;
 				Password = PASSWORD;
 				SavePassword = true;
@@ -170,7 +170,7 @@ namespace ElveRo.SFtpCli.Params
 			{
 				string s;
 
-				Program.Trace.TraceTrace("Settings {0}\n", iniFile);
+				Program.Trace?.TraceTrace("Settings {0}\n", iniFile);
 
 				User = ini.GetStringEntryWithDefaults("FtpSettings", "User", "", USER);
 				// An empty Password key gives "", which decodes to an empty password. A missing
@@ -231,7 +231,7 @@ namespace ElveRo.SFtpCli.Params
 					}
 					else
 					{
-						Program.Trace.TraceWarning("No action defined in {0}\n", iniFile);
+						Program.Trace?.TraceWarning("No action defined in {0}\n", iniFile);
 					}
 				} 
 				else 
@@ -298,7 +298,7 @@ namespace ElveRo.SFtpCli.Params
 				}
 			}
 			ini.Write(iniFile);
-			Program.Trace.TraceTrace("Saving {0}\n", iniFile);
+			Program.Trace?.TraceTrace("Saving {0}\n", iniFile);
 		}
 		#endregion
 	}
@@ -564,8 +564,6 @@ namespace ElveRo.SFtpCli.Params
 			get {return m_params.PcdDirname;}
 			set {
 				m_params.PcdDirname = value;
-				// Choosing another PCD directory clears the PCD file name.
-				m_params.PcdFilename = String.Empty;
 			}
 		}
 
