@@ -125,8 +125,8 @@ public class SFtpCliTests
 		Thread closer = new Thread(() =>
 		{
 			for (int i = 0; i < 100 && Application.OpenForms.Count == 0; i++) Thread.Sleep(100);
-			Form box = Application.OpenForms[0];
-			box.Invoke(new MethodInvoker(box.Close));
+			if (Application.OpenForms.Count > 0)
+				Application.OpenForms[0].Invoke(new MethodInvoker(Application.OpenForms[0].Close));
 		});
 		closer.Start();
 		Assert.Equal(1, Start("settings.saiaftp"));

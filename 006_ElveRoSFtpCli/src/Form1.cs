@@ -46,7 +46,7 @@ namespace ElveRo.SFtpCli
 
 		private void InitializeComponent()
 		{
-			Size = new Size(480, 520);
+			Size = new Size(540, 520);
 			propertyGrid.Dock = DockStyle.Fill;
 			progressBar.Dock = DockStyle.Bottom;
 			lblStatus.Dock = DockStyle.Bottom;
