@@ -1377,6 +1377,21 @@ namespace ElveRo.PG5.XMLTools
 		}
 
 		/// <summary>
+		/// Gives the number of an S-Bus mode ("break", "parity" or "data", as GetSBusInfo and
+		/// GetModemInfo return it) in the CPU source symbols: 0=Break, 1=Parity, 2=Data.
+		/// Any other mode gives 2, as "data".
+		/// </summary>
+		public static int GetSBusMode(string sMode)
+		{
+			switch (sMode)
+			{
+				case "break":	return 0;
+				case "parity":	return 1;
+				default:		return 2;
+			}
+		}
+
+		/// <summary>
 		/// Gets IP information: IP Node...
 		/// </summary>
 		/// <param name="iIPNode1"></param>
