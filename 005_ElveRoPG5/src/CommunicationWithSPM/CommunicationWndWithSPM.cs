@@ -7,7 +7,6 @@ using System.Runtime.InteropServices;
 
 using ElveRo.PG5.DeviceConfigurator;
 
-using Syncfusion.Windows.Forms;
 
 namespace ElveRo.PG5.CommunicationWithSPM
 {

@@ -5,8 +5,6 @@ using System.IO;
 using System.Text;
 
 using ElveRo.PG5.DBxBinaryReaders;
-using ElveRo.PG5.FileReader;
-using ElveRo.PG5.LanverexBus;
 using ElveRo.PG5.SymbolDefinitionBuilder;
 
 namespace ElveRo.PG5.ConfigurationConversion

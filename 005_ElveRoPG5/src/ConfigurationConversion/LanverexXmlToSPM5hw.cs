@@ -4,10 +4,8 @@ using System.Xml;
 using System.Diagnostics;
 
 using ElveRo.PG5.IniHandler;
-using ElveRo.PG5.DeviceTree;
 using ElveRo.PG5.XmlTemplateManager;
 using ElveRo.PG5.XmlPropertyGrid;
-using ElveRo.PG5.ModuleData;
 using ElveRo.PG5.ModuleLabelEditor;
 using ElveRo.PG5.SelectorWindow;
 using ElveRo.PG5.XMLTools;

@@ -59,7 +59,11 @@ namespace ElveRo.PG5.ConfigurationConversion
     public enum PeripheralAddressDefinitionType
     {
         auto,
-        userdef
+        userdef,
+        /// <summary>The DBx names "auto" so: addresses follow the module's place in the rack.</summary>
+        ModuleBased = auto,
+        /// <summary>The DBx names "userdef" so: addresses defined by the user in one global area.</summary>
+        GlobalBased = userdef
     } ;
 
     public struct OutputTransferDefinition

@@ -2,17 +2,13 @@ using System;
 using ElveRo.PG5.DeviceConfigurator;
 using System.Xml;
 using ElveRo.PG5.PropertyHandling;
-using ElveRo.PG5.InterfaceDefinition;
 using System.Collections.Generic;
 using ElveRo.PG5.Messages;
 using System.Windows.Forms;
 using ElveRo.PG5.UpDownloadManagement;
-using ElveRo.PG5.ModuleLabelManagement;
 using ElveRo.PG5.SymbolDefinitionBuilder;
 using System.Drawing.Printing;
 using System.Runtime.Remoting;
-using Syncfusion.Windows.Forms.Tools;
-using Syncfusion.Windows.Forms;
 
 namespace ElveRo.PG5.DevConfAuto
 {

@@ -8,11 +8,8 @@ using ElveRo.PG5;
 using ElveRo.PG5.ConfigurationConversion;
 using ElveRo.PG5.HelpManagement;
 using ElveRo.PG5.LanguageManagement;
-using ElveRo.PG5.SurveillanceMather;
-using ElveRo.PG5.Xml;
 using ElveRo.PG5.UpDownloadManagement;
 using ElveRo.PG5.DeviceConfigurator;
-using ElveRo.PG5.SPM52Connection;
 using ElveRo.PG5.XmlTemplateManager;
 
 namespace ElveRo.PG5.DeviceConfigurator

@@ -3,7 +3,6 @@ using System.Diagnostics;
 using System.Reflection;
 
 using ElveRo.PG5.Messages;
-using ElveRo.PG5.Compile;
 
 namespace ElveRo.PG5.IOHandlingDBxScript
 {

@@ -1,8 +1,6 @@
 using ElveRo.PG5.PropertyHandling;
 using ElveRo.PG5.DeviceConfigurator;
-using ElveRo.PG5.ModuleLabelManagement;
 using ElveRo.PG5.Messages;
-using ElveRo.PG5.CommonGUI;
 using System.Drawing.Printing;
 using System.Windows.Forms;
 
