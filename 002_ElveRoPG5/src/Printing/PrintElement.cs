@@ -119,9 +119,9 @@ namespace ElveRo.PG5.Printing
                 IPrintPrimitive primitive = (IPrintPrimitive)printPrimitives[iPrimitiveNumber];
                 float fPrimitiveHeight = primitive.CalculateHeight(engine, graphics, elementBounds, out drawWithinThisPageBounds);
 
-                // Only a full fit moves the position down and shrinks the remaining bounds, so the
-                // next primitive starts directly below this one.
-                if (drawWithinThisPageBounds == DrawWithinBounds.FullFit)
+                // A full fit, or a primitive that appends its last part itself, moves the position
+                // down and shrinks the remaining bounds, so the next primitive starts directly below.
+                if (drawWithinThisPageBounds == DrawWithinBounds.FullFit || drawWithinThisPageBounds == DrawWithinBounds.ByAppendNoSpace)
                 {
                     primitive.Draw(engine, fYPos, graphics, elementBounds);
                     fYPos += fPrimitiveHeight;
@@ -130,10 +130,11 @@ namespace ElveRo.PG5.Printing
                 }
                 else
                 {
-                    if (drawWithinThisPageBounds == DrawWithinBounds.PartialFit)
+                    if (drawWithinThisPageBounds == DrawWithinBounds.PartialFit || drawWithinThisPageBounds == DrawWithinBounds.NeedsNewPageToAppend)
                     {
-                        // A partially fitting primitive draws what fits now and is drawn again on
-                        // the next page, so it has to keep track of how far it got.
+                        // A partially fitting primitive, or one that needs a new page to append the
+                        // rest, draws what fits now and is drawn again on the next page, so it has
+                        // to keep track of how far it got.
                         primitive.Draw(engine, fYPos, graphics, elementBounds);
 
                         // Remember to continue with this primitive on the next page...

@@ -54,10 +54,8 @@ namespace ElveRo.PG5.Printing {
 				if (iCharactersFitted < this.sOverflowText.Length && iLinesFilled > 0) {
 					if (textSize.Height < elementBounds.Size.Height) {
 						elementWithinBounds = DrawWithinBounds.PartialFit;
-						// Drops the last fitted character from the printed part while the
-						// remainder starts after it, so that character is printed in neither part.
-						// With 10 fitted characters, 0 to 8 are printed and the rest starts at 10.
-						this.sPrintText = this.sOverflowText.Substring(0, iCharactersFitted - 1);
+						// With 10 fitted characters, 0 to 9 are printed and the rest starts at 10.
+						this.sPrintText = this.sOverflowText.Substring(0, iCharactersFitted);
 						this.sOverflowText = this.sOverflowText.Substring(iCharactersFitted);
 						fReturnedHeight = textSize.Height;
 						return fReturnedHeight;

@@ -4,7 +4,7 @@ using System.ComponentModel;
 
 using ElveRo.PG5.Printing;
 using ElveRo.PG5.HelpManagement;
-using ElveRo.PG5.LanguageManager;
+using ElveRo.PG5.LanguageManagement;
 
 namespace ElveRo.PG5.ModuleLabelEditor
 {
