@@ -1,9 +1,7 @@
 using System.Xml;
 using System.Windows.Forms;
 using System.Diagnostics;
-using Syncfusion.Windows.Forms.PropertyGrid;
 
-using ElveRo.PG5.Devices;
 using ElveRo.PG5.XMLTools;
 using ElveRo.PG5.Messages;
 
