@@ -6,12 +6,9 @@ namespace ElveRo.PG5.DeviceConfigurationConversion
     using System;
     using System.Data;
     using System.Diagnostics;
-    using System.Runtime.Serialization.Formatters.Soap;
     using System.Windows.Forms;
     using System.Xml.XPath;
-    using Syncfusion.Windows.Forms.Tools;
-    using Syncfusion.Windows.Forms.Tools.TreeTab;
-    using DCC_Global;
+    using static ElveRo.PG5.DeviceConfigurationConversion.DCC_Global;
 
     public static partial class IniToXmlTools
     {

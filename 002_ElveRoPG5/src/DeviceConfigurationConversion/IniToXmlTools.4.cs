@@ -1,7 +1,7 @@
 using System.Diagnostics;
 using System.Windows.Forms;
 using ElveRo.PG5.IniHandler;
-using DCC_Global;
+using static ElveRo.PG5.DeviceConfigurationConversion.DCC_Global;
 using ElveRo.PG5.XmlTemplateManager;
 using ElveRo.PG5.XMLTools;
 

@@ -2,11 +2,7 @@ using System;
 using System.Diagnostics;
 using System.Windows.Forms;
 using ElveRo.PG5.XMLTools;
-using ElveRo.PG5.KernelHandler;
 using ElveRo.PG5.XmlTemplateManager;
-using ElveRo.PG5.BrowserTreeManager;
-using ElveRo.PG5.PCDCtrl;
-using ElveRo.PG5.NetTreeTools;
 using ElveRo.PG5.IniHandler;
 using ElveRo.PG5.Messages;
 

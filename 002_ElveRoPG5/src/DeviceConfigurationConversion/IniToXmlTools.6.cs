@@ -5,7 +5,6 @@ using System.Diagnostics;
 using System.Resources;
 
 using ElveRo.PG5.DeviceConfigurationConversion;
-using ElveRo.PG5.Compiler;
 using ElveRo.PG5.IniHandler;
 using ElveRo.PG5.XMLTools;
 using ElveRo.PG5.XmlTemplateManager;

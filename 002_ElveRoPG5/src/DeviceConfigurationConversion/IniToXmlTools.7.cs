@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.Serialization.Formatters.Soap;
 using System.Diagnostics;
 
 using ElveRo.PG5.IniHandler;

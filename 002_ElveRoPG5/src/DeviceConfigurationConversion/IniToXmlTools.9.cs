@@ -874,42 +874,6 @@ namespace ElveRo.PG5.DeviceConfigurationConversion
         #region SBus
 
         /// <summary>
-        /// Shared timing block for the serial, modem and gateway S-Bus settings. All values are raw
-        /// ini strings.
-        /// </summary>
-        public struct SBusTiming
-        {
-            public string sBaudRate;
-            public string sMode;
-            public string sTsDelay;
-            public string sTnDelay;
-            public string sTimeout;
-        }
-
-        /// <summary>
-        /// iPort is parsed from the ini, and -1 means it could not be read, as returned by the port
-        /// helpers below.
-        /// </summary>
-        public struct SerialSBusParameters
-        {
-            public bool bSerialUsed;
-            public int iPort;
-            public bool bPGUIsRS485;
-            public SBusTiming timing;
-        }
-
-        public struct ModemParameters
-        {
-            public bool bModemUsed;
-            public string sModemName;
-            public string sModemInit;
-            public string sModemReset;
-            public int iModemPort;
-            public SBusTiming timing;
-
-        }
-
-        /// <summary>
         /// The station range and break length are kept as raw strings, while only the port is
         /// numeric.
         /// </summary>

@@ -1445,7 +1445,7 @@ namespace ElveRo.PG5.DeviceConfigurationConversion
 			// With a limit of 2, any further ';' stays in the second part. For example, "1;0;1"
 			// gives "1" and "0;1". A string with no ';' gives one part, and then neither flag key
 			// is written or compared.
-			sGroups = sNetworkGroupFlags.Split(char.Parse(";"),2);			// Just in case the last field is missing
+			sGroups = sNetworkGroupFlags.Split(new char[] { char.Parse(";") }, 2);			// Just in case the last field is missing
 
 			if(sGroups.Length == 2 && sGroups[0] != null && sGroups[1] != null)
 			{
