@@ -172,7 +172,7 @@ namespace ElveRo.PG5.HelpManagement
             if (string.IsNullOrEmpty(sDirectory))
                 return sHelpFile = sFileName + sExtension;
             else
-                return sHelpFile = sDirectory + "\\" + sFileName + sExtension;
+                return sHelpFile = Path.Combine(sDirectory, sFileName + sExtension);
         }
 
         #endregion

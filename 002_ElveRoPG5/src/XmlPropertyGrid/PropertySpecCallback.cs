@@ -213,7 +213,7 @@ namespace ElveRo.PG5.XmlPropertyGrid {
 				int index = propTable.Properties.IndexOf(context.PropertyDescriptor.DisplayName);
 				PropertySpecCallback property = propTable.Properties[index] as PropertySpecCallback;
 				if (property != null) {
-					sAssemblyPath = LanverexLib.GetLanverexPG5ApplicationDirectory() + "\\SPropEditors52.dll";
+					sAssemblyPath = System.IO.Path.Combine(LanverexLib.GetLanverexPG5ApplicationDirectory(), "SPropEditors52.dll");
 					// The editor assembly is loaded from the application directory on every edit.
 					assembly = Assembly.LoadFile(sAssemblyPath);
 					t = assembly.GetType("ElveRo.PG5.PropertyEditor.PropertyEditor");
@@ -297,7 +297,7 @@ namespace ElveRo.PG5.XmlPropertyGrid {
 			// conversion.
 			if (!string.IsNullOrEmpty(CallbackConverter.sMethodCheckName)) { // case method check to be executed
 				object[] parameters = new object[] { value.ToString()};
-				string sAssemblyPath = LanverexLib.GetLanverexPG5ApplicationDirectory() + "\\SPropEditors52.dll";
+				string sAssemblyPath = System.IO.Path.Combine(LanverexLib.GetLanverexPG5ApplicationDirectory(), "SPropEditors52.dll");
 				Assembly assembly = Assembly.LoadFile(sAssemblyPath);
 				Type classType = assembly.GetType("ElveRo.PG5.PropertyEditor.PropertyEditor");
 				if (classType.GetMethod(CallbackConverter.sMethodCheckName) != null) { // case method exists
