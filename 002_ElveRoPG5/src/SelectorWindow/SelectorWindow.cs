@@ -62,7 +62,9 @@ namespace ElveRo.PG5.SelectorWindow
         /// <summary>Adds a category node, shown by its description.</summary>
         public TreeNode AddCategory(LanverexObjectData category)
         {
-            return treeView.Nodes.Add(CreateNode(category));
+            TreeNode node = CreateNode(category);
+            treeView.Nodes.Add(node);
+            return node;
         }
 
         /// <summary>The category node of the same name, or null.</summary>
@@ -77,7 +79,8 @@ namespace ElveRo.PG5.SelectorWindow
         /// <summary>Adds an object under its category, which is shown expanded.</summary>
         public TreeNode AddObject(TreeNode category, LanverexObjectData objectData)
         {
-            TreeNode node = category.Nodes.Add(CreateNode(objectData));
+            TreeNode node = CreateNode(objectData);
+            category.Nodes.Add(node);
             category.Expand();
             return node;
         }
