@@ -191,13 +191,14 @@ namespace ElveRo.PG5.SourceCodeCreater
 			Assembly assembly;
 			if (scripts.TryGetValue(sObjectName, out assembly))
 				return assembly;
-			string sScript = objectManager.GetIOHandlingToDBxScriptSource(sObjectName);
-			if (!string.IsNullOrEmpty(sScript))
+			// The template's element beside its IOHandlingFromDBxScript.
+			XmlNode xScript = objectManager.GetTemplateNode(sObjectName, "IOHandlingToDBxScript");
+			if (xScript != null && xScript.InnerText.Trim().Length > 0)
 			{
 				IOHandlingToDBxScriptSourceBuilder sourceBuilder = new IOHandlingToDBxScriptSourceBuilder();
 				IOHandlingToDBxScriptCompiler compiler = new IOHandlingToDBxScriptCompiler();
 				compiler.Name = sObjectName;
-				assembly = compiler.Compile(sourceBuilder.GetClassSourceCode(sScript));
+				assembly = compiler.Compile(sourceBuilder.GetClassSourceCode(xScript.InnerText));
 				if (assembly == null)
 					Trace.WriteLineIf(SCC_Global.SourceCodeCreaterSwitch.TraceError, string.Format("Error : IO handling script of '{0}' does not compile.", sObjectName));
 			}
