@@ -70,10 +70,42 @@ namespace ElveRo.PG5.XmlTemplateManager
 				Trace.WriteLineIf(ObjectManagerSwitch.TraceError, string.Format("Error : templates not loaded ({0}).", ex.Message));
 				return false;
 			}
+			ExpandSharedPropertyLists();
 			foreach (XmlElement xObject in xTemplates.DocumentElement.SelectNodes("Object"))
 				objects[xObject.GetAttribute("name")] = xObject;
 			controllerTypeList.Load(xTemplates.DocumentElement.SelectSingleNode("PCDTypes"));
 			return true;
+		}
+
+		/// <summary>
+		/// A property list written &lt;PropertyList use="name"&gt; takes the items of the shared list
+		/// of that name (PropertyLists/PropertyList); the items it holds itself replace the shared ones.
+		/// </summary>
+		private void ExpandSharedPropertyLists()
+		{
+			foreach (XmlElement xUse in xTemplates.SelectNodes("LanverexTemplates/Object/PropertyList[@use]"))
+			{
+				XmlElement xShared = (XmlElement)xTemplates.SelectSingleNode(string.Format("LanverexTemplates/PropertyLists/PropertyList[@name='{0}']", xUse.GetAttribute("use")));
+				XmlElement xList = (XmlElement)xShared.CloneNode(true);
+				xList.RemoveAttribute("name");
+				foreach (XmlElement xItem in xUse.SelectNodes("Category/Item"))
+				{
+					string sCategory = ((XmlElement)xItem.ParentNode).GetAttribute("name");
+					XmlElement xCategory = (XmlElement)xList.SelectSingleNode(string.Format("Category[@name='{0}']", sCategory));
+					if (xCategory == null)
+					{
+						xCategory = xTemplates.CreateElement("Category");
+						xCategory.SetAttribute("name", sCategory);
+						xList.AppendChild(xCategory);
+					}
+					XmlNode xOld = xCategory.SelectSingleNode(string.Format("Item[@name='{0}']", xItem.GetAttribute("name")));
+					if (xOld != null)
+						xCategory.ReplaceChild(xItem.CloneNode(true), xOld);
+					else
+						xCategory.AppendChild(xItem.CloneNode(true));
+				}
+				xUse.ParentNode.ReplaceChild(xList, xUse);
+			}
 		}
 
 		private XmlElement GetTemplate(string sObjectName)
