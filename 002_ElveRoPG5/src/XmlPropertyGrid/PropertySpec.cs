@@ -120,7 +120,7 @@ namespace ElveRo.PG5.XmlPropertyGrid {
 				SetValue(this, e);
 		}
 
-		private class PropertySpecDescriptor : PropertyDescriptor {
+		private class PropertySpecDescriptor : PropertyDescriptor, ITypeDescriptorContext {
 			private PropertyBag bag;
 			private PropertySpec item;
 
@@ -162,9 +162,20 @@ namespace ElveRo.PG5.XmlPropertyGrid {
 			}
 
 			public override void SetValue(object component, object value) {
+				// Some grids hand the text of a string property over unconverted: the property's
+				// converter checks it here.
+				if (value is string && PropertyType == typeof(string) && !string.IsNullOrEmpty(item.ConverterTypeName))
+					value = Converter.ConvertFrom(this, System.Globalization.CultureInfo.CurrentCulture, value);
 				bag.OnSetValue(new PropertySpecEventArgs(item, value));
 				OnValueChanged(component, EventArgs.Empty);
 			}
+
+			IContainer ITypeDescriptorContext.Container { get { return null; } }
+			object ITypeDescriptorContext.Instance { get { return bag; } }
+			PropertyDescriptor ITypeDescriptorContext.PropertyDescriptor { get { return this; } }
+			bool ITypeDescriptorContext.OnComponentChanging() { return true; }
+			void ITypeDescriptorContext.OnComponentChanged() { }
+			object IServiceProvider.GetService(Type serviceType) { return null; }
 		}
 
 		#region ICustomTypeDescriptor
