@@ -74,7 +74,8 @@ namespace ElveRo.PG5.LanguageManagement
         /// <summary>The file that holds the texts of the given language.</summary>
         public static string GetLanguageFileName(string sLanguageCode)
         {
-            string sFolder = Path.GetDirectoryName(typeof(LanguageManager).Assembly.Location);
+            // The code base is where the library was loaded from, also when it runs from a shadow copy.
+            string sFolder = Path.GetDirectoryName(new Uri(typeof(LanguageManager).Assembly.CodeBase).LocalPath);
             return Path.Combine(Path.Combine(sFolder, sLANGUAGEFOLDER), sLanguageCode + LM_Global.sLANGUAGEFILEEXTENSION);
         }
 

@@ -52,7 +52,9 @@ namespace ElveRo.PG5.Printing {
 				// Requires at least one full line; with none the text is reported as NotFit and is
 				// left unchanged for the next bounds.
 				if (iCharactersFitted < this.sOverflowText.Length && iLinesFilled > 0) {
-					if (textSize.Height < elementBounds.Size.Height) {
+					// Mono measures text that overflows as high as the bounds, so equal heights
+					// are a partial fit too.
+					if (textSize.Height <= elementBounds.Size.Height) {
 						elementWithinBounds = DrawWithinBounds.PartialFit;
 						// With 10 fitted characters, 0 to 9 are printed and the rest starts at 10.
 						this.sPrintText = this.sOverflowText.Substring(0, iCharactersFitted);
