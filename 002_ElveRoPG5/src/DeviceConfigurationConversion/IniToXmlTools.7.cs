@@ -491,9 +491,9 @@ namespace ElveRo.PG5.DeviceConfigurationConversion
             {
                 case 1: // socket0
                     {
-                        objectManager.SetObjectInSlotNode(DevTool.GetSlotObject("onboardslots", "socketA"), "pcd7.commsmodule.pcd7f110");
+                        objectManager.SetObjectInSlotNode(DevTool.GetSlotObject("onboardcomms", "socketA"), "pcd7.commsmodule.pcd7f110");
                         ok &= SetSerialGateway("onboardcomms", "socketA", sgi);
-                        ok &= SetSerialTiming("onboardslots", "slot0", sgi.timing);
+                        ok &= SetSerialTiming("onboardcomms", "socketA", sgi.timing);
                         break;
                     }
 

@@ -15,7 +15,7 @@ namespace ElveRo.PG5.ObjectScript {
         public ObjectScriptCompiler() {
             this.sName = string.Empty;
             this.references = new string[] { 
-                "System.dll", "System.Xml.dll", "System.Data.dll", "System.Windows.Forms.dll", "TalbeNor.dll"
+                "System.dll", "System.Xml.dll", "System.Data.dll", "System.Windows.Forms.dll", "LanverexLib52.dll"
              };
             // The project assembly is referenced by full path from the application folder, so
             // scripts resolve it even when the compiler's working folder differs.

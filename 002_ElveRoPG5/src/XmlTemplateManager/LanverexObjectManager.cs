@@ -550,7 +550,10 @@ namespace ElveRo.PG5.XmlTemplateManager
 					xDataSlot.AppendChild(xObject);
 					xDataCategory.AppendChild(xDataSlot);
 					if (GetTemplate(sDefault) != null)
+					{
 						FillObjectNode(sDefault, xObject, sDefault != sObjectName);
+						ApplySlotSettings(xSlot, xObject);
+					}
 				}
 				xSlotList.AppendChild(xDataCategory);
 			}
@@ -570,7 +573,27 @@ namespace ElveRo.PG5.XmlTemplateManager
 			XmlNode xOld = xSlotNode.SelectSingleNode("Object");
 			if (xOld != null)
 				xSlotNode.RemoveChild(xOld);
-			return CreateObjectNode(sObjectName, xSlotNode);
+			XmlElement xObject = CreateObjectNode(sObjectName, xSlotNode);
+			XmlElement xOwner = xSlotNode.ParentNode == null || xSlotNode.ParentNode.ParentNode == null ? null : xSlotNode.ParentNode.ParentNode.ParentNode as XmlElement;
+			if (xOwner != null)
+				ApplySlotSettings(GetTemplateSlot(xOwner.GetAttribute("name"), ((XmlElement)xSlotNode.ParentNode).GetAttribute("name") + "." + ((XmlElement)xSlotNode).GetAttribute("name")), xObject);
+			return xObject;
+		}
+
+		/// <summary>
+		/// A slot's template may give values to the properties of whatever object sits in it
+		/// (Set category="..." item="..."), such as the port number the slot stands for.
+		/// </summary>
+		private static void ApplySlotSettings(XmlElement xTemplateSlot, XmlElement xObject)
+		{
+			if (xTemplateSlot == null)
+				return;
+			foreach (XmlElement xSet in xTemplateSlot.SelectNodes("Set"))
+			{
+				XmlNode xItem = xObject.SelectSingleNode(string.Format("PropertyList/Category[@name='{0}']/Item[@name='{1}']", xSet.GetAttribute("category"), xSet.GetAttribute("item")));
+				if (xItem != null)
+					xItem.InnerText = xSet.InnerText;
+			}
 		}
 
 		/// <summary>
