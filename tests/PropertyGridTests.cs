@@ -10,8 +10,16 @@ using Xunit;
 
 // The property window (XmlPropertyGrid) on a real PropertyGrid, fed with a property list in the
 // templates' format (Category/Item with type, Desc, Info, Default, Value, Range, Length, StringList).
-public class PropertyGridTests
+[Collection("WinForms")]
+public class PropertyGridTests : IDisposable
 {
+	Form form = new Form();
+
+	public void Dispose()
+	{
+		form.Dispose();
+	}
+
 	const string sPropertyList = @"<PropertyList>
 <PropertyNotificationScript><![CDATA[
 if (sModifiedPropertyName == ""mode"")
@@ -22,14 +30,14 @@ if (PropTool.GetPropertyValueInt(""address"") > 200)
 	messageList.AddMessage(""ER_9001"", sItem, sItemLocation);
 ]]></PropertyValidationScript>
 <Category name=""general""><Desc>General</Desc>
- <Item name=""name"" type=""text""><Desc>Station name</Desc><Info>Name shown on the network</Info><Default>PCD</Default><Value>PCD</Value><Length min=""2"" max=""8""/></Item>
+ <Item name=""name"" type=""string""><Desc>Station name</Desc><Info>Name shown on the network</Info><Default>PCD</Default><Value>PCD</Value><Length min=""2"" max=""8""/></Item>
  <Item name=""address"" type=""int""><Desc>Address</Desc><Info>S-Bus address</Info><Default>0</Default><Value>0</Value><Range min=""0"" max=""253""/></Item>
  <Item name=""timeout"" type=""float""><Desc>Timeout</Desc><Default>1.5</Default><Value>1.5</Value><Range min=""0"" max=""10""/></Item>
  <Item name=""mode"" type=""stringlist""><Desc>Mode</Desc><Default>0</Default><Value>0</Value><StringList><StringItem value=""0"">Slave</StringItem><StringItem value=""1"">Master</StringItem></StringList></Item>
  <Item name=""enabled"" type=""stringlist""><Desc>Enabled</Desc><Default>0</Default><Value>0</Value><StringList><StringItem value=""0"">No</StringItem><StringItem value=""1"">Yes</StringItem></StringList></Item>
  <Item name=""speed"" type=""uint"" ro=""true""><Desc>Speed</Desc><Default>9600</Default><Value>9600</Value></Item>
  <Item name=""pair"" type=""uintpair""><Desc>Pair</Desc><Default>1;2</Default><Value>1;2</Value><Range min=""0"" max=""99""/></Item>
- <Item name=""secret"" type=""text"" visible=""false""><Desc>Secret</Desc><Default>x</Default><Value>x</Value></Item>
+ <Item name=""secret"" type=""string"" visible=""false""><Desc>Secret</Desc><Default>x</Default><Value>x</Value></Item>
 </Category>
 <Category name=""tcpip""><Desc>TCP/IP</Desc>
  <Item name=""ipaddress"" type=""ipaddress""><Desc>IP address</Desc><Default>192.168.10.100</Default><Value>192.168.10.100</Value></Item>
@@ -37,7 +45,7 @@ if (PropTool.GetPropertyValueInt(""address"") > 200)
  <Item name=""font"" type=""font""><Desc>Font</Desc><Default>Tahoma, 8pt</Default><Value>Tahoma, 8pt</Value></Item>
 </Category>
 <Category name=""fixed"" ro=""true""><Desc>Fixed</Desc>
- <Item name=""serial"" type=""text""><Desc>Serial</Desc><Default>0</Default><Value>42</Value></Item>
+ <Item name=""serial"" type=""string""><Desc>Serial</Desc><Default>0</Default><Value>42</Value></Item>
 </Category>
 </PropertyList>";
 
@@ -48,9 +56,8 @@ if (PropTool.GetPropertyValueInt(""address"") > 200)
 		return doc.DocumentElement;
 	}
 
-	static XmlPropertyGrid Show(XmlElement xList)
+	XmlPropertyGrid Show(XmlElement xList)
 	{
-		Form form = new Form();
 		XmlPropertyGrid grid = new XmlPropertyGrid();
 		form.Controls.Add(grid);
 		form.Show();

@@ -62,7 +62,7 @@ namespace ElveRo.PG5.PropertyHandling
 				case "int": return PropertyDefInt.Parse(xItem, category);
 				case "uint": return PropertyDefUint.Parse(xItem, category);
 				case "float": return PropertyDefFloat.Parse(xItem, category);
-				case "text": return PropertyDefText.Parse(xItem, category);
+				case "string": return PropertyDefText.Parse(xItem, category);
 				case "stringlist": return PropertyDefStringList.Parse(xItem, category);
 				case "file": return PropertyDefFile.Parse(xItem, category);
 				case "folder": return PropertyDefFolder.Parse(xItem, category);

@@ -182,7 +182,7 @@ namespace ElveRo.PG5.XmlPropertyGrid {
 				case "int": spec = new PropertySpecInt(); break;
 				case "uint": spec = new PropertySpecUInt(); break;
 				case "float": spec = new PropertySpecSingle(); break;
-				case "text": spec = new PropertySpecString(); break;
+				case "string": spec = new PropertySpecString(); break;
 				case "stringlist": spec = new PropertySpecStringList(); break;
 				case "saiapassword": spec = new PropertySpecPassword(); break;
 				case "ipaddress": spec = new PropertySpecIPAddress(); break;
