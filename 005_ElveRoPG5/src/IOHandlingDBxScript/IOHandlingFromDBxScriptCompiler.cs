@@ -29,9 +29,9 @@ namespace ElveRo.PG5.IOHandlingDBxScript
                                 "SDevConf52.exe"
             };
 
-            // Set the paths of the application's own assemblies.
-            references[4] = Application.StartupPath + "\\" + references[4];
-            references[5] = Application.StartupPath + "\\" + references[5];
+            // Set the paths of the application's own assemblies (the application folder).
+            references[4] = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, references[4]);
+            references[5] = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, references[5]);
 
         }
         /// <summary>

@@ -25,7 +25,7 @@ namespace ElveRo.PG5.IOHandlingDBxScript
             references = new string[] { "System.dll", "System.Xml.dll", "System.Data.dll", "System.Windows.Forms.dll", "LanverexLib52.dll" };
             // The library is referenced by full path from the application folder, as it is not
             // looked up among the framework assemblies.
-            references[4] = Application.StartupPath + @"\" + references[4];
+            references[4] = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, references[4]);
         }
 
         public Assembly Compile(string sCode)

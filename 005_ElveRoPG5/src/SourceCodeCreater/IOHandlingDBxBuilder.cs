@@ -96,16 +96,17 @@ namespace ElveRo.PG5.SourceCodeCreater
 				foreach (XmlNode xSlot in slotNodes)
 				{
 					int iBoardSlot;
+					// A free slot holds an object without a name.
+					string sObjectName = DevTool.GetObjectNameFromSlot(xSlot);
 					if (!DevTool.IsIOSlot(xSlot, out iBoardSlot))
 					{
-						if (DevTool.GetSlotNameFromSlot(xSlot) == "expansion" && DevTool.GetObjectFromSlot(xSlot) != null)
+						if (DevTool.GetSlotNameFromSlot(xSlot) == "expansion" && sObjectName.Length > 0)
 							xExpansion = xSlot;
 						continue;
 					}
 					ushort usSlotNumber = usGlobalSlotNumber++;
-					if (DevTool.GetObjectFromSlot(xSlot) == null)
+					if (sObjectName.Length == 0)
 						continue;
-					string sObjectName = DevTool.GetObjectNameFromSlot(xSlot);
 					Assembly assembly = GetScript(scripts, sObjectName, objectManager);
 					if (assembly == null)
 						continue;
