@@ -162,10 +162,17 @@ namespace ElveRo.PG5.XmlPropertyGrid {
 			}
 
 			public override void SetValue(object component, object value) {
-				// Some grids hand the text of a string property over unconverted: the property's
-				// converter checks it here.
-				if (value is string && PropertyType == typeof(string) && !string.IsNullOrEmpty(item.ConverterTypeName))
-					value = Converter.ConvertFrom(this, System.Globalization.CultureInfo.CurrentCulture, value);
+				// Some grids (Mono's) hand the text of a string property over unconverted and refuse
+				// it silently when this throws: the property's converter checks it and tells why.
+				if (value is string && PropertyType == typeof(string) && !string.IsNullOrEmpty(item.ConverterTypeName)) {
+					try {
+						value = Converter.ConvertFrom(this, System.Globalization.CultureInfo.CurrentCulture, value);
+					}
+					catch (Exception ex) {
+						System.Windows.Forms.MessageBox.Show(ex.Message, item.Name, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
+						throw;
+					}
+				}
 				bag.OnSetValue(new PropertySpecEventArgs(item, value));
 				OnValueChanged(component, EventArgs.Empty);
 			}
