@@ -64,11 +64,8 @@ namespace GalraRo
 		{	
 			get
 			{
-				// Project path parts are split on '\'. For "C:\P\Prj\a.prj" this gives FileName
-				// "a.prj", PrjName "Prj" and PrjPath "C:\P\".
-				string[] spath = sPrjFile.Split(new Char[]{'\\'});
-				if (spath.GetLength(0) == 0) return "";
-				return spath[spath.GetLength(0)-1];
+				// For "/P/Prj/a.prj" this gives FileName "a.prj", PrjName "Prj" and PrjPath "/P/".
+				return Path.GetFileName(sPrjFile);
 			}
 		}
 
@@ -76,9 +73,9 @@ namespace GalraRo
 		{	
 			get
 			{
-				string[] spath = sPrjFile.Split(new Char[]{'\\'});
-				if (spath.GetLength(0) < 2) return "";
-				return spath[spath.GetLength(0)-2];
+				string sDir = Path.GetDirectoryName(sPrjFile);
+				if (string.IsNullOrEmpty(sDir)) return "";
+				return Path.GetFileName(sDir);
 			}
 		}
 
@@ -86,16 +83,11 @@ namespace GalraRo
 		{	
 			get
 			{
-				string[] spath = sPrjFile.Split(new Char[]{'\\'});
-				if (spath.GetLength(0) == 0 || spath.GetLength(0) == 1) return "";
-				// The last two parts are blanked, but each blank still adds a separator.
-				// "C:\P\Prj\a.prj" therefore yields "C:\P\\\\".
-				spath[spath.GetLength(0)-1] = "";
-				spath[spath.GetLength(0)-2] = "";
-				string sRet = "";
-				foreach(string s in spath)
-					sRet += s + "\\";
-				return sRet;
+				string sDir = Path.GetDirectoryName(sPrjFile);
+				if (string.IsNullOrEmpty(sDir)) return "";
+				sDir = Path.GetDirectoryName(sDir);
+				if (sDir == null) return "";
+				return sDir + Path.DirectorySeparatorChar;
 			}
 		}
 
@@ -103,16 +95,9 @@ namespace GalraRo
 		{	
 			get
 			{
-				// Blanking the executable name leaves a trailing separator, so the result ends
-				// with "\\".
+				// The application folder with a trailing separator.
 				if (Application.ExecutablePath == "") return "";
-				string[] spath = Application.ExecutablePath.Split(new Char[]{'\\'});
-				if (spath.GetLength(0) == 0) return "";
-				spath[spath.GetLength(0)-1] = "";
-				string sRet = "";
-				foreach(string s in spath)
-					sRet += s + "\\";
-				return sRet;
+				return Path.GetDirectoryName(Application.ExecutablePath) + Path.DirectorySeparatorChar;
 			}
 		}
 

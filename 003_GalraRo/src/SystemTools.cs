@@ -11,7 +11,7 @@ namespace GalraRo
 	/// <summary>
 	/// SystemTools has a few methods as helper, for convenience reasons
 	/// </summary>
-	public class SystemTools
+	public static class SystemTools
 	{
 		/// <summary>
 		/// Read once when the type is first used, so a culture change made later in the session is
@@ -20,7 +20,7 @@ namespace GalraRo
 		public static String decimalSep = CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator;
 		public static bool DoFlat = false;
 
-		public static void ToFlatStyle(System.Windows.Forms.Control.ControlCollection coll)
+		public static void ToFlatStyle(this System.Windows.Forms.Control.ControlCollection coll)
 		{
 			// Off by default, so forms keep their designer styles unless this flag is set before
 			// they are built.

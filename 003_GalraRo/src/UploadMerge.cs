@@ -245,7 +245,7 @@ namespace GalraRo
 					{
 						obj.sType = "Schedule Binary";
 						obj.sShortcut = "SC-B";
-						propListOfRef.DialogType = DrataVan.DataType.LIST_OF_OBJ_REF_BV;
+						propListOfRef.DialogType = DrataVan.DataType.BACnetDeviceObjectPropRefListBinary;
 
 					//presentvalue und schedule-default einstellen
 						if(propPV != null)
@@ -262,17 +262,17 @@ namespace GalraRo
 						}
 
 						if(propWeekly != null)
-							propWeekly.DialogType = DrataVan.DataType.DAY_SCHEDULE_BV;
+							propWeekly.DialogType = DrataVan.DataType.BACnetWeeklyScheduleBinary;
 
 						if(propException != null)
-							propException.DialogType = DrataVan.DataType.SPECIAL_EVENT_BV;
+							propException.DialogType = DrataVan.DataType.BACnetExceptionScheduleBinary;
 
 					}
 					else if(propListOfRef.oValue.ToString().Contains("analog"))
 					{
 						obj.sType = "Schedule Analog";
 						obj.sShortcut = "SC-A";
-						propListOfRef.DialogType = DrataVan.DataType.LIST_OF_OBJ_REF_AV;
+						propListOfRef.DialogType = DrataVan.DataType.BACnetDeviceObjectPropRefListAnalog;
 
 					//presentvalue und schedule-default einstellen
 						if(propPV != null)
@@ -286,16 +286,16 @@ namespace GalraRo
 						}
 
 						if(propWeekly != null)
-							propWeekly.DialogType = DrataVan.DataType.DAY_SCHEDULE_AV;
+							propWeekly.DialogType = DrataVan.DataType.BACnetWeeklyScheduleAnalog;
 
 						if(propException != null)
-							propException.DialogType = DrataVan.DataType.SPECIAL_EVENT_AV;
+							propException.DialogType = DrataVan.DataType.BACnetExceptionScheduleAnalog;
 					}
 					else if(propListOfRef.oValue.ToString().Contains("multistate"))
 					{
 						obj.sType = "Schedule Multistate";
 						obj.sShortcut = "SC-M";
-						propListOfRef.DialogType = DrataVan.DataType.LIST_OF_OBJ_REF_MV;
+						propListOfRef.DialogType = DrataVan.DataType.BACnetDeviceObjectPropRefListUnsigned;
 
 					//presentvalue und schedule-default einstellen
 						if(propPV != null)
@@ -309,10 +309,10 @@ namespace GalraRo
 						}
 
 						if(propWeekly != null)
-							propWeekly.DialogType = DrataVan.DataType.DAY_SCHEDULE_MV;
+							propWeekly.DialogType = DrataVan.DataType.BACnetWeeklyScheduleUnsigned;
 
 						if(propException != null)
-							propException.DialogType = DrataVan.DataType.SPECIAL_EVENT_MV;
+							propException.DialogType = DrataVan.DataType.BACnetExceptionScheduleUnsigned;
 
 					}
 					else bSched = false;

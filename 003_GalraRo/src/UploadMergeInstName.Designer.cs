@@ -24,7 +24,7 @@ namespace GalraRo
             this.txtInst = new System.Windows.Forms.Label();
             this.txtName = new System.Windows.Forms.Label();
             this.tbName = new System.Windows.Forms.TextBox();
-            this.nudInst = new ExtendedComponentsA.ExtNumericUpDown();
+            this.nudInst = new DrataVan.ExtendedComponents.ExtNumericUpDown();
             this.txtObjRename = new System.Windows.Forms.Label();
             this.txtCancel = new System.Windows.Forms.Label();
             ((System.ComponentModel.ISupportInitialize)(this.nudInst)).BeginInit();
@@ -169,7 +169,7 @@ namespace GalraRo
         private System.Windows.Forms.Label txtInst;
         private System.Windows.Forms.Label txtName;
         private System.Windows.Forms.TextBox tbName;
-        public ExtendedComponentsA.ExtNumericUpDown nudInst;
+        public DrataVan.ExtendedComponents.ExtNumericUpDown nudInst;
         private System.Windows.Forms.Label txtObjRename;
         private System.Windows.Forms.Label txtCancel;
     }

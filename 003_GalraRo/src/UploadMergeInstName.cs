@@ -1,7 +1,7 @@
 using System;
 using System.Collections;
 using System.Windows.Forms;
-using ExtendedComponentsA;
+using DrataVan.ExtendedComponents;
 
 namespace GalraRo
 {

@@ -3,7 +3,6 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Xml.Serialization;
-using LANVEREX.Connection.BACnet;
 
 namespace GalraRo
 {
@@ -24,7 +23,7 @@ namespace GalraRo
 		private System.Windows.Forms.TabPage tp_DataLink_IP;
 		private System.Windows.Forms.GroupBox gb_FD;
 		private System.Windows.Forms.Label la_Static_014;
-		private ExtendedComponentsA.ExtNumericUpDown ud_FD_Port;
+		private DrataVan.ExtendedComponents.ExtNumericUpDown ud_FD_Port;
 		private System.Windows.Forms.Label la_Static_009;
 		private System.Windows.Forms.Label la_Static_013;
 		private System.Windows.Forms.GroupBox gb_BBMD;
@@ -37,9 +36,9 @@ namespace GalraRo
 		private System.Windows.Forms.Button bu_Add;
 		private System.Windows.Forms.CheckBox cb_OneHop;
 		private System.Windows.Forms.ComboBox cb_IP_Modus;
-		private ExtendedComponentsA.ExtNumericUpDown ud_IP_UDPPort;
+		private DrataVan.ExtendedComponents.ExtNumericUpDown ud_IP_UDPPort;
 		private System.Windows.Forms.Label la_Static_002;
-		private ExtendedComponentsA.ExtNumericUpDown ud_IP_NetNo;
+		private DrataVan.ExtendedComponents.ExtNumericUpDown ud_IP_NetNo;
 		private System.Windows.Forms.Label la_Static_001;
 		private System.Windows.Forms.TabPage tp_DataLink_PTP;
 		private System.Windows.Forms.Button bu_AddAutoCon;
@@ -53,8 +52,8 @@ namespace GalraRo
 		private System.Windows.Forms.Label la_Static_017;
 		private System.Windows.Forms.Label label1;
 		private System.Windows.Forms.Label la_Static_016;
-		private ExtendedComponentsA.ExtNumericUpDown ud_ConTO;
-		private ExtendedComponentsA.ExtNumericUpDown ud_IdleTO;
+		private DrataVan.ExtendedComponents.ExtNumericUpDown ud_ConTO;
+		private DrataVan.ExtendedComponents.ExtNumericUpDown ud_IdleTO;
 		private System.Windows.Forms.Button bu_DelNo;
 		private System.Windows.Forms.Button bu_EditNo;
 		private System.Windows.Forms.Button bu_AddNo;
@@ -106,7 +105,7 @@ namespace GalraRo
 			this.gb_FD = new System.Windows.Forms.GroupBox();
 			this.ab_FD_Address = new IpBox.IpBox();
 			this.la_Static_014 = new System.Windows.Forms.Label();
-			this.ud_FD_Port = new ExtendedComponentsA.ExtNumericUpDown();
+			this.ud_FD_Port = new DrataVan.ExtendedComponents.ExtNumericUpDown();
 			this.la_Static_009 = new System.Windows.Forms.Label();
 			this.la_Static_013 = new System.Windows.Forms.Label();
 			this.gb_BBMD = new System.Windows.Forms.GroupBox();
@@ -119,9 +118,9 @@ namespace GalraRo
 			this.bu_Add = new System.Windows.Forms.Button();
 			this.cb_OneHop = new System.Windows.Forms.CheckBox();
 			this.cb_IP_Modus = new System.Windows.Forms.ComboBox();
-			this.ud_IP_UDPPort = new ExtendedComponentsA.ExtNumericUpDown();
+			this.ud_IP_UDPPort = new DrataVan.ExtendedComponents.ExtNumericUpDown();
 			this.la_Static_002 = new System.Windows.Forms.Label();
-			this.ud_IP_NetNo = new ExtendedComponentsA.ExtNumericUpDown();
+			this.ud_IP_NetNo = new DrataVan.ExtendedComponents.ExtNumericUpDown();
 			this.la_Static_001 = new System.Windows.Forms.Label();
 			this.tp_DataLink_PTP = new System.Windows.Forms.TabPage();
 			this.cb_SerialPort = new System.Windows.Forms.ComboBox();
@@ -137,8 +136,8 @@ namespace GalraRo
 			this.la_Static_017 = new System.Windows.Forms.Label();
 			this.label1 = new System.Windows.Forms.Label();
 			this.la_Static_016 = new System.Windows.Forms.Label();
-			this.ud_ConTO = new ExtendedComponentsA.ExtNumericUpDown();
-			this.ud_IdleTO = new ExtendedComponentsA.ExtNumericUpDown();
+			this.ud_ConTO = new DrataVan.ExtendedComponents.ExtNumericUpDown();
+			this.ud_IdleTO = new DrataVan.ExtendedComponents.ExtNumericUpDown();
 			this.bu_DelNo = new System.Windows.Forms.Button();
 			this.bu_EditNo = new System.Windows.Forms.Button();
 			this.bu_AddNo = new System.Windows.Forms.Button();

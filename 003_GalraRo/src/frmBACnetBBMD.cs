@@ -3,7 +3,7 @@ namespace GalraRo
 	using System.Windows.Forms;
 	using System;
 	using System.Net;
-	using ExtendedComponentsA;
+	using DrataVan.ExtendedComponents;
 
 	/// <summary>
 	/// <para>Summary description for frmBACnetBBMD.</para>
@@ -65,7 +65,7 @@ namespace GalraRo
 			this.la_Static_001 = new System.Windows.Forms.Label();
 			this.la_Static_002 = new System.Windows.Forms.Label();
 			this.la_Static_003 = new System.Windows.Forms.Label();
-			this.ud_Port = new ExtendedComponentsA.ExtNumericUpDown();
+			this.ud_Port = new DrataVan.ExtendedComponents.ExtNumericUpDown();
 			this.pa_Seperator_001 = new System.Windows.Forms.Panel();
 			this.bu_Cancel = new System.Windows.Forms.Button();
 			this.bu_OK = new System.Windows.Forms.Button();

@@ -3,10 +3,7 @@ using System.Drawing;
 using System.ComponentModel;
 
 using System.Windows.Forms;
-using ExtendedComponentsA;
-using ExtendedComponentsB;
-using SBACnetBuilder.Help;
-using SBACnetTools.SBACnet;
+using DrataVan.ExtendedComponents;
 
 namespace GalraRo
 {
@@ -32,15 +29,15 @@ namespace GalraRo
 		private System.Windows.Forms.Panel pa_Seperator_001;
 		private System.Windows.Forms.Button bu_Empty;
 		private System.Windows.Forms.GroupBox gb_Flags;
-		private ExtendedComponentsA.ExtNumericUpDown nudCOV;
-		private ExtendedComponentsA.ExtNumericUpDown nudPollIntervall;
+		private DrataVan.ExtendedComponents.ExtNumericUpDown nudCOV;
+		private DrataVan.ExtendedComponents.ExtNumericUpDown nudPollIntervall;
 		private System.Windows.Forms.CheckBox cbPollIntervall;
 		private System.Windows.Forms.CheckBox cbCOV;
-		private ExtendedComponentsA.ExtNumericUpDown nudThreshold;
+		private DrataVan.ExtendedComponents.ExtNumericUpDown nudThreshold;
 		private System.Windows.Forms.CheckBox cbThreshold;
 		private System.Windows.Forms.CheckBox cbWrite;
 		private System.Windows.Forms.CheckBox cbRead;
-		private ExtendedComponentsA.ExtNumericUpDown nudScale;
+		private DrataVan.ExtendedComponents.ExtNumericUpDown nudScale;
 		private System.Windows.Forms.Label txtScale;
 		/// <summary>
 		///  Required designer variable.

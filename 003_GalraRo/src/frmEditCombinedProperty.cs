@@ -11,7 +11,7 @@ namespace GalraRo{
 		private PCD3Config pcd3Conf = null;
 		private System.Windows.Forms.Panel pa_Seperator_001;
 		private System.Windows.Forms.Button bu_Empty;
-		private ExtendedComponentsA.ExtNumericUpDown nudPersBytes;
+		private DrataVan.ExtendedComponents.ExtNumericUpDown nudPersBytes;
 		private bool bClientProp = false;
 		private string sDeObjShortcut = "";
 		private bool bInit = false;
@@ -31,13 +31,13 @@ namespace GalraRo{
 		private System.Windows.Forms.CheckBox cb_Persistent;
 		private System.Windows.Forms.Label la_Static_001;
 		private System.Windows.Forms.Button bu_Value;
-		private ExtendedComponentsA.ExtNumericUpDown nudScale;
+		private DrataVan.ExtendedComponents.ExtNumericUpDown nudScale;
 		private System.Windows.Forms.Label txtProp2;
 		private System.Windows.Forms.TextBox tb_Symbol2;
 		private System.Windows.Forms.TextBox tb_Addr2;
 		private System.Windows.Forms.GroupBox gb_Flags2;
-		private ExtendedComponentsA.ExtNumericUpDown nudScale2;
-		private ExtendedComponentsA.ExtNumericUpDown nudPersBytes2;
+		private DrataVan.ExtendedComponents.ExtNumericUpDown nudScale2;
+		private DrataVan.ExtendedComponents.ExtNumericUpDown nudPersBytes2;
 		private System.Windows.Forms.CheckBox cb_Persistent2;
 		private System.Windows.Forms.RadioButton rb_RW2;
 		private System.Windows.Forms.RadioButton rb_RO2;
@@ -105,8 +105,8 @@ namespace GalraRo{
 			this.tb_Addr = new System.Windows.Forms.TextBox();
 			this.rb_Addr = new System.Windows.Forms.RadioButton();
 			this.gb_Flags = new System.Windows.Forms.GroupBox();
-			this.nudScale = new ExtendedComponentsA.ExtNumericUpDown();
-			this.nudPersBytes = new ExtendedComponentsA.ExtNumericUpDown();
+			this.nudScale = new DrataVan.ExtendedComponents.ExtNumericUpDown();
+			this.nudPersBytes = new DrataVan.ExtendedComponents.ExtNumericUpDown();
 			this.la_Static_001 = new System.Windows.Forms.Label();
 			this.cb_Persistent = new System.Windows.Forms.CheckBox();
 			this.rb_RW = new System.Windows.Forms.RadioButton();
@@ -114,8 +114,8 @@ namespace GalraRo{
 			this.pa_Seperator_001 = new System.Windows.Forms.Panel();
 			this.bu_Empty = new System.Windows.Forms.Button();
 			this.gb_Flags2 = new System.Windows.Forms.GroupBox();
-			this.nudScale2 = new ExtendedComponentsA.ExtNumericUpDown();
-			this.nudPersBytes2 = new ExtendedComponentsA.ExtNumericUpDown();
+			this.nudScale2 = new DrataVan.ExtendedComponents.ExtNumericUpDown();
+			this.nudPersBytes2 = new DrataVan.ExtendedComponents.ExtNumericUpDown();
 			this.la_Static_002 = new System.Windows.Forms.Label();
 			this.cb_Persistent2 = new System.Windows.Forms.CheckBox();
 			this.rb_RW2 = new System.Windows.Forms.RadioButton();
@@ -555,7 +555,7 @@ namespace GalraRo{
 			}
 			if(rb_Value.Checked)
 			{
-				if(pcd3Prop_1.DialogType != DataType.UNKNOWN)
+				if(pcd3Prop_1.DialogType != DataType.none)
 				{
 					bu_Value.Enabled = true;
 				}
@@ -1261,7 +1261,7 @@ namespace GalraRo{
 
 		private void nudScale_Validating(object sender, System.ComponentModel.CancelEventArgs e)
 		{
-			ExtendedComponentsA.ExtNumericUpDown myControl = (ExtendedComponentsA.ExtNumericUpDown)sender;
+			DrataVan.ExtendedComponents.ExtNumericUpDown myControl = (DrataVan.ExtendedComponents.ExtNumericUpDown)sender;
 			// A scale of 0 is never kept: the control snaps back to 1, both while editing and when
 			// focus leaves.
 			if(myControl.Value == 0)
@@ -1272,7 +1272,7 @@ namespace GalraRo{
 
 		private void nudScale_ValueChanged(object sender, System.EventArgs e)
 		{
-			ExtendedComponentsA.ExtNumericUpDown myControl = (ExtendedComponentsA.ExtNumericUpDown)sender;
+			DrataVan.ExtendedComponents.ExtNumericUpDown myControl = (DrataVan.ExtendedComponents.ExtNumericUpDown)sender;
 			if(myControl.Value == 0)
 			{
 				myControl.Value = 1;

@@ -1,6 +1,6 @@
 namespace GalraRo
 {
-	using ExtendedComponentsA;
+	using DrataVan.ExtendedComponents;
 	using DrataVan;
 	using System;
 	using System.Collections;
@@ -33,15 +33,15 @@ namespace GalraRo
 		private System.Windows.Forms.Button bu_Value;
 		private PCD3Property pcd3Prop;
 		private System.Windows.Forms.Control ValueCtrl;
-		private ExtendedComponentsA.ExtNumericUpDown ud_Value;
+		private DrataVan.ExtendedComponents.ExtNumericUpDown ud_Value;
 		private System.Windows.Forms.ComboBox cb_Value;
 		private PCD3Config pcd3Conf = null;
 		private System.Windows.Forms.Panel pa_Seperator_001;
 		private System.Windows.Forms.Button bu_Empty;
 		private string sDeObjShortcut = "";
-		private ExtendedComponentsA.ExtNumericUpDown nudPersBytes;
+		private DrataVan.ExtendedComponents.ExtNumericUpDown nudPersBytes;
 		private bool bClientProp;
-		private ExtendedComponentsA.ExtNumericUpDown nudScale;
+		private DrataVan.ExtendedComponents.ExtNumericUpDown nudScale;
 		/// <summary>
 		/// Required designer variable.
 		/// </summary>
@@ -57,7 +57,7 @@ namespace GalraRo
 			bClientProp = isClientProp;
 
 			// Can't inherit from UserControls - those stupid resizer things...
-			this.ud_Value = new ExtendedComponentsA.ExtNumericUpDown();
+			this.ud_Value = new DrataVan.ExtendedComponents.ExtNumericUpDown();
 
 			//
 			// Required for Windows Form Designer support
@@ -122,8 +122,8 @@ namespace GalraRo
 			this.rb_Addr = new System.Windows.Forms.RadioButton();
 			this.cb_Value = new System.Windows.Forms.ComboBox();
 			this.gb_Flags = new System.Windows.Forms.GroupBox();
-			this.nudScale = new ExtendedComponentsA.ExtNumericUpDown();
-			this.nudPersBytes = new ExtendedComponentsA.ExtNumericUpDown();
+			this.nudScale = new DrataVan.ExtendedComponents.ExtNumericUpDown();
+			this.nudPersBytes = new DrataVan.ExtendedComponents.ExtNumericUpDown();
 			this.la_Static_001 = new System.Windows.Forms.Label();
 			this.cb_Persistent = new System.Windows.Forms.CheckBox();
 			this.rb_RW = new System.Windows.Forms.RadioButton();
@@ -436,7 +436,7 @@ namespace GalraRo
 				cb_Value.Enabled = true;
 				tb_Value.Enabled = true;
 				// The "..." editor is offered only when the property has a dialog type.
-				if ( pcd3Prop.DialogType != DataType.NONE )
+				if ( pcd3Prop.DialogType != DataType.none )
 					bu_Value.Enabled = true;
 			}		
 			
@@ -678,7 +678,7 @@ namespace GalraRo
 				case EnumFormat.DIALOG:
 					rb_Value.Checked = true;
 					tb_Value.Text = pcd3Prop.oValue.ToString();
-					if ( pcd3Prop.DialogType != DataType.NONE )
+					if ( pcd3Prop.DialogType != DataType.none )
 						bu_Value.Enabled = true;
 					break;
 				default:

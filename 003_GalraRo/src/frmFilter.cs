@@ -6,7 +6,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.ComponentModel;
 
-using GalraRo.Properties;
 
 #endregion Using directives
 

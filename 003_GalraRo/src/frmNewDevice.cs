@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using System.Diagnostics;
 using System.IO;
 
-using GalraRo.Properties;
 
 #endregion Using directives
 
@@ -28,7 +27,7 @@ namespace GalraRo
 		private Label la_Static_003;
 		public ComboBox cb_Mask;
 		private System.ComponentModel.Container components = null;
-        public ExtendedComponentsA.ExtNumericUpDown ud_ID;
+        public DrataVan.ExtendedComponents.ExtNumericUpDown ud_ID;
         public System.Windows.Forms.GroupBox gb_CSMode;
         public System.Windows.Forms.RadioButton rb_Client;
         public System.Windows.Forms.RadioButton rb_Server;
@@ -73,7 +72,7 @@ namespace GalraRo
             this.rb_Client = new System.Windows.Forms.RadioButton();
             this.la_Static_004 = new System.Windows.Forms.Label();
             this.txtEdit = new System.Windows.Forms.Label();
-            this.ud_ID = new ExtendedComponentsA.ExtNumericUpDown();
+            this.ud_ID = new DrataVan.ExtendedComponents.ExtNumericUpDown();
             ((System.ComponentModel.ISupportInitialize)(this.ud_ID)).BeginInit();
             this.gb_CSMode.SuspendLayout();
             this.SuspendLayout();
@@ -196,7 +195,7 @@ namespace GalraRo
             // ud_ID
             // 
             this.ud_ID.Location = new System.Drawing.Point(88, 64);
-            ExtendedComponentsA.ExtNumericUpDown i = this.ud_ID;
+            DrataVan.ExtendedComponents.ExtNumericUpDown i = this.ud_ID;
 
             System.Int32[] e = new int[4];
             e[0] = 4194302;

@@ -21,9 +21,9 @@ namespace GalraRo
 		private System.Windows.Forms.Label la_Static_005;
 		public System.Windows.Forms.TextBox tb_Name;
 		private System.Windows.Forms.Label la_Static_006;
-		public ExtendedComponentsA.ExtNumericUpDown ud_ObjCount;
-		public ExtendedComponentsA.ExtNumericUpDown ud_StartInstanz;
-		public ExtendedComponentsA.ExtNumericUpDown ud_Increment;
+		public DrataVan.ExtendedComponents.ExtNumericUpDown ud_ObjCount;
+		public DrataVan.ExtendedComponents.ExtNumericUpDown ud_StartInstanz;
+		public DrataVan.ExtendedComponents.ExtNumericUpDown ud_Increment;
 
 		/// <summary>
 		/// Required designer variable.
@@ -81,9 +81,9 @@ namespace GalraRo
 			this.la_Static_005 = new System.Windows.Forms.Label();
 			this.tb_Name = new System.Windows.Forms.TextBox();
 			this.la_Static_006 = new System.Windows.Forms.Label();
-			this.ud_ObjCount = new ExtendedComponentsA.ExtNumericUpDown();
-			this.ud_StartInstanz = new ExtendedComponentsA.ExtNumericUpDown();
-			this.ud_Increment = new ExtendedComponentsA.ExtNumericUpDown();
+			this.ud_ObjCount = new DrataVan.ExtendedComponents.ExtNumericUpDown();
+			this.ud_StartInstanz = new DrataVan.ExtendedComponents.ExtNumericUpDown();
+			this.ud_Increment = new DrataVan.ExtendedComponents.ExtNumericUpDown();
 			this.cbDefault = new System.Windows.Forms.CheckBox();
 			((System.ComponentModel.ISupportInitialize)(this.ud_ObjCount)).BeginInit();
 			((System.ComponentModel.ISupportInitialize)(this.ud_StartInstanz)).BeginInit();

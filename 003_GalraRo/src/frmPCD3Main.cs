@@ -1512,7 +1512,7 @@ namespace GalraRo
                         continue;
                     ListViewItem lvi = new ListViewItem();
                     lvi.Text = pcdProp.sName;
-                    if (pcdProp.DialogType != DrataVan.DataType.DT_EMPTY && pcdProp.sDialogParam != "")
+                    if (pcdProp.DialogType != DrataVan.DataType.none && pcdProp.sDialogParam != "")
                     {
                         PCD3Property param = pcdDev.GetProperty(pcdProp.sDialogParam);
                         if (param != null)
@@ -1600,7 +1600,7 @@ namespace GalraRo
                     {
                         ListViewItem lvi = new ListViewItem();
                         lvi.Text = pcdProp.sName;
-                        if (pcdProp.DialogType != DrataVan.DataType.DT_EMPTY && pcdProp.sDialogParam != "")
+                        if (pcdProp.DialogType != DrataVan.DataType.none && pcdProp.sDialogParam != "")
                         {
                             PCD3Property param = pcdObj.GetProperty(pcdProp.sDialogParam);
                             if (param != null)
@@ -1672,7 +1672,7 @@ namespace GalraRo
                     {
                         ListViewItem lvi = new ListViewItem();
                         lvi.Text = pcdProp.sName;
-                        if (pcdProp.DialogType != DrataVan.DataType.DT_EMPTY && pcdProp.sDialogParam != "")
+                        if (pcdProp.DialogType != DrataVan.DataType.none && pcdProp.sDialogParam != "")
                         {
                             PCD3Property param = pcdObj.GetProperty(pcdProp.sDialogParam);
                             if (param != null)
@@ -1782,7 +1782,7 @@ namespace GalraRo
                 // A property with a dialog type and a parameter name is edited together with that
                 // second property. If the second property is missing, an error is shown and no
                 // dialog opens.
-                if (pcdProp.DialogType != DrataVan.DataType.DT_EMPTY && pcdProp.sDialogParam != "")
+                if (pcdProp.DialogType != DrataVan.DataType.none && pcdProp.sDialogParam != "")
                 {
                     PCD3Property param = null;
                     if (o is PCD3Device)

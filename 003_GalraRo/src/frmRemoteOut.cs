@@ -2,8 +2,7 @@ using System;
 using GalraRo;
 using System.Drawing;
 using System.Windows.Forms;
-using ConfigForms;
-using ExtendedComponentsA;
+using DrataVan.ExtendedComponents;
 
 namespace GalraRo
 {
@@ -25,7 +24,7 @@ namespace GalraRo
 		/// <summary>
 		/// Capped at 65535 in InitializeComponent.
 		/// </summary>
-		public ExtendedComponentsA.ExtNumericUpDown ud_NetNo;
+		public DrataVan.ExtendedComponents.ExtNumericUpDown ud_NetNo;
 		
 		// Required designer variable.
 		private System.ComponentModel.Container components = null;
@@ -55,7 +54,7 @@ namespace GalraRo
 			this.tb_Pwd = new System.Windows.Forms.TextBox();
 			this.la_Static_001 = new System.Windows.Forms.Label();
 			this.la_Static_003 = new System.Windows.Forms.Label();
-			this.ud_NetNo = new ExtendedComponentsA.ExtNumericUpDown();
+			this.ud_NetNo = new DrataVan.ExtendedComponents.ExtNumericUpDown();
 			((System.ComponentModel.ISupportInitialize)(this.ud_NetNo)).BeginInit();
 			this.SuspendLayout();
 			// 

@@ -311,6 +311,14 @@ namespace GalraRo
 			this.AddFlag(Flag.ToString(), Value);
 		}
 
+		/// <summary>
+		/// Adds a Flag without a value
+		/// </summary>
+		public void AddFlag(EnumFlag Flag)
+		{
+			this.AddFlag(Flag.ToString(), null);
+		}
+
 		//***************************************************************************
 		/// <summary>
 		/// Adds a Flag with a certain value
@@ -438,7 +446,7 @@ namespace GalraRo
 		private PCD3Device pcdDev;
 		public System.Windows.Forms.TextBox tb_ObjName;
 		private System.Windows.Forms.Label label1;
-		public ExtendedComponentsA.ExtNumericUpDown ud_ObjID;
+		public DrataVan.ExtendedComponents.ExtNumericUpDown ud_ObjID;
 		private System.Windows.Forms.CheckBox cbDefault;
 		private PCD3Object pcd3Obj;
 		private System.Windows.Forms.Label la_Static_004;
@@ -492,7 +500,7 @@ namespace GalraRo
 			this.la_Static_001 = new System.Windows.Forms.Label();
 			this.cb_ObjType = new System.Windows.Forms.ComboBox();
 			this.label1 = new System.Windows.Forms.Label();
-			this.ud_ObjID = new ExtendedComponentsA.ExtNumericUpDown();
+			this.ud_ObjID = new DrataVan.ExtendedComponents.ExtNumericUpDown();
 			this.cbDefault = new System.Windows.Forms.CheckBox();
 			this.la_Static_004 = new System.Windows.Forms.Label();
 			this.cb_Mask = new System.Windows.Forms.ComboBox();

@@ -1,0 +1,106 @@
+using System;
+using System.IO;
+using System.IO.Pipes;
+using System.Threading;
+
+namespace Server
+{
+	/// <summary>
+	/// Listens on a named pipe for the arguments that a further started instance sends and
+	/// raises ReceivedMessage, on the listening thread, for each message.
+	/// </summary>
+	public class PipeManager
+	{
+		public static string PipeName = "GalraRo_" + Environment.UserName;
+		public event PipeManagerAction ReceivedMessage;
+		private Thread listener;
+		private volatile bool bStop = false;
+
+		public void Initialize()
+		{
+			listener = new Thread(new ThreadStart(Listen));
+			listener.IsBackground = true;
+			listener.Start();
+		}
+
+		public void Stop()
+		{
+			bStop = true;
+			// A connection of our own wakes the listener waiting for a client.
+			try
+			{
+				using (NamedPipeClientStream cln = new NamedPipeClientStream(".", PipeName, PipeDirection.Out))
+					cln.Connect(500);
+			}
+			catch (Exception) { }
+		}
+
+		private void Listen()
+		{
+			while (!bStop)
+			{
+				try
+				{
+					using (NamedPipeServerStream srv = new NamedPipeServerStream(PipeName, PipeDirection.In, 1))
+					{
+						srv.WaitForConnection();
+						if (bStop) break;
+						string sMsg = new StreamReader(srv).ReadToEnd();
+						if (sMsg != "" && ReceivedMessage != null)
+							ReceivedMessage(sMsg);
+					}
+				}
+				catch (Exception exc)
+				{
+					Console.WriteLine("THREAD-ERROR-S: " + exc.Message);
+					Thread.Sleep(100);
+				}
+			}
+		}
+	}
+}
+
+namespace SpecialServices
+{
+	/// <summary>
+	/// Tells whether this is the only running instance: another instance is running when its
+	/// pipe accepts a connection.
+	/// </summary>
+	public class SingleProgramInstance : IDisposable
+	{
+		private bool bSingle;
+
+		public SingleProgramInstance()
+		{
+			try
+			{
+				using (NamedPipeClientStream cln = new NamedPipeClientStream(".", Server.PipeManager.PipeName, PipeDirection.Out))
+				{
+					cln.Connect(200);
+					bSingle = false;
+				}
+			}
+			catch (Exception)
+			{
+				bSingle = true;
+			}
+		}
+
+		public bool IsSingleInstance
+		{
+			get { return bSingle; }
+		}
+
+		/// <summary>
+		/// Would bring the window of the running instance to the front. No call reaches another
+		/// process's window here: the running instance is reached through its pipe only.
+		/// </summary>
+		public void RaiseOtherProcess()
+		{
+		}
+
+		public void Dispose()
+		{
+		}
+	}
+}
