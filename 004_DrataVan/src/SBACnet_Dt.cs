@@ -2,8 +2,7 @@ using System;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
-using SPT_Datatype;
-using ExtendedComponents;
+using DrataVan.ExtendedComponents;
 
 namespace DrataVan
 {

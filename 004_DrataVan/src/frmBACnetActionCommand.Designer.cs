@@ -1,4 +1,4 @@
-using ExtendedComponents;
+using DrataVan.ExtendedComponents;
 namespace DrataVan
 {
 	partial class frmBACnetActionCommand

@@ -2,7 +2,7 @@ using System;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
-using ExtendedComponents;
+using DrataVan.ExtendedComponents;
 
 namespace DrataVan
 {

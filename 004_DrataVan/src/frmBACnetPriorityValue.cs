@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 using System.Drawing;
-using ExtendedComponents;
+using DrataVan.ExtendedComponents;
 
 namespace DrataVan
 {

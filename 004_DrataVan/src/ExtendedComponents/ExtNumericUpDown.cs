@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Runtime;
 
-namespace ExtendedComponents
+namespace DrataVan.ExtendedComponents
 {
 	/// <summary>
 	///	Enhanced NumericUpDownControl 
