@@ -65,6 +65,7 @@ namespace GalraRo
 			get
 			{
 				// For "/P/Prj/a.prj" this gives FileName "a.prj", PrjName "Prj" and PrjPath "/P/".
+				if (string.IsNullOrEmpty(sPrjFile)) return "";
 				return Path.GetFileName(sPrjFile);
 			}
 		}
@@ -73,6 +74,7 @@ namespace GalraRo
 		{	
 			get
 			{
+				if (string.IsNullOrEmpty(sPrjFile)) return "";
 				string sDir = Path.GetDirectoryName(sPrjFile);
 				if (string.IsNullOrEmpty(sDir)) return "";
 				return Path.GetFileName(sDir);
@@ -83,6 +85,7 @@ namespace GalraRo
 		{	
 			get
 			{
+				if (string.IsNullOrEmpty(sPrjFile)) return "";
 				string sDir = Path.GetDirectoryName(sPrjFile);
 				if (string.IsNullOrEmpty(sDir)) return "";
 				sDir = Path.GetDirectoryName(sDir);

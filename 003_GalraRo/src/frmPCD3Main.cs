@@ -1148,9 +1148,10 @@ namespace GalraRo
 		private void frmPCD3Main_Load(object sender, System.EventArgs e)
 		{
 			// Without a valid user key the form closes before anything is loaded.
+			// The close is posted: under Mono a form closed inside Load is still being created.
 			if (!pcd3Config.CheckUserKey()) 
 			{
-				this.Close();
+				this.BeginInvoke(new MethodInvoker(this.Close));
 				return;
 			}
             // Clears the tree before installing the sorter and loading the project.
@@ -1169,7 +1170,7 @@ namespace GalraRo
 				// Without the configuration file there are no datatypes or definitions, so the
 				// tool closes.
 				MessageBox.Show(this, pcd3Config.Texts[TextCtrl.TextId.NO_CONFIG_READ]);
-				this.Close();
+				this.BeginInvoke(new MethodInvoker(this.Close));
 				return;
 			}
 

@@ -37,25 +37,38 @@ namespace Server
 
 		private void Listen()
 		{
+			NamedPipeServerStream srv = null;
 			while (!bStop)
 			{
 				try
 				{
-					using (NamedPipeServerStream srv = new NamedPipeServerStream(PipeName, PipeDirection.In, 1))
-					{
-						srv.WaitForConnection();
-						if (bStop) break;
-						string sMsg = new StreamReader(srv).ReadToEnd();
-						if (sMsg != "" && ReceivedMessage != null)
-							ReceivedMessage(sMsg);
-					}
+					if (srv == null)
+						srv = NewServer();
+					srv.WaitForConnection();
+					if (bStop) break;
+					// The next instance listens before this one is closed, so a client that
+					// connects meanwhile is not lost.
+					NamedPipeServerStream next = NewServer();
+					string sMsg = new StreamReader(srv).ReadToEnd();
+					srv.Dispose();
+					srv = next;
+					if (sMsg != "" && ReceivedMessage != null)
+						ReceivedMessage(sMsg);
 				}
 				catch (Exception exc)
 				{
 					Console.WriteLine("THREAD-ERROR-S: " + exc.Message);
+					if (srv != null) srv.Dispose();
+					srv = null;
 					Thread.Sleep(100);
 				}
 			}
+			if (srv != null) srv.Dispose();
+		}
+
+		private static NamedPipeServerStream NewServer()
+		{
+			return new NamedPipeServerStream(PipeName, PipeDirection.In, NamedPipeServerStream.MaxAllowedServerInstances);
 		}
 	}
 }
