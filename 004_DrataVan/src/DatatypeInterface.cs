@@ -5,8 +5,7 @@ namespace DrataVan
 {
 	/// <summary>
 	/// The entry point of the property dialogs: opens the DrataVan form that edits a DataType,
-	/// hands it the property value and reads the edited value back. A combined property (two
-	/// values edited in one form) travels as both values joined by sepString.
+	/// hands it the property value and reads the edited value back.
 	/// </summary>
 	public class DatatypeInterface
 	{
@@ -21,7 +20,6 @@ namespace DrataVan
 
 		private string sValue = "";
 		private string sValue2 = "";
-		private bool bCombined = false;
 
 		public DatatypeInterface(string helpFile)
 		{
@@ -31,38 +29,34 @@ namespace DrataVan
 		public void SetPropertyValue(string value)
 		{
 			this.sValue = value;
-			this.bCombined = false;
+			this.sValue2 = "";
 		}
 
+		/// <summary>
+		/// The two values of a combined property. Only a form that reads both (the action list
+		/// with its action text) gets them joined on sepString; any other form edits the first
+		/// and the second is handed back as it came.
+		/// </summary>
 		public void SetCombinedPropertyValues(string value, string value2)
 		{
-			this.sValue = value + sepString + value2;
-			this.bCombined = true;
+			this.sValue = value;
+			this.sValue2 = value2;
 		}
 
-		/// <summary>
-		/// The edited value, for a combined property the part before sepString.
-		/// </summary>
 		public string GetPropertyValue()
 		{
-			if (!bCombined)
-				return sValue;
-			int i = sValue.IndexOf(sepString);
-			return (i < 0) ? sValue : sValue.Substring(0, i);
+			return sValue;
 		}
 
-		/// <summary>
-		/// For a combined property the part after sepString, else "".
-		/// </summary>
 		public string GetPropertyValue2()
 		{
-			int i = sValue.IndexOf(sepString);
-			return (!bCombined || i < 0) ? sValue2 : sValue.Substring(i + sepString.Length);
+			return sValue2;
 		}
 
 		/// <summary>
 		/// Shows the form for the type. True when it closed with OK and the value was taken over;
-		/// false on Cancel and for a type no form here edits, and the value then stays as it was.
+		/// false on Cancel and for a type no form here edits, and the values then stay as they
+		/// were.
 		/// </summary>
 		public bool Edit(DataType type, IWin32Window owner, bool simple)
 		{
@@ -71,14 +65,16 @@ namespace DrataVan
 				return false;
 			using (dlg)
 			{
+				bool bJoined = dlg is frmBACnetActionList;
 				dlg.bSimple = simple;
-				dlg.SetPropertyString(sValue);
-				if (dlg.ShowDialog(owner) != DialogResult.OK)
+				dlg.SetPropertyString(bJoined ? sValue + sepString + sValue2 : sValue);
+				if (dlg.ShowDialog(owner) != DialogResult.OK || dlg.GetPropertyString() == null)
 					return false;
 				string s = dlg.GetPropertyString();
-				if (s == null)
-					return false;
-				sValue = s;
+				int i = bJoined ? s.IndexOf(sepString) : -1;
+				sValue = (i < 0) ? s : s.Substring(0, i);
+				if (i >= 0)
+					sValue2 = s.Substring(i + sepString.Length);
 				return true;
 			}
 		}

@@ -97,11 +97,11 @@ namespace DrataVan
 		}
 
 		/// <summary>
-		/// Writes "0x" and the digits; an empty field gives "0x00".
+		/// Writes "0x" and the digits in upper case; an empty field gives "0x00".
 		/// </summary>
 		protected override bool BuildPropertyString()
 		{
-			string s = this.tbMAC.Text.Trim();
+			string s = this.tbMAC.Text.Trim().ToUpper();
 			if (s == "")
 				s = "00";
 			sPropertyString = "0x" + s;

@@ -1,0 +1,177 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using DrataVan;
+using Xunit;
+
+// The DrataVan value editors, opened through DatatypeInterface as the property dialogs open them.
+// Each step runs on the topmost editor once it shows, works its controls and may open a nested one.
+public class DrataVanTests
+{
+    static Control Find(Form f, string name) { return f.Controls.Find(name, true)[0]; }
+    static void Ok(Form f) { ((Button)Find(f, "bu_OK")).PerformClick(); }
+
+    static void Schedule(Queue<Action<Form>> steps)
+    {
+        var t = new Timer { Interval = 100 };
+        t.Tick += (s, e) =>
+        {
+            t.Stop(); t.Dispose();
+            Form top = Application.OpenForms.Cast<Form>().Last(f => f.Visible);
+            Action<Form> step = steps.Dequeue();
+            if (steps.Count > 0) Schedule(steps);
+            step(top);
+        };
+        t.Start();
+    }
+
+    static DatatypeInterface Edit(DataType type, string value, params Action<Form>[] steps)
+    {
+        var di = new DatatypeInterface("");
+        di.SetPropertyValue(value);
+        Schedule(new Queue<Action<Form>>(steps));
+        Assert.True(di.Edit(type, null, false));
+        return di;
+    }
+
+    [Fact]
+    public void DateEditorChangesTheMonth()
+    {
+        var di = Edit(DataType.Date, "(?,01-05-2024)",
+            f => { ((ComboBox)Find(f, "cbMonth")).SelectedIndex = 6; Ok(f); });
+        Assert.Equal("(?,01-06-2024)", di.GetPropertyValue());
+    }
+
+    [Fact]
+    public void TimeStampEditorFromTheEventTimeStamps()
+    {
+        var di = Edit(DataType.BACnetEventTimeStamps, "(([0] 12:30:00.00),(),())",
+            f => { var lv = (ListView)Find(f, "lv_List"); lv.Items[1].Selected = true; lv.Items[1].Focused = true;
+                   typeof(frmBACnetEventTimeStamps).GetMethod("lv_List_DoubleClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(f, new object[] { lv, EventArgs.Empty }); },
+            f => { ((RadioButton)Find(f, "rbSequence")).Checked = true; ((NumericUpDown)Find(f, "nudSequence")).Value = 5; Ok(f); },
+            f => Ok(f));
+        Assert.Equal("(([0] 12:30:00.00),([1] 5),())", di.GetPropertyValue());
+    }
+
+    [Fact]
+    public void ObjectIdentifierEditorChangesTheInstance()
+    {
+        var di = Edit(DataType.BACnetObjectIdentifier, "(analog-value,3)",
+            f => { ((NumericUpDown)Find(f, "nudObjInst")).Value = 12; Ok(f); });
+        Assert.Equal("(analog-value,12)", di.GetPropertyValue());
+    }
+
+    [Fact]
+    public void PriorityArrayOfACombinedPropertyKeepsTheRelinquishDefault()
+    {
+        var di = new DatatypeInterface("");
+        di.SetCombinedPropertyValues("(NULL,NULL,NULL,NULL,NULL,NULL,NULL,NULL,NULL,NULL,NULL,NULL,NULL,NULL,NULL,NULL)", "21.5");
+        Schedule(new Queue<Action<Form>>(new Action<Form>[] {
+            f => { var lv = (ListView)Find(f, "lv_Prio"); lv.Items[2].Selected = true;
+                   typeof(frmBACnetPriorityArray).GetMethod("lv_Prio_DoubleClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(f, new object[] { lv, EventArgs.Empty }); },
+            f => { ((RadioButton)Find(f, "rbReal")).Checked = true; ((NumericUpDown)Find(f, "nudReal")).Value = 20.5m; Ok(f); },
+            f => Ok(f) }));
+        Assert.True(di.Edit(DataType.BACnetPriorityArrayAnalog, null, false));
+        Assert.StartsWith("(NULL,NULL,(20.5", di.GetPropertyValue());
+        Assert.Equal(16, di.GetPropertyValue().Split(',').Length);
+        Assert.Equal("21.5", di.GetPropertyValue2());
+    }
+
+    [Fact]
+    public void CalendarListAddsAWeekAndDayEntry()
+    {
+        var di = Edit(DataType.BACnetCalendarList, "([0] ((?,01-05-2024)))",
+            f => ((Button)Find(f, "bu_Add")).PerformClick(),
+            f => { ((ComboBox)Find(f, "cbbType")).SelectedIndex = 2; ((ComboBox)Find(f, "cbWnMonth")).SelectedIndex = 12;
+                   ((ComboBox)Find(f, "cbWnDay")).SelectedIndex = 7; Ok(f); },
+            f => Ok(f));
+        Assert.Equal("([0] ((?,01-05-2024)),[2] (12,?,7))", di.GetPropertyValue());
+    }
+
+    [Fact]
+    public void RecipientEditorTakesAnAddressWithItsMac()
+    {
+        var di = Edit(DataType.BACnetRecipientList, "()",
+            f => ((Button)Find(f, "bu_Add")).PerformClick(),
+            f => { ((ComboBox)Find(f, "cbbType")).SelectedIndex = 1; ((NumericUpDown)Find(f, "nudRecAddress")).Value = 7;
+                   Find(f, "tbMAC").Text = "0a0b0c"; Ok(f); },
+            f => Ok(f));
+        Assert.Equal("(([1] (7,0x0A0B0C)))", di.GetPropertyValue());
+    }
+
+    [Fact]
+    public void EventParameterAddsAPropertyState()
+    {
+        var di = Edit(DataType.BACnetEventParameter, "([1] (10,([1] active)))",
+            f => ((Button)Find(f, "buPropStates")).PerformClick(),
+            f => { var type = (ComboBox)Find(f, "cbbType"); type.SelectedIndex = type.FindStringExact("reliability");
+                   ((ComboBox)Find(f, "cbbValue")).Text = "no-sensor"; ((Button)Find(f, "bu_Add")).PerformClick(); Ok(f); },
+            f => Ok(f));
+        Assert.Equal("([1] (10,([1] active,[7] no-sensor)))", di.GetPropertyValue());
+    }
+
+    [Fact]
+    public void StatusFlagsEditorSetsFault()
+    {
+        var di = Edit(DataType.BACnetStatusFlags, "(1,0,0,0)",
+            f => { ((CheckBox)Find(f, "cbFault")).Checked = true; Ok(f); });
+        Assert.Equal("(1,1,0,0)", di.GetPropertyValue());
+    }
+
+    [Fact]
+    public void ObjectPropertyReferenceEditorOffersThePropertiesOfTheType()
+    {
+        var di = Edit(DataType.BACnetObjPropReference, "((analog-input,1),present-value)",
+            f => { ((NumericUpDown)Find(f, "nudInstance")).Value = 7; var p = (ComboBox)Find(f, "cbbProperty");
+                   p.SelectedIndex = p.FindStringExact("description"); Ok(f); });
+        Assert.Equal("((analog-input,7),description)", di.GetPropertyValue());
+    }
+
+    [Fact]
+    public void BitStringEditorSetsTheHighLimit()
+    {
+        var di = Edit(DataType.BACnetLimitEnable, "(1,0)",
+            f => { ((CheckBox)Find(f, "cbHigh")).Checked = true; Ok(f); });
+        Assert.Equal("(1,1)", di.GetPropertyValue());
+    }
+
+    [Fact]
+    public void ATypeWithoutAnEditorLeavesTheValue()
+    {
+        var di = new DatatypeInterface(null);
+        di.SetPropertyValue("(5,(?,01-05-2024))");
+        Assert.False(di.Edit(DataType.BACnetAccumulatorRecord, null, false));
+        Assert.Equal("(5,(?,01-05-2024))", di.GetPropertyValue());
+    }
+
+    [Fact]
+    public void ValueStringsSplitOnTopLevelCommasAndBrackets()
+    {
+        var f = new frmBACnetDate(new DTTextCtrl());
+        Assert.Equal(new[] { "a", "(b,c)", "'d,e'" }, f.ScanSequence("a,(b,c),'d,e'"));
+        Assert.Equal("a,b", f.DeleteUnusedBrackets("((a,b))"));
+        Assert.Equal("(a),(b)", f.DeleteUnusedBrackets("(a),(b)"));
+        Assert.Equal(new[] { "a,(b)", ",x" }, f.ParseBrackets("(a,(b)) ,x"));
+        // A bracket that never closes gives the whole text back, with no rest.
+        Assert.Equal(new[] { "(a,b", null }, f.ParseBrackets("(a,b"));
+        Assert.Equal("(?,07-03-2024)", f.BuildDateString(new DateTime(2024, 3, 7)));
+        Assert.Equal(new DateTime(2024, 3, 7), f.ScanDateString("(?,07-03-2024)"));
+    }
+
+    [Fact]
+    public void AMalformedValueLeavesTheEditorsDefaults()
+    {
+        // The MAC control keeps its field on text that is not hex.
+        var mac = new ctrlMACAddress();
+        mac.PropertyString = "0x0A0B";
+        mac.PropertyString = "0xZZ";
+        Assert.Equal("0x0A0B", mac.PropertyString);
+        // The unsigned editor keeps 0 for a negative number.
+        var di = Edit(DataType.BACnetUIntArray, "(-3)",
+            f => { var lv = (ListView)Find(f, "lv_List"); lv.Items[0].Selected = true; ((Button)Find(f, "bu_Edit")).PerformClick(); },
+            f => Ok(f),
+            f => Ok(f));
+        Assert.Equal("(0)", di.GetPropertyValue());
+    }
+}
