@@ -1,0 +1,172 @@
+using System;
+using System.Collections;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using GalraRo;
+using Xunit;
+
+// The BACnet Configurator's jobs, run behind the licence check: each test creates the main form
+// and its PCD3Config, does what Load does after the check (the shipped GalraRo.bnp, the tree
+// sorter) and calls the job's own handler. Modal dialogs are answered by the steps of Answer.
+public class GalraRoTests : IDisposable
+{
+    const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
+    readonly string dir = Path.Combine(Path.GetTempPath(), "galraro-" + Guid.NewGuid().ToString("N"));
+    readonly frmPCD3Main main = new frmPCD3Main(new string[0]);
+    readonly PCD3Config cfg;
+
+    public GalraRoTests()
+    {
+        cfg = main.pcd3Config;
+        Assert.True(cfg.ReadConfigXML(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "GalraRo.bnp")));
+        Tree.TreeViewNodeSorter = new NodeSorter(main);
+        // projects lie in <dir>/prj/<name>.bnt; presets of the program in <dir>/Preset
+        Directory.CreateDirectory(Path.Combine(dir, "prj"));
+        cfg.sServerPresetPath = Path.Combine(dir, "Preset") + "/";
+        Directory.CreateDirectory(cfg.sServerPresetPath);
+    }
+
+    public void Dispose()
+    {
+        main.Dispose();
+        Directory.Delete(dir, true);
+    }
+
+    static object Field(object o, string name) { return o.GetType().GetField(name, Any).GetValue(o); }
+    static object Call(object o, string name, params object[] args) { return o.GetType().GetMethod(name, Any).Invoke(o, args); }
+    static void Click(object o, string handler) { Call(o, handler, o, EventArgs.Empty); }
+    static T Find<T>(Form f, string name) where T : Control { return (T)f.Controls.Find(name, true)[0]; }
+    static void Ok(Form f) { Find<Button>(f, "bu_OK").PerformClick(); }
+    TreeView Tree { get { return (TreeView)Field(main, "tv_Device"); } }
+    ListView Props { get { return (ListView)Field(main, "lv_Properties"); } }
+
+    // Runs each step on the next dialog that shows (the main form itself is never shown).
+    static void Answer(params Action<Form>[] steps)
+    {
+        var q = new System.Collections.Generic.Queue<Action<Form>>(steps);
+        Form last = null;
+        var t = new Timer { Interval = 50 };
+        t.Tick += (s, e) =>
+        {
+            Form top = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible);
+            if (top == null || top == last) return;
+            last = top;
+            Action<Form> step = q.Dequeue();
+            if (q.Count == 0) { t.Stop(); t.Dispose(); }
+            step(top);
+        };
+        t.Start();
+    }
+    static Action<Form> Reply(DialogResult r) { return f => f.DialogResult = r; }
+
+    PCD3Device NewServer(int id, string name)
+    {
+        Answer(f => { var d = (frmNewDevice)f; d.ud_ID.Value = id; d.tb_Name.Text = name; Ok(d); });
+        Call(main, "NewDevice", true);
+        return cfg.GetServerDevice();
+    }
+
+    void NewObjects(PCD3Device dev, string shortcut, int count, int start)
+    {
+        Tree.SelectedNode = Tree.Nodes.Cast<TreeNode>().First(n => n.Tag == dev);
+        Answer(f =>
+        {
+            var o = (frmNewObject)f;
+            o.cb_ObjType.SelectedItem = o.cb_ObjType.Items.Cast<PCD3Object>().First(x => x.sShortcut == shortcut);
+            o.ud_ObjCount.Value = count; o.ud_StartInstanz.Value = start;
+            o.tb_Name.Text = shortcut + " {0}";
+            Ok(o);
+        });
+        Click(main, "mi_Object_New_Click");
+    }
+
+    void Select(object tag)
+    {
+        Tree.SelectedNode = Tree.Nodes.Cast<TreeNode>().SelectMany(n => new[] { n }.Concat(n.Nodes.Cast<TreeNode>())).First(n => n.Tag == tag);
+        main.UpdateProps();
+    }
+
+    string Save(string name)
+    {
+        cfg.sPrjFile = Path.Combine(dir, "prj", name);
+        main.SaveProject(false);
+        return cfg.sPrjFile;
+    }
+
+    [Fact]
+    public void NewDeviceObjectsPropertiesAndDelete()
+    {
+        PCD3Device srv = NewServer(7, "Plant");
+        Assert.Equal(new object[] { 7, "Plant", "DEV" }, new object[] { srv.nID, srv.sName, srv.sShortcut });
+        NewObjects(srv, "AI", 3, 10);
+        Assert.Equal(new[] { "AI 10", "AI 11", "AI 12" }, srv.ObjList.Cast<PCD3Object>().Select(o => o.sName));
+        Assert.Equal(3, Tree.Nodes[0].Nodes.Count);
+
+        // Properties of an object: frmEditObject renames it
+        PCD3Object ai = (PCD3Object)srv.ObjList[1];
+        Select(ai);
+        Answer(f => { ((frmEditObject)f).tb_ObjName.Text = "Outside temp"; Ok(f); });
+        Click(main, "mi_DevObj_Prop_Click");
+        Assert.Equal("Outside temp", ai.sName);
+
+        // Delete the selected object (asked only in simple mode); the command acts on the focused view
+        typeof(Control).GetField("has_focus", Any).SetValue(Tree, true);
+        Answer(Reply(DialogResult.Yes));
+        Click(main, "mi_DevObj_Del_Click");
+        Assert.DoesNotContain(ai, srv.ObjList.Cast<PCD3Object>());
+    }
+
+    [Fact]
+    public void SavedProjectOpensWithTheSameDevicesObjectsAndValues()
+    {
+        PCD3Device srv = NewServer(3, "Boiler");
+        NewObjects(srv, "AV", 2, 1);
+        NewObjects(srv, "BV", 1, 5);
+        ((PCD3Object)srv.ObjList[0]).GetProperty("present-value").oValue = "21.5";
+        srv.GetProperty("location").oValue = "Cellar";
+        var cl = new PCD3Device();
+        cl.Init(cfg.DefaultClientDevice, 12, false);
+        cl.sName = "Remote";
+        var clObj = new PCD3Object();
+        PCD3Object def = cfg.GetDefClObjFromShortcut("AI_CL");
+        clObj.Init(def.PropList, new ArrayList(), def.sShortcut, def.sType, "Remote temp", 4);
+        cl.AddObject(clObj);
+        clObj.GetProperty("present-value").oValue = "AV 1";
+        clObj.GetProperty("present-value").AddFlag(EnumFlag.ClientRead);
+        clObj.GetProperty("present-value").AddFlag(EnumFlag.ClientPoll, "10");
+        cfg.AddDevice(cl);
+        string file = Save("round.bnt");
+
+        var before = Snapshot(cfg.DeviceList);
+        main.OpenProject(file);
+        Assert.Equal(before, Snapshot(cfg.DeviceList));
+        Assert.Equal("Cellar", cfg.GetServerDevice().GetProperty("location").oValue);
+        // Save also writes the EDE export and the text I/O list
+        Assert.True(File.Exists(Path.Combine(dir, "prj", "round.txt")));
+        Assert.NotEmpty(Directory.GetFiles(Path.Combine(dir, "prj", "doc"), "round_V2_EDE.csv"));
+    }
+
+    // every field of every device, object and property that a .bnt carries
+    static string[] Snapshot(ArrayList devices)
+    {
+        var lines = new System.Collections.Generic.List<string>();
+        foreach (PCD3Device d in devices)
+        {
+            lines.Add(string.Join("|", d.IsServer(), d.nID, d.sName, d.sShortcut, d.sType));
+            foreach (PCD3Property p in d.PropList) lines.Add(Prop(p));
+            foreach (PCD3Object o in d.ObjList)
+            {
+                lines.Add(string.Join("|", o.nID, o.sName, o.sShortcut, o.sType));
+                foreach (PCD3Property p in o.GblPropList.Cast<PCD3Property>().Concat(o.PropList.Cast<PCD3Property>())) lines.Add(Prop(p));
+            }
+        }
+        return lines.ToArray();
+    }
+    static string Prop(PCD3Property p)
+    {
+        return string.Join("|", p.sName, p.oValue, string.Join(",", p.FlagList.Cast<object>()),
+            string.Join(",", p.FlagValueList.Cast<object>().Select(v => v == null ? "" : v.ToString())));
+    }
+}
