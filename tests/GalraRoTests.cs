@@ -22,6 +22,8 @@ public class GalraRoTests : IDisposable
         cfg = main.pcd3Config;
         Assert.True(cfg.ReadConfigXML(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "GalraRo.bnp")));
         Tree.TreeViewNodeSorter = new NodeSorter(main);
+        // Mono selects list rows only once the list has a window (the form itself gets none)
+        Assert.NotEqual(IntPtr.Zero, Props.Handle);
         // projects lie in <dir>/prj/<name>.bnt; presets of the program in <dir>/Preset
         Directory.CreateDirectory(Path.Combine(dir, "prj"));
         cfg.sServerPresetPath = Path.Combine(dir, "Preset") + "/";
@@ -93,6 +95,41 @@ public class GalraRoTests : IDisposable
         cfg.sPrjFile = Path.Combine(dir, "prj", name);
         main.SaveProject(false);
         return cfg.sPrjFile;
+    }
+
+    // double-click on a property row of the selected device or object
+    void EditProp(string definition, params Action<Form>[] steps)
+    {
+        foreach (ListViewItem i in Props.Items) i.Selected = ((PCD3Property)i.Tag).DefinitionList.Contains(definition);
+        Answer(steps);
+        Click(main, "lv_Properties_DoubleClick");
+    }
+    static void Value(Form f, string text) { ((Control)Field(f, "ValueCtrl")).Text = text; }
+
+    [Fact]
+    public void PropertyValuesAreEditedAsTextNumberChoiceCombinedAndClientBinding()
+    {
+        PCD3Device srv = NewServer(1, "Plant");
+        NewObjects(srv, "AV", 1, 0);
+        PCD3Object av = (PCD3Object)srv.ObjList[0];
+        Select(av);
+        EditProp("description", f => { Value(f, "Flow temp"); Ok(f); });
+        EditProp("present-value", f => { Value(f, "42.5"); Ok(f); });
+        EditProp("units", f => { ((ComboBox)Field(f, "ValueCtrl")).SelectedIndex = 1; Ok(f); });
+        EditProp("priority-array", f => { Find<TextBox>(f, "tb_Value2").Text = "20"; Ok(f); });
+        Assert.Equal(new object[] { "Flow temp", "42.5", "percent", "20" },
+            new[] { "description", "present-value", "units", "relinquish-default" }.Select(d => av.GetProperty(d).oValue));
+        Assert.Contains("Flow temp", Props.Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text));
+
+        // a client device binds its properties to an address of the server
+        var cl = new PCD3Device();
+        cl.Init(cfg.DefaultClientDevice, 9, false);
+        cfg.AddDevice(cl);
+        main.BuildTree();
+        Select(cl);
+        EditProp("description", f => { Find<RadioButton>(f, "rb_Addr").Checked = true; Find<TextBox>(f, "tb_Addr").Text = "R 100"; Ok(f); });
+        Assert.Equal("$(R 100)", cl.GetProperty("description").oValue);
+        Assert.True(cl.GetProperty("description").CheckFlag(EnumFlag.ClientRead));
     }
 
     [Fact]
