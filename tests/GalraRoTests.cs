@@ -32,8 +32,10 @@ public class GalraRoTests : IDisposable
 
     public void Dispose()
     {
+        if (timer != null) timer.Dispose();
         main.Dispose();
         Directory.Delete(dir, true);
+        Assert.Empty(Unexpected);
     }
 
     static object Field(object o, string name) { return o.GetType().GetField(name, Any).GetValue(o); }
@@ -44,23 +46,34 @@ public class GalraRoTests : IDisposable
     TreeView Tree { get { return (TreeView)Field(main, "tv_Device"); } }
     ListView Props { get { return (ListView)Field(main, "lv_Properties"); } }
 
-    // Runs each step on the next dialog that shows (the main form itself is never shown).
-    static void Answer(params Action<Form>[] steps)
+    // Runs each step on the next dialog that shows (the main form itself is never shown); a
+    // dialog with no step left is cancelled and its text kept in Unexpected.
+    readonly System.Collections.Generic.Queue<Action<Form>> steps = new System.Collections.Generic.Queue<Action<Form>>();
+    readonly System.Collections.Generic.List<string> Unexpected = new System.Collections.Generic.List<string>();
+    Timer timer;
+    Form last;
+    void Answer(params Action<Form>[] more)
     {
-        var q = new System.Collections.Generic.Queue<Action<Form>>(steps);
-        Form last = null;
-        var t = new Timer { Interval = 50 };
-        t.Tick += (s, e) =>
+        foreach (var a in more) steps.Enqueue(a);
+        if (timer != null) return;
+        timer = new Timer { Interval = 50 };
+        timer.Tick += (s, e) =>
         {
             Form top = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible);
             if (top == null || top == last) return;
             last = top;
-            Action<Form> step = q.Dequeue();
-            if (q.Count == 0) { t.Stop(); t.Dispose(); }
-            step(top);
+            if (steps.Count > 0) steps.Dequeue()(top);
+            else { Unexpected.Add(Text(top)); top.DialogResult = DialogResult.Cancel; }
         };
-        t.Start();
+        timer.Start();
     }
+    // a message box's text, or a dialog's title
+    static string Text(Form f)
+    {
+        FieldInfo fi = f.GetType().GetField("msgbox_text", Any);
+        return fi != null ? (string)fi.GetValue(f) : f.Text;
+    }
+    static void Accept(Form f) { f.AcceptButton.PerformClick(); }
     static Action<Form> Reply(DialogResult r) { return f => f.DialogResult = r; }
 
     PCD3Device NewServer(int id, string name)
@@ -130,6 +143,85 @@ public class GalraRoTests : IDisposable
         EditProp("description", f => { Find<RadioButton>(f, "rb_Addr").Checked = true; Find<TextBox>(f, "tb_Addr").Text = "R 100"; Ok(f); });
         Assert.Equal("$(R 100)", cl.GetProperty("description").oValue);
         Assert.True(cl.GetProperty("description").CheckFlag(EnumFlag.ClientRead));
+    }
+
+    string message;
+    // a text of the program's TextCtrl
+    string T(string id)
+    {
+        object texts = cfg.GetType().GetProperty("Texts", Any).GetValue(cfg);
+        MethodInfo m = texts.GetType().GetMethod("GetText", Any);
+        return (string)m.Invoke(texts, new[] { Enum.Parse(m.GetParameters()[0].ParameterType, id) });
+    }
+    Action<Form> Keep(DialogResult r) { return f => { message = Text(f); f.DialogResult = r; }; }
+
+    PCD3Device PlantWithObjects()
+    {
+        PCD3Device srv = NewServer(3, "Boiler");
+        NewObjects(srv, "AV", 2, 1);
+        NewObjects(srv, "BV", 1, 5);
+        ((PCD3Object)srv.ObjList[0]).GetProperty("description").oValue = "Flow";
+        ((PCD3Object)srv.ObjList[0]).GetProperty("units").oValue = "percent";
+        return srv;
+    }
+
+    [Fact]
+    public void EdeOfASavedProjectImportsAsClientDevice()
+    {
+        PlantWithObjects();
+        Save("plant.bnt");
+        string ede = Path.Combine(dir, "prj", "doc", "plant_V2_EDE.csv");
+        main.CloseProject();
+        NewServer(1, "Here");
+        ((OpenFileDialog)Field(main, "openDlgEde")).FileName = ede;
+        Answer(Accept);
+        Click(main, "mi_ImportEde_Click");
+        PCD3Device cl = cfg.GetClientDevice(3);
+        Assert.Equal("Boiler", cl.sName);
+        Assert.Equal(new[] { "AV 1", "AV 2", "BV 5" }, cl.ObjList.Cast<PCD3Object>().Select(o => o.sName).OrderBy(n => n));
+        Assert.Equal("AV_CL", ((PCD3Object)cl.ObjList[0]).sShortcut);
+        Assert.Equal(2, Tree.Nodes.Count);
+    }
+
+    [Fact]
+    public void EdeImportReportsWhatItCannotRead()
+    {
+        NewServer(1, "Here");
+        string bad = Path.Combine(dir, "bad.csv");
+        File.WriteAllText(bad, "just;some;text\n");
+        Answer(Keep(DialogResult.OK));
+        Assert.False(new EDEFile(cfg).Import(main, bad, ""));
+        Assert.Contains(T("EDE_ERR_EDE_UNKNOWN_FORMAT"), message);
+
+        File.WriteAllText(bad, "PROJECT_NAME;x\nVERSION_OF_LAYOUT;2\n#keyname;device obj.-instance;object-name;object-type;object-instance\n" +
+            "k1;3;Pump;99;1\nk2;3;Valve;2;seven\nk3;3;Flow;2;4\n");
+        Answer(Keep(DialogResult.OK));
+        Assert.True(new EDEFile(cfg).Import(main, bad, ""));
+        Assert.Contains(string.Format(T("EDE_ERR_UNKNOWN_TYPE"), 4, "99"), message);
+        Assert.Contains(string.Format(T("EDE_ERR_INVAL_ID_OBJ"), "seven"), message);
+        Assert.Equal(new[] { "Flow" }, cfg.GetClientDevice(3).ObjList.Cast<PCD3Object>().Select(o => o.sName));
+    }
+
+    [Fact]
+    public void CsvExportEditedAndImportedBack()
+    {
+        PlantWithObjects();
+        Save("plant.bnt");
+        Click(main, "mi_ExportExcel_Click");
+        string csv = Path.Combine(dir, "prj", "excel", "plant_srv_AV.csv");
+        File.WriteAllText(csv, File.ReadAllText(csv).Replace(";Flow ", ";Return "));
+        Click(main, "mi_Import_Excel_Click");
+        PCD3Device srv = cfg.GetServerDevice();
+        Assert.Equal("Return", srv.GetObject(1, "Analog Value").GetProperty("description").oValue);
+        Assert.Equal("percent", srv.GetObject(1, "Analog Value").GetProperty("units").oValue);
+        Assert.Equal(3, srv.ObjList.Count);
+        Assert.True(main.bPrjModified);
+
+        // without the exported folder there is nothing to import
+        Directory.Delete(Path.Combine(dir, "prj", "excel"), true);
+        Answer(Keep(DialogResult.OK));
+        Click(main, "mi_Import_Excel_Click");
+        Assert.Equal(T("EXCEL_IMP_NOTFOUND"), message);
     }
 
     [Fact]
