@@ -51,7 +51,7 @@ public class GalraRoTests : IDisposable
     readonly System.Collections.Generic.Queue<Action<Form>> steps = new System.Collections.Generic.Queue<Action<Form>>();
     readonly System.Collections.Generic.List<string> Unexpected = new System.Collections.Generic.List<string>();
     Timer timer;
-    Form last;
+    readonly System.Collections.Generic.HashSet<Form> seen = new System.Collections.Generic.HashSet<Form>();
     void Answer(params Action<Form>[] more)
     {
         foreach (var a in more) steps.Enqueue(a);
@@ -60,10 +60,18 @@ public class GalraRoTests : IDisposable
         timer.Tick += (s, e) =>
         {
             Form top = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible);
-            if (top == null || top == last) return;
-            last = top;
-            if (steps.Count > 0) steps.Dequeue()(top);
-            else { Unexpected.Add(Text(top)); top.DialogResult = DialogResult.Cancel; }
+            if (top == null || !seen.Add(top)) return;
+            Action<Form> step = steps.Count > 0 ? steps.Dequeue() : null;
+            // posted, so that the timer ticks on while the step waits in a nested dialog
+            top.BeginInvoke((MethodInvoker)(() =>
+            {
+                try
+                {
+                    if (step == null) throw new Exception("no step for this dialog");
+                    step(top);
+                }
+                catch (Exception ex) { Unexpected.Add(Text(top) + ": " + ex.Message); top.DialogResult = DialogResult.Cancel; }
+            }));
         };
         timer.Start();
     }
@@ -222,6 +230,58 @@ public class GalraRoTests : IDisposable
         Answer(Keep(DialogResult.OK));
         Click(main, "mi_Import_Excel_Click");
         Assert.Equal(T("EXCEL_IMP_NOTFOUND"), message);
+    }
+
+    [Fact]
+    public void DevicePresetSavedAndUsedForANewDevice()
+    {
+        PCD3Device srv = NewServer(3, "Boiler");
+        srv.GetProperty("location").oValue = "Cellar";
+        Select(srv);
+        Answer(Ok);
+        Click(main, "mi_Mask_New_Click");
+        Assert.True(File.Exists(cfg.sServerPresetPath + "Boiler.bnv"));
+
+        main.CloseProject();
+        object preset = null;
+        Answer(f => { var d = (frmNewDevice)f; preset = d.cb_Mask.SelectedItem; d.ud_ID.Value = 4; d.tb_Name.Text = "Boiler 2"; Ok(d); });
+        Call(main, "NewDevice", true);
+        Assert.Equal("[S] Boiler.bnv", preset);
+        PCD3Device dev = cfg.GetServerDevice();
+        Assert.Equal(new object[] { 4, "Boiler 2", "Cellar" }, new[] { dev.nID, dev.sName, dev.GetProperty("location").oValue });
+    }
+
+    [Fact]
+    public void ExpertModeAndDatalinkAreKeptInTheProject()
+    {
+        NewServer(3, "Boiler");
+        Answer(f => { Find<CheckBox>(f, "cb_ExpertMode").Checked = true; Ok(f); }, Keep(DialogResult.Yes));
+        Click(main, "mi_General_Click");
+        Assert.False(cfg.SimpleMode);
+        Assert.Equal(T("WARN_EXPERT_MODE"), message);
+
+        Answer(f =>
+        {
+            Find<ComboBox>(f, "cb_IP_Modus").SelectedIndex = 2;
+            Find<CheckBox>(f, "cb_PTP").Checked = true;
+            Click(f, "bu_Add_Click"); Click(f, "bu_AddIPCon_Click"); Click(f, "bu_AddPW_Click"); Click(f, "bu_AddNo_Click");
+            Ok(f);
+        },
+        f => { ((IpBox.IpBox)Field(f, "ab_Addr")).IP = "10.0.0.5"; ((frmBACnetBBMD)f).ud_Port.Value = 47809; ((IpBox.IpBox)Field(f, "ab_Mask")).IP = "255.255.255.0"; Ok(f); },
+        f => { Find<RadioButton>(f, "rb_plus").Checked = true; Ok(f); },
+        f => { ((frmPwdIn)f).tb_Pwd.Text = "secret"; Ok(f); },
+        f => { var r = (frmRemoteOut)f; r.ud_NetNo.Value = 5; r.tb_RemoteNo.Text = "0123"; r.tb_Pwd.Text = "pw"; Ok(r); },
+        Keep(DialogResult.OK));
+        Click(main, "mi_Datalink_Click");
+        Assert.Equal(T("MESS_MAX_APDU"), message);
+
+        main.OpenProject(Save("link.bnt"));
+        PCD3Datalink dl = cfg.pcd3Datalink;
+        var bbmd = (BACnet_BBMD_ListFormat)dl.ip.bbmd.alAddr[0];
+        var remote = (BACnet_PTP_ListRemote)dl.ptp.alRemote[0];
+        Assert.Equal(new object[] { 2, "+", "10.0.0.5", 47809, "255.255.255.0", true, "secret", 5, "0123", "pw" },
+            new object[] { dl.ip.nOPMode, dl.ip.strEnableAutoCon, bbmd.sAddr, bbmd.nPort, bbmd.sMask, dl.ptp.bEnable,
+                ((BACnet_PTP_ListPwd)dl.ptp.alPwd[0]).sPassword, remote.nBACnetNo, remote.sRemoteNo, remote.sPassword });
     }
 
     [Fact]
