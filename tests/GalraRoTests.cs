@@ -22,6 +22,7 @@ public class GalraRoTests : IDisposable
         cfg = main.pcd3Config;
         Assert.True(cfg.ReadConfigXML(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "GalraRo.bnp")));
         Tree.TreeViewNodeSorter = new NodeSorter(main);
+        ((MenuItem)Field(main, "mi_SortByName")).Checked = true;
         // Mono selects list rows only once the list has a window (the form itself gets none)
         Assert.NotEqual(IntPtr.Zero, Props.Handle);
         // projects lie in <dir>/prj/<name>.bnt; presets of the program in <dir>/Preset
@@ -33,6 +34,7 @@ public class GalraRoTests : IDisposable
     public void Dispose()
     {
         if (timer != null) timer.Dispose();
+        ((Server.PipeManager)Field(main, "PipeManager")).Stop();
         main.Dispose();
         Directory.Delete(dir, true);
         Assert.Empty(Unexpected);
@@ -282,6 +284,89 @@ public class GalraRoTests : IDisposable
         Assert.Equal(new object[] { 2, "+", "10.0.0.5", 47809, "255.255.255.0", true, "secret", 5, "0123", "pw" },
             new object[] { dl.ip.nOPMode, dl.ip.strEnableAutoCon, bbmd.sAddr, bbmd.nPort, bbmd.sMask, dl.ptp.bEnable,
                 ((BACnet_PTP_ListPwd)dl.ptp.alPwd[0]).sPassword, remote.nBACnetNo, remote.sRemoteNo, remote.sPassword });
+    }
+
+    string[] Shown() { return Tree.Nodes[0].Nodes.Cast<TreeNode>().Select(n => ((PCD3Object)n.Tag).sName).ToArray(); }
+
+    [Fact]
+    public void ViewSortsFiltersAndExpands()
+    {
+        PCD3Device srv = NewServer(3, "Boiler");
+        NewObjects(srv, "BV", 1, 1);
+        NewObjects(srv, "AV", 1, 1);
+        ((PCD3Object)srv.ObjList[0]).sName = "Alarm";
+        ((PCD3Object)srv.ObjList[1]).sName = "Pump";
+        Click(main, "mi_SortByType_Click");
+        Assert.Equal(new[] { "Pump", "Alarm" }, Shown());
+        Click(main, "mi_SortByName_Click");
+        Assert.Equal(new[] { "Alarm", "Pump" }, Shown());
+
+        Answer(f => { foreach (CheckBox cb in (ArrayList)Field(f, "cbList")) cb.Checked = (string)cb.Tag == "AV"; Ok(f); });
+        Click(main, "mi_Filter_Click");
+        Assert.Equal(new[] { "Pump" }, Shown());
+
+        Click(main, "mi_Expand_All_Click");
+        Assert.True(Tree.Nodes[0].IsExpanded);
+        Click(main, "mi_Collapse_All_Click");
+        Assert.False(Tree.Nodes[0].IsExpanded);
+    }
+
+    [Fact]
+    public void CompilerMessageFromASecondStartShowsAndJumpsToItsObject()
+    {
+        PCD3Device srv = NewServer(3, "Boiler");
+        NewObjects(srv, "AV", 2, 1);
+        string file = Save("plant.bnt");
+        cfg.sCPUPath = "cpu1";
+        // the second start finds the first through its pipe and hands on its arguments
+        ((Server.PipeManager)Field(main, "PipeManager")).Stop();
+        var got = new System.Collections.Generic.List<string>();
+        var pipe = new Server.PipeManager();
+        pipe.ReceivedMessage += m => { lock (got) got.Add(m); };
+        pipe.Initialize();
+        using (var spi = new SpecialServices.SingleProgramInstance()) Assert.False(spi.IsSingleInstance);
+        // (a listener of an earlier test that was stopped may take one message)
+        for (int i = 0; i < 10 && got.Count == 0; i++)
+        {
+            frmPCD3Main.SendArguments(new[] { file, "cpu1", "/ERROR=\"Error: [AV 2]: value out of range\"" });
+            System.Threading.Thread.Sleep(300);
+        }
+        pipe.Stop();
+        Assert.Equal(file + "*cpu1*/ERROR=\"Error: [AV 2]: value out of range\"", got.Single());
+        Call(main, "PipeManager_ReceivedMessage", got[0]);
+        var info = (StatusBarPanel)Field(main, "sb_Info");
+        Assert.Equal("Error: " + T("COMP_MESS_OBJECT") + "[AV 2] -  value out of range", info.Text);
+        Assert.Equal("AV 2", ((PCD3Object)Tree.SelectedNode.Tag).sName);
+
+        // a double-click on the message jumps to the object again
+        Select(srv);
+        Call(main, "stBar_PanelClick", main, new StatusBarPanelClickEventArgs(info, MouseButtons.Left, 2, 0, 0));
+        Click(main, "stBar_DoubleClick");
+        Assert.Equal("AV 2", ((PCD3Object)Tree.SelectedNode.Tag).sName);
+    }
+
+    [Fact]
+    public void WithoutUserKeyTheCheckShowsItsMessageAndRefuses()
+    {
+        Answer(Keep(DialogResult.OK));
+        Assert.False(cfg.CheckUserKey());
+        Assert.Equal(T("NO_USER_KEY"), message);
+    }
+
+    [Fact]
+    public void AboutShowsProgramAndConfigurationVersions()
+    {
+        string more = null;
+        Answer(f => Find<Button>(f, "btMore").PerformClick(), f => { more = string.Join("|", f.Controls.Cast<Control>().Select(c => c.Text)); f.Close(); });
+        Click(main, "mi_Info_Click");
+        Assert.Contains("Config format found: 1.4.1.6", more);
+        Assert.Contains("User version: standard", more);
+        // F1 in a dialog opens the main form's help at the dialog's key (Mono shows nothing without a .chm)
+        string key = null;
+        Answer(f => { key = ((CallHelpForm)f).sHelpKey; Call(f, "OnKeyDown", new KeyEventArgs(Keys.F1)); f.Close(); });
+        Click(main, "mi_General_Click");
+        Assert.Equal(T("HELPKEY_CONF_GENERAL"), key);
+        Click(main, "mi_ShowHelp_Click");
     }
 
     [Fact]
