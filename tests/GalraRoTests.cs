@@ -370,6 +370,33 @@ public class GalraRoTests : IDisposable
     }
 
     [Fact]
+    public void UploadMergeTakesTheControllersProjectAndAsksAboutTheRest()
+    {
+        PCD3Device srv = NewServer(3, "Boiler");
+        NewObjects(srv, "AV", 1, 1);
+        Save("plant.bnt");
+        // changed since the last download: a value, a new object and a client device
+        ((PCD3Object)srv.ObjList[0]).GetProperty("present-value").oValue = "5";
+        NewObjects(srv, "AV", 1, 2);
+        var cl = new PCD3Device();
+        cl.Init(cfg.DefaultClientDevice, 9, false);
+        cfg.AddDevice(cl);
+        // the commands of GalraRo.bnp name the stand-in beside the program, here beside the tests
+        cfg.sUpload = cfg.sUpload.Replace("./", AppDomain.CurrentDomain.BaseDirectory + "/");
+        cfg.sDisassembler = cfg.sDisassembler.Replace("./", AppDomain.CurrentDomain.BaseDirectory + "/");
+
+        Answer(f => Find<Button>(f, "btYesOnce").PerformClick(), f => Find<Button>(f, "btNoOnce").PerformClick());
+        Click(main, "mi_UplMerge_Click");
+        PCD3Device merged = cfg.GetServerDevice();
+        Assert.NotSame(srv, merged);
+        Assert.Equal(new[] { "AV 1", "AV 2" }, merged.ObjList.Cast<PCD3Object>().Select(o => o.sName));
+        Assert.Equal("5", merged.GetObject(1, "Analog Value").GetProperty("present-value").oValue);
+        Assert.Null(cfg.GetClientDevice(9));
+        Assert.False(Directory.Exists(Path.Combine(dir, "prj", "temp")));
+        Assert.True(main.bPrjModified);
+    }
+
+    [Fact]
     public void NewDeviceObjectsPropertiesAndDelete()
     {
         PCD3Device srv = NewServer(7, "Plant");
@@ -378,7 +405,11 @@ public class GalraRoTests : IDisposable
         Assert.Equal(new[] { "AI 10", "AI 11", "AI 12" }, srv.ObjList.Cast<PCD3Object>().Select(o => o.sName));
         Assert.Equal(3, Tree.Nodes[0].Nodes.Count);
 
-        // Properties of an object: frmEditObject renames it
+        // Properties of the device: frmNewDevice in edit mode, of an object: frmEditObject
+        Select(srv);
+        Answer(f => { ((frmNewDevice)f).tb_Name.Text = "Plant 2"; Ok(f); });
+        Click(main, "mi_DevObj_Prop_Click");
+        Assert.Equal("Plant 2", srv.sName);
         PCD3Object ai = (PCD3Object)srv.ObjList[1];
         Select(ai);
         Answer(f => { ((frmEditObject)f).tb_ObjName.Text = "Outside temp"; Ok(f); });
