@@ -449,7 +449,10 @@ public class GalraRoTests : IDisposable
         Assert.Equal(before, Snapshot(cfg.DeviceList));
         Assert.Equal("Cellar", cfg.GetServerDevice().GetProperty("location").oValue);
         // Save also writes the EDE export and the text I/O list
-        Assert.True(File.Exists(Path.Combine(dir, "prj", "round.txt")));
+        // the I/O list gives W for the writable present value of an AV and R for its units
+        string io = File.ReadAllText(Path.Combine(dir, "prj", "round.txt"));
+        Assert.Contains("begin object:analog-value(1);analog-value(1);AV 1", io);
+        Assert.Contains("    present-value : W\n    units : R\n", io.Replace("\r", ""));
         Assert.NotEmpty(Directory.GetFiles(Path.Combine(dir, "prj", "doc"), "round_V2_EDE.csv"));
     }
 

@@ -100,9 +100,9 @@ namespace GalraRo
 							if (prop.DefinitionList.Count > 0)
 							{
 								ret = sp + prop.DefinitionList[0] + dd;
-								// A property is W unless its ReadWrite flag is missing or equals
-								// the text "false".
-								if ((prop.GetFlagValue(EnumFlag.ReadWrite) != null) && (prop.GetFlagValue(EnumFlag.ReadWrite).ToString() != "false"))
+								// A property is W when its ReadWrite flag is set, unless the flag's
+								// value is the text "false".
+								if (prop.CheckFlag(EnumFlag.ReadWrite) && !"false".Equals(prop.GetFlagValue(EnumFlag.ReadWrite)))
 									ret += "W";
 								else ret += "R";
 								sw.WriteLine (ret);
@@ -127,7 +127,7 @@ namespace GalraRo
 								if (prop.DefinitionList.Count > 0)
 								{
 									ret = sp + prop.DefinitionList[0] + dd;
-									if ((prop.GetFlagValue(EnumFlag.ReadWrite) != null) && (prop.GetFlagValue(EnumFlag.ReadWrite).ToString() != "false"))
+									if (prop.CheckFlag(EnumFlag.ReadWrite) && !"false".Equals(prop.GetFlagValue(EnumFlag.ReadWrite)))
 										ret += "W";
 									else ret += "R";
 									sw.WriteLine (ret);
@@ -140,7 +140,7 @@ namespace GalraRo
 								if (prop.DefinitionList.Count > 0)
 								{
 									ret = sp + prop.DefinitionList[0] + dd;
-									if ((prop.GetFlagValue(EnumFlag.ReadWrite) != null) && (prop.GetFlagValue(EnumFlag.ReadWrite).ToString() != "false"))
+									if (prop.CheckFlag(EnumFlag.ReadWrite) && !"false".Equals(prop.GetFlagValue(EnumFlag.ReadWrite)))
 										ret += "W";
 									else ret += "R";
 									sw.WriteLine (ret);
