@@ -7,6 +7,8 @@ using Xunit;
 
 // The DrataVan value editors, opened through DatatypeInterface as the property dialogs open them.
 // Each step runs on the topmost editor once it shows, works its controls and may open a nested one.
+// Tests that drive open forms share the "WinForms" collection, so they never run side by side.
+[Collection("WinForms")]
 public class DrataVanTests
 {
     static Control Find(Form f, string name) { return f.Controls.Find(name, true)[0]; }
@@ -18,7 +20,7 @@ public class DrataVanTests
         t.Tick += (s, e) =>
         {
             t.Stop(); t.Dispose();
-            Form top = Application.OpenForms.Cast<Form>().Last(f => f.Visible);
+            Form top = Application.OpenForms.OfType<DatatypeBaseForm>().Last(f => f.Visible);
             Action<Form> step = steps.Dequeue();
             if (steps.Count > 0) Schedule(steps);
             step(top);
@@ -33,6 +35,25 @@ public class DrataVanTests
         Schedule(new Queue<Action<Form>>(steps));
         Assert.True(di.Edit(type, null, false));
         return di;
+    }
+
+    // The program's own property dialog, on a property that GalraRo.bnp gives a DIALOG format.
+    [Fact]
+    public void PropertyDialogOpensTheEditorAndStoresItsValue()
+    {
+        string bnp = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "GalraRo.bnp");
+        var conf = new GalraRo.PCD3Config();
+        Assert.True(conf.ReadConfigXML(bnp));
+        var prop = conf.DefObjList.Cast<GalraRo.PCD3Object>().First(o => o.sShortcut == "SC").GetProperty("effective-period");
+        Assert.Equal(DataType.BACnetDateRange, prop.DialogType);
+        prop.oValue = "((?,01-05-2024),(?,31-05-2024))";
+        var dlg = new GalraRo.frmEditProperty(conf, prop, "SC", false);
+        dlg.Show();
+        Schedule(new Queue<Action<Form>>(new Action<Form>[] {
+            f => { ((ComboBox)Find(f, "ctrlDateTo").Controls.Find("cbMonth", true)[0]).SelectedIndex = 6; Ok(f); } }));
+        typeof(GalraRo.frmEditProperty).GetMethod("bu_Value_Click", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(dlg, new object[] { dlg, EventArgs.Empty });
+        Ok(dlg);
+        Assert.Equal("((?,01-05-2024),(?,30-06-2024))", prop.oValue.ToString());
     }
 
     [Fact]
