@@ -7,6 +7,9 @@ using System.Windows.Forms;
 using GalraRo;
 using Xunit;
 
+// The WinForms tests of all parts answer the dialogs that show: run them one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 // The BACnet Configurator's jobs, run behind the licence check: each test creates the main form
 // and its PCD3Config, does what Load does after the check (the shipped GalraRo.bnp, the tree
 // sorter) and calls the job's own handler. Modal dialogs are answered by the steps of Answer.
