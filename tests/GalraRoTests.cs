@@ -7,12 +7,11 @@ using System.Windows.Forms;
 using GalraRo;
 using Xunit;
 
-// The WinForms tests of all parts answer the dialogs that show: run them one at a time.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 // The BACnet Configurator's jobs, run behind the licence check: each test creates the main form
 // and its PCD3Config, does what Load does after the check (the shipped GalraRo.bnp, the tree
 // sorter) and calls the job's own handler. Modal dialogs are answered by the steps of Answer.
+// One collection with the other WinForms tests: each answers whatever dialog shows.
+[Collection("WinForms")]
 public class GalraRoTests : IDisposable
 {
     const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
