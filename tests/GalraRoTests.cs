@@ -399,6 +399,28 @@ public class GalraRoTests : IDisposable
     }
 
     [Fact]
+    public void ProjectImportLogsWhatItCannotPlaceAndWarnsAboutOldVersions()
+    {
+        string file = Path.Combine(dir, "prj", "old.bnt");
+        File.WriteAllText(file, "[header]\nmayor-version = 2\nminor-version = 0\n\n[AV 1]\nobject-name = Orphan\n" +
+            "[DEV 3]\nobject-name = Boiler\nlocation = Cellar || W\ncolour = red\n[XX 1]\nobject-name = What\n" +
+            "[AV 2]\nobject-name = Flow\npresent-value = 4 || WP(2)\n");
+        Answer(Keep(DialogResult.OK));
+        main.OpenProject(file);
+        Assert.StartsWith(string.Format(T("BNT_DEPRECATED_KNOWN"), "2", "3"), message);
+        Assert.Contains(T("BNT_DEPRECATED_V2"), message);
+        PCD3Device srv = cfg.GetServerDevice();
+        Assert.Equal("Cellar", srv.GetProperty("location").oValue);
+        PCD3Property pv = srv.GetObject(2, "Analog Value").GetProperty("present-value");
+        Assert.Equal(new object[] { "4", true, "2" }, new[] { pv.oValue, pv.CheckFlag(EnumFlag.ReadWrite), pv.GetFlagValue(EnumFlag.Persistent) });
+        Assert.Single(srv.ObjList);
+        string log = ((Control)Field(Field(main, "OutputLog"), "tb_Output")).Text;
+        Assert.Contains("Object has no Device: [AV 1]", log);
+        Assert.Contains("Property is not found in Device: colour", log);
+        Assert.Contains("can't find Objecttype [Server]: XX", log);
+    }
+
+    [Fact]
     public void NewDeviceObjectsPropertiesAndDelete()
     {
         PCD3Device srv = NewServer(7, "Plant");
