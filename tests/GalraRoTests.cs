@@ -423,7 +423,10 @@ public class GalraRoTests : IDisposable
     [Fact]
     public void NewDeviceObjectsPropertiesAndDelete()
     {
-        PCD3Device srv = NewServer(7, "Plant");
+        // New project: the first device is the server
+        Answer(f => { var d = (frmNewDevice)f; d.ud_ID.Value = 7; d.tb_Name.Text = "Plant"; Ok(d); });
+        Click(main, "mi_New_Click");
+        PCD3Device srv = cfg.GetServerDevice();
         Assert.Equal(new object[] { 7, "Plant", "DEV" }, new object[] { srv.nID, srv.sName, srv.sShortcut });
         NewObjects(srv, "AI", 3, 10);
         Assert.Equal(new[] { "AI 10", "AI 11", "AI 12" }, srv.ObjList.Cast<PCD3Object>().Select(o => o.sName));
