@@ -458,17 +458,16 @@ public class GalraRoTests : IDisposable
         NewObjects(srv, "BV", 1, 5);
         ((PCD3Object)srv.ObjList[0]).GetProperty("present-value").oValue = "21.5";
         srv.GetProperty("location").oValue = "Cellar";
-        var cl = new PCD3Device();
-        cl.Init(cfg.DefaultClientDevice, 12, false);
-        cl.sName = "Remote";
-        var clObj = new PCD3Object();
-        PCD3Object def = cfg.GetDefClObjFromShortcut("AI_CL");
-        clObj.Init(def.PropList, new ArrayList(), def.sShortcut, def.sType, "Remote temp", 4);
-        cl.AddObject(clObj);
+        // with a server present, New Device makes a client
+        Answer(f => { var d = (frmNewDevice)f; d.ud_ID.Value = 12; d.tb_Name.Text = "Remote"; Ok(d); });
+        Click(main, "mi_Device_New_Click");
+        PCD3Device cl = cfg.GetClientDevice(12);
+        NewObjects(cl, "AI_CL", 1, 4);
+        PCD3Object clObj = (PCD3Object)cl.ObjList[0];
+        clObj.sName = "Remote temp";
         clObj.GetProperty("present-value").oValue = "AV 1";
         clObj.GetProperty("present-value").AddFlag(EnumFlag.ClientRead);
         clObj.GetProperty("present-value").AddFlag(EnumFlag.ClientPoll, "10");
-        cfg.AddDevice(cl);
         string file = Save("round.bnt");
 
         var before = Snapshot(cfg.DeviceList);
