@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -9,8 +10,8 @@ using Xunit;
 
 // The BACnet Configurator's jobs, run behind the licence check: each test creates the main form
 // and its PCD3Config, does what Load does after the check (the shipped GalraRo.bnp, the tree
-// sorter) and calls the job's own handler. Modal dialogs are answered by the steps of Answer.
-// One collection with the other WinForms tests: each answers whatever dialog shows.
+// sorter) and calls the job's own handler. Modal dialogs are answered by the steps of Answer; the
+// class shares one collection with the other WinForms tests, which answer any dialog that shows.
 [Collection("WinForms")]
 public class GalraRoTests : IDisposable
 {
@@ -52,10 +53,10 @@ public class GalraRoTests : IDisposable
 
     // Runs each step on the next dialog that shows (the main form itself is never shown); a
     // dialog with no step left is cancelled and its text kept in Unexpected.
-    readonly System.Collections.Generic.Queue<Action<Form>> steps = new System.Collections.Generic.Queue<Action<Form>>();
-    readonly System.Collections.Generic.List<string> Unexpected = new System.Collections.Generic.List<string>();
+    readonly Queue<Action<Form>> steps = new Queue<Action<Form>>();
+    readonly List<string> Unexpected = new List<string>();
     Timer timer;
-    readonly System.Collections.Generic.HashSet<Form> seen = new System.Collections.Generic.HashSet<Form>();
+    readonly HashSet<Form> seen = new HashSet<Form>();
     void Answer(params Action<Form>[] more)
     {
         foreach (var a in more) steps.Enqueue(a);
@@ -322,7 +323,7 @@ public class GalraRoTests : IDisposable
         cfg.sCPUPath = "cpu1";
         // the second start finds the first through its pipe and hands on its arguments
         ((Server.PipeManager)Field(main, "PipeManager")).Stop();
-        var got = new System.Collections.Generic.List<string>();
+        var got = new List<string>();
         var pipe = new Server.PipeManager();
         pipe.ReceivedMessage += m => { lock (got) got.Add(m); };
         pipe.Initialize();
@@ -485,7 +486,7 @@ public class GalraRoTests : IDisposable
     // every field of every device, object and property that a .bnt carries
     static string[] Snapshot(ArrayList devices)
     {
-        var lines = new System.Collections.Generic.List<string>();
+        var lines = new List<string>();
         foreach (PCD3Device d in devices)
         {
             lines.Add(string.Join("|", d.IsServer(), d.nID, d.sName, d.sShortcut, d.sType));
