@@ -1148,9 +1148,10 @@ namespace GalraRo
 		private void frmPCD3Main_Load(object sender, System.EventArgs e)
 		{
 			// Without a valid user key the form closes before anything is loaded.
+			// The close is posted: under Mono a form closed inside Load is still being created.
 			if (!pcd3Config.CheckUserKey()) 
 			{
-				this.Close();
+				this.BeginInvoke(new MethodInvoker(this.Close));
 				return;
 			}
             // Clears the tree before installing the sorter and loading the project.
@@ -1169,7 +1170,7 @@ namespace GalraRo
 				// Without the configuration file there are no datatypes or definitions, so the
 				// tool closes.
 				MessageBox.Show(this, pcd3Config.Texts[TextCtrl.TextId.NO_CONFIG_READ]);
-				this.Close();
+				this.BeginInvoke(new MethodInvoker(this.Close));
 				return;
 			}
 
@@ -1512,7 +1513,7 @@ namespace GalraRo
                         continue;
                     ListViewItem lvi = new ListViewItem();
                     lvi.Text = pcdProp.sName;
-                    if (pcdProp.DialogType != DrataVan.DataType.DT_EMPTY && pcdProp.sDialogParam != "")
+                    if (pcdProp.DialogType != DrataVan.DataType.none && pcdProp.sDialogParam != "")
                     {
                         PCD3Property param = pcdDev.GetProperty(pcdProp.sDialogParam);
                         if (param != null)
@@ -1600,7 +1601,7 @@ namespace GalraRo
                     {
                         ListViewItem lvi = new ListViewItem();
                         lvi.Text = pcdProp.sName;
-                        if (pcdProp.DialogType != DrataVan.DataType.DT_EMPTY && pcdProp.sDialogParam != "")
+                        if (pcdProp.DialogType != DrataVan.DataType.none && pcdProp.sDialogParam != "")
                         {
                             PCD3Property param = pcdObj.GetProperty(pcdProp.sDialogParam);
                             if (param != null)
@@ -1672,7 +1673,7 @@ namespace GalraRo
                     {
                         ListViewItem lvi = new ListViewItem();
                         lvi.Text = pcdProp.sName;
-                        if (pcdProp.DialogType != DrataVan.DataType.DT_EMPTY && pcdProp.sDialogParam != "")
+                        if (pcdProp.DialogType != DrataVan.DataType.none && pcdProp.sDialogParam != "")
                         {
                             PCD3Property param = pcdObj.GetProperty(pcdProp.sDialogParam);
                             if (param != null)
@@ -1782,7 +1783,7 @@ namespace GalraRo
                 // A property with a dialog type and a parameter name is edited together with that
                 // second property. If the second property is missing, an error is shown and no
                 // dialog opens.
-                if (pcdProp.DialogType != DrataVan.DataType.DT_EMPTY && pcdProp.sDialogParam != "")
+                if (pcdProp.DialogType != DrataVan.DataType.none && pcdProp.sDialogParam != "")
                 {
                     PCD3Property param = null;
                     if (o is PCD3Device)
