@@ -12,7 +12,7 @@ namespace ElveRo.PG5.ModemDialogs
 	public class EditModemDialog : System.Windows.Forms.Form, ElveRo.PG5.LanguageManagement.ILanguage
 	{
 		//-----------------------------------
-		const string sHELPTOPIC = "TCP_EditModemDialog";
+		const string sHELPTOPIC = "TPC_EditModemDialog";
 
 
 		//-----------------------------------
@@ -97,7 +97,6 @@ namespace ElveRo.PG5.ModemDialogs
 				{
 					languageManager.Show(this,"@Modem_MissingName",
 										 this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
-					MessageBox.Show("Missing modem name.", this.Text);
 					e.Cancel = true;
 					return;
 				}	//-------------------------

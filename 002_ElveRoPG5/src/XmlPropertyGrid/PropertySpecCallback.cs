@@ -301,25 +301,25 @@ namespace ElveRo.PG5.XmlPropertyGrid {
 				Assembly assembly = Assembly.LoadFile(sAssemblyPath);
 				Type classType = assembly.GetType("ElveRo.PG5.PropertyEditor.PropertyEditor");
 				if (classType.GetMethod(CallbackConverter.sMethodCheckName) != null) { // case method exists
+					bool bReturnedValue = true;
 					try {
 						// Execute method
-						bool bReturnedValue = (bool)classType.InvokeMember(
+						bReturnedValue = (bool)classType.InvokeMember(
                                                 CallbackConverter.sMethodCheckName, 	
                                                 BindingFlags.InvokeMethod | BindingFlags.Public | BindingFlags.Static,
                                                 null, null, parameters);
-
-						if (!bReturnedValue) // case value is not correct
-							throw new System.Exception("Value not valid");
 					}
 					catch (System.Exception ex) {
 						Trace.WriteLineIf(XPG_Global.XPG_Switch.TraceError, string.Format("Error: check method error ({0}).", ex.Message));
 					}
+					if (!bReturnedValue) // case value is not correct
+						throw new System.Exception("Value not valid");
 				}
 				else
 					Trace.WriteLineIf(XPG_Global.XPG_Switch.TraceError, string.Format("Error: '{0}' check method not found.", CallbackConverter.sMethodCheckName));
 			}
 
-			// Conversion always proceeds, whatever the check outcome.
+			// A value the check method refuses has thrown above; a failing check call lets it pass.
 			return base.ConvertFrom(context, culture, value);
 		}
 		#endregion
