@@ -73,15 +73,8 @@ namespace ElveRo.PG5.XmlPropertyGrid {
 	/// <summary>IP address property (four numbers from 0 to 255 separated by dots).</summary>
 	public class PropertySpecIPAddress : PropertySpec {
 		public override void RegisterProperty() {
-			if (!this.bValueDefined)
-				this.sValue = this.sDefaultValue;
 			base.RegisterProperty();
 			this.ConverterTypeName = typeof(IPAddressConverter).AssemblyQualifiedName;
-		}
-
-		public override void SetValue(string sValue) {
-			this.bValueDefined = true;
-			base.SetValue(sValue);
 		}
 	}
 
@@ -103,15 +96,8 @@ namespace ElveRo.PG5.XmlPropertyGrid {
 	public class PropertySpecColor : PropertySpec {
 		public override void RegisterProperty() {
 			this.sDotNetType = typeof(Color).AssemblyQualifiedName;
-			if (!this.bValueDefined)
-				this.sValue = this.sDefaultValue;
 			base.RegisterProperty();
 			this.ConverterTypeName = typeof(ColorPropConverter).AssemblyQualifiedName;
-		}
-
-		public override void SetValue(string sValue) {
-			this.bValueDefined = true;
-			base.SetValue(sValue);
 		}
 
 		public override object GetGridValue() {
@@ -139,15 +125,8 @@ namespace ElveRo.PG5.XmlPropertyGrid {
 	public class PropertySpecFont : PropertySpec {
 		public override void RegisterProperty() {
 			this.sDotNetType = typeof(Font).AssemblyQualifiedName;
-			if (!this.bValueDefined)
-				this.sValue = this.sDefaultValue;
 			base.RegisterProperty();
 			this.ConverterTypeName = typeof(FontPropConverter).AssemblyQualifiedName;
-		}
-
-		public override void SetValue(string sValue) {
-			this.bValueDefined = true;
-			base.SetValue(sValue);
 		}
 
 		public override object GetGridValue() {
