@@ -17,9 +17,9 @@ namespace ElveRo.PG5.ObjectScript {
             this.references = new string[] { 
                 "System.dll", "System.Xml.dll", "System.Data.dll", "System.Windows.Forms.dll", "LanverexLib52.dll"
              };
-            // The project assembly is referenced by full path from the application folder, so
-            // scripts resolve it even when the compiler's working folder differs.
-            this.references[4] = System.Windows.Forms.Application.StartupPath + @"\" + this.references[4];
+            // The project assembly is referenced by full path from the folder it was loaded from, so
+            // scripts resolve it even when the compiler's working folder or the host program differs.
+            this.references[4] = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(typeof(ObjectScriptCompiler).Assembly.Location), this.references[4]);
         }
 
         /// <summary>
