@@ -323,7 +323,8 @@ namespace ElveRo.PG5.DeviceConfigurator
 		{
 			// Disabled first so the tick cannot fire again while closing.
 			this.timerClose.Enabled=false;
-			this.Close();
+			// A modal form closed through Close() returns Cancel; the result closes it as OK.
+			this.DialogResult=DialogResult.OK;
 		}
         #endregion
 

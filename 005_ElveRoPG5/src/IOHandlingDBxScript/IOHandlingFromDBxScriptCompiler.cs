@@ -71,9 +71,8 @@ namespace ElveRo.PG5.IOHandlingDBxScript
 			// Compilation error
 			if (results != null)
 			{
-				// Any entry in Errors, warnings included, leads to null, since warnings also
-				// populate this collection.
-				if (results.Errors.Count != 0)
+				// Errors also holds the warnings, which do not fail the script.
+				if (results.Errors.HasErrors)
 				{
 					foreach (CompilerError err in results.Errors)
 					{

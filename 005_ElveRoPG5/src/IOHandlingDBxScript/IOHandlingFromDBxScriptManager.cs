@@ -12,7 +12,7 @@ namespace ElveRo.PG5.IOHandlingDBxScript
 	public class IOHandlingFromDBxScriptManager
 	{
 		/// <summary>
-		/// Both flags start false, so Run reports success until a script has been set and compiled.
+		/// Both flags start false, so Run reports success until a script has been set.
 		/// </summary>
 		private		bool							bScriptDefined;
 		private		bool							bReadyToRun;
@@ -81,10 +81,13 @@ namespace ElveRo.PG5.IOHandlingDBxScript
 		/// <param name="moduleConfiguration">Module i/o configuration description.</param>
 		public bool Run(XmlElement xDeviceRoot, XmlElement xSlot, ModuleConfiguration moduleConfiguration)
 		{
-			// Returning true lets the caller go on for modules without a usable script.
-			if( !bScriptDefined || !bReadyToRun )
+			// Returning true lets the caller go on for modules without a script.
+			if( !bScriptDefined )
 				// no problem because no script defined
 				return true;
+			// A script that does not compile fails the update.
+			if( !bReadyToRun )
+				return false;
 
 			// The order is device root, slot, module configuration, and the script receives them
 			// in that order.

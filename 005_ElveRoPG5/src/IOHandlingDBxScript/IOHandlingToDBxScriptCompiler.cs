@@ -61,8 +61,8 @@ namespace ElveRo.PG5.IOHandlingDBxScript
             
             if (results != null)
             {
-                // if compilation succeds
-                if (results.Errors.Count == 0)
+                // if compilation succeds (Errors also holds the warnings)
+                if (!results.Errors.HasErrors)
                 {
                     return results.CompiledAssembly;
                 }

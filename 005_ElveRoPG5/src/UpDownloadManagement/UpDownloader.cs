@@ -40,7 +40,7 @@ namespace ElveRo.PG5.UpDownloadManagement
 
             // Every entry point requires Sload5.exe in the application directory and returns -1
             // when it is missing.
-            string sSloadPath = LanverexLib.GetLanverexPG5ApplicationDirectory() + "\\Sload5.exe";
+            string sSloadPath = Path.Combine(LanverexLib.GetLanverexPG5ApplicationDirectory(), "Sload5.exe");
 
             Trace.WriteLineIf(UDL_Global.UpDownloaderSwitch.TraceVerbose, String.Format(
                 "Verbose : Sload5 path for download is '{0}'.", sSloadPath));
@@ -148,7 +148,7 @@ namespace ElveRo.PG5.UpDownloadManagement
         /// </summary>
         public static int UploadDeviceSettingsAndDBx(string sDeviceFilePath, int iDBxNumber, string sDBxBinaryFilePath)
         {
-            string sSloadPath = LanverexLib.GetLanverexPG5ApplicationDirectory() + "\\Sload5.exe";
+            string sSloadPath = Path.Combine(LanverexLib.GetLanverexPG5ApplicationDirectory(), "Sload5.exe");
 
             Trace.WriteLineIf(UDL_Global.UpDownloaderSwitch.TraceVerbose, String.Format(
                     "Verbose : Sload5 path for upload device settings and DBx {0} is '{1}'.",
@@ -226,7 +226,7 @@ namespace ElveRo.PG5.UpDownloadManagement
         /// -4 : Error : End with WaitForExit</returns>
         public static int UploadDeviceSettings(string sDeviceFilePath)
         {
-            string sSloadPath = LanverexLib.GetLanverexPG5ApplicationDirectory() + "\\Sload5.exe";
+            string sSloadPath = Path.Combine(LanverexLib.GetLanverexPG5ApplicationDirectory(), "Sload5.exe");
 
             Trace.WriteLineIf(UDL_Global.UpDownloaderSwitch.TraceVerbose, String.Format(
                 "Verbose : Sload5 path for upload is '{0}'.", sSloadPath));
@@ -292,7 +292,7 @@ namespace ElveRo.PG5.UpDownloadManagement
         /// </summary>
         public static int UploadDBx(int iDBxNumber, string sDBxBinaryFilePath, string sDeviceFilePath)
         {
-            string sSloadPath = LanverexLib.GetLanverexPG5ApplicationDirectory() + "\\Sload5.exe";
+            string sSloadPath = Path.Combine(LanverexLib.GetLanverexPG5ApplicationDirectory(), "Sload5.exe");
 
             Trace.WriteLineIf(UDL_Global.UpDownloaderSwitch.TraceVerbose, String.Format(
                     "Verbose : Sload5 path for upload IO handling DBx {0} is '{1}'.",
