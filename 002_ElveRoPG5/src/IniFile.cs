@@ -22,10 +22,9 @@ namespace ElveRo.PG5
 		/// </summary>
 		protected string			m_sLine;
 		/// <summary>
-		/// A scratch buffer that Read and Write share. It is created only by Read, so Write throws
-		/// into its catch and returns false unless Read has run first.
+		/// A scratch buffer that Read and Write share; a new file is written without a Read first.
 		/// </summary>
-		protected StringBuilder		m_sbTemp;
+		protected StringBuilder		m_sbTemp = new StringBuilder();
 		/// <summary>
 		/// Sections are kept in file order. A duplicate name read from a file stays in the list,
 		/// but lookups by name only ever find the first one.
