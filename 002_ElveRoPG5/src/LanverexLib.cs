@@ -57,11 +57,12 @@ namespace ElveRo.PG5
 		}
 
 		/// <summary>
-		/// The folder of the program that runs (where LanverexLib52.dll and its tools lie).
+		/// The folder of the program that runs (where LanverexLib52.dll and its tools lie): the
+		/// code base, also when the library runs from a shadow copy.
 		/// </summary>
 		public static string GetLanverexPG5ApplicationDirectory()
 		{
-			return Path.GetDirectoryName(typeof(LanverexLib).Assembly.Location);
+			return Path.GetDirectoryName(new Uri(typeof(LanverexLib).Assembly.CodeBase).LocalPath);
 		}
 
 		public static string GetDefaultDeviceConfigurationFilePath()
