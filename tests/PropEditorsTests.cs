@@ -3,6 +3,10 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.ComponentModel;
+using System.Drawing.Design;
+using System.Xml;
+using ElveRo.PG5.XmlPropertyGrid;
 using System.Windows.Forms;
 using ElveRo.PG5;
 using ElveRo.PG5.DynamicMediaAllocation;
@@ -134,6 +138,30 @@ public class PropEditorsTests
         Assert.Equal("5;12", Run(() => PropertyEditor.NetworkGroupsDialog(null, "5;12", "0;0", "networkgroups", null, "", true), new List<string>(),
             dialog => { bOKEnabled = Find<Button>(dialog, "buttonOK").Enabled; Click(dialog, "buttonCancel"); }));
         Assert.False(bOKEnabled);
+    }
+
+    [Fact]
+    public void NetworkGroupsFromThePropertyWindowLandInTheXml()
+    {
+        XmlDocument doc = new XmlDocument();
+        doc.LoadXml("<PropertyList><Category name='tcpip'><Desc>TCP/IP</Desc><Item name='networkgroups' type='callback'><Desc>Network groups</Desc>"
+            + "<Default>0;0</Default><Value>5;12</Value><Settings method='NetworkGroups' directedit='false'/></Item></Category></PropertyList>");
+        using (Form form = new Form())
+        {
+            XmlPropertyGrid grid = new XmlPropertyGrid();
+            form.Controls.Add(grid);
+            form.Show();
+            grid.SetProperties("PCD3.M5540", ".cpu.this", doc.DocumentElement, null, string.Empty);
+            GridItem item = grid.property_Grid.SelectedGridItem.Parent.GridItems.Cast<GridItem>().Single(g => g.Label == "Network groups");
+            grid.property_Grid.SelectedGridItem = item;
+
+            // What the row's "..." button does.
+            UITypeEditor editor = (UITypeEditor)item.PropertyDescriptor.GetEditor(typeof(UITypeEditor));
+            object value = Run(() => (string)editor.EditValue((ITypeDescriptorContext)item, (IServiceProvider)item, item.Value), new List<string>(),
+                dialog => { Find<CheckedListBox>(dialog, "checkedListBoxServer").SetItemChecked(0, true); Click(dialog, "buttonOK"); });
+            item.PropertyDescriptor.SetValue(grid.property_Grid.SelectedObject, value);
+        }
+        Assert.Equal("5;13", doc.SelectSingleNode("//Item[@name='networkgroups']/Value").InnerText);
     }
 
     [Fact]
