@@ -1,0 +1,185 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Runtime.Remoting.Channels;
+using System.Threading;
+using System.Windows.Forms;
+using ElveRo.PG5.DeviceConfigurator;
+using ElveRo.PG5.XmlTemplateManager;
+using Xunit;
+
+/// <summary>
+/// The Device Configurator's start (Program.Main, as SDevConf52.exe runs it) with no argument,
+/// with a file, with a file and a device, with too many arguments, and its window place kept
+/// from one start to the next.
+/// </summary>
+[Collection("WinForms")]
+public class DevConfStartTests
+{
+    /// <summary>
+    /// Runs the program's entry point on its own UI thread; a timer hands each open window to
+    /// onTick, and the main window is closed once onTick returns true.
+    /// </summary>
+    static int RunProgram(string[] args, Func<MainForm, bool> onTick)
+    {
+        int result = -1;
+        Exception error = null;
+        Thread thread = new Thread(() =>
+        {
+            try
+            {
+                // No earlier run's channel may answer this instance's search for a running one.
+                foreach (IChannel channel in ChannelServices.RegisteredChannels)
+                    ChannelServices.UnregisterChannel(channel);
+                // Under Mono a timer starts only on a thread that has a window queue already.
+                using (Control queue = new Control())
+                    queue.CreateControl();
+                System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 200 };
+                int ticks = 0;
+                timer.Tick += (s, e) =>
+                {
+                    MainForm mainForm = Application.OpenForms.OfType<MainForm>().FirstOrDefault(f => !f.IsDisposed);
+                    if (++ticks > 300 || onTick(mainForm))
+                    {
+                        timer.Stop();
+                        if (mainForm != null)
+                            mainForm.Close();
+                    }
+                };
+                timer.Start();
+                result = (int)typeof(MainForm).Assembly.EntryPoint.Invoke(null, new object[] { args });
+                timer.Dispose();
+            }
+            catch (Exception e)
+            {
+                error = e;
+            }
+        });
+        thread.SetApartmentState(ApartmentState.STA);
+        thread.Start();
+        thread.Join();
+        if (error != null)
+            throw error;
+        return result;
+    }
+
+    static bool Ready(MainForm mainForm)
+    {
+        return mainForm != null && mainForm.Visible && mainForm.Enabled && mainForm.objectManager != null;
+    }
+
+    static string FirstController(LanverexObjectManager objectManager)
+    {
+        return ((LanverexObjectData)objectManager.GetMultipleObjectsData(null, "controller")[0]).Name;
+    }
+
+    [Fact]
+    public void StartWithoutArgumentShowsMainWindowWithTemplates()
+    {
+        bool bMenus = false, bToolbar = false, bWindows = false;
+        int iControllers = 0;
+        int result = RunProgram(new string[0], mainForm =>
+        {
+            if (!Ready(mainForm))
+                return false;
+            bMenus = mainForm.MainMenuStrip != null && mainForm.MainMenuStrip.Items.Count == 5;
+            bToolbar = mainForm.Controls.OfType<ToolStrip>().Any(strip => !(strip is MenuStrip) && strip.Items.Count > 0);
+            bWindows = new Control[] { mainForm.selectorWindow2, mainForm.xmlPropertyGrid1, mainForm.messageWindow1 }.All(c => c.Visible && c.FindForm() == mainForm);
+            iControllers = mainForm.objectManager.GetMultipleObjectsData(null, "controller").Count;
+            return true;
+        });
+        Assert.Equal(0, result);
+        Assert.True(bMenus && bToolbar && bWindows);
+        Assert.True(iControllers > 0);
+    }
+
+    [Fact]
+    public void StartWithFileOpensItAndWithFileAndDeviceCreatesIt()
+    {
+        LanverexObjectManager objectManager = new LanverexObjectManager();
+        objectManager.LoadIndex("en");
+        string sDevice = FirstController(objectManager);
+        string sFolder = Path.Combine(Path.GetTempPath(), "DevConfStart" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(sFolder);
+        string sExisting = Path.Combine(sFolder, "plant.xml");
+        DevDocument document = new DevDocument(objectManager);
+        Assert.True(document.New(sDevice));
+        Assert.True(document.SaveGeneratedDeviceAs(sExisting, false));
+
+        string sOpened = null;
+        RunProgram(new[] { sExisting }, mainForm =>
+        {
+            if (!Ready(mainForm) || mainForm.MdiChildren.Length == 0)
+                return false;
+            sOpened = ((ViewForm)mainForm.MdiChildren[0]).Document.FilePath;
+            return true;
+        });
+        Assert.Equal(sExisting, sOpened);
+
+        string sNew = Path.Combine(sFolder, "new.xml"), sNewDevice = null, sNewPath = null;
+        RunProgram(new[] { sNew, sDevice }, mainForm =>
+        {
+            if (!Ready(mainForm) || mainForm.MdiChildren.Length == 0)
+                return false;
+            DevDocument created = ((ViewForm)mainForm.MdiChildren[0]).Document;
+            sNewDevice = created.DeviceName;
+            sNewPath = created.FilePath;
+            // Leave without the save question.
+            created.IsModified = false;
+            return true;
+        });
+        Assert.Equal(sDevice, sNewDevice);
+        Assert.Equal(sNew, sNewPath);
+        Directory.Delete(sFolder, true);
+    }
+
+    [Fact]
+    public void StartWithThreeArgumentsShowsInvalidCommandLineMessage()
+    {
+        string sShown = null, sExpected = null;
+        int iChildren = -1;
+        RunProgram(new[] { "a", "b", "c" }, mainForm =>
+        {
+            Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && !(f is MainForm));
+            if (box != null)
+            {
+                sShown = box.Text;
+                sExpected = mainForm.Title;
+                box.Close();
+                return false;
+            }
+            if (!Ready(mainForm))
+                return false;
+            iChildren = mainForm.MdiChildren.Length;
+            return true;
+        });
+        Assert.Equal(sExpected, sShown);
+        Assert.Equal(0, iChildren);
+    }
+
+    [Fact]
+    public void ExitStoresWindowPlaceForNextStart()
+    {
+        Point location = new Point(40 + Environment.TickCount % 50, 30);
+        Size size = new Size(700, 500 + Environment.TickCount % 40);
+        RunProgram(new string[0], mainForm =>
+        {
+            if (!Ready(mainForm))
+                return false;
+            mainForm.WindowState = FormWindowState.Normal;
+            mainForm.Location = location;
+            mainForm.Size = size;
+            return true;
+        });
+        Rectangle restored = Rectangle.Empty;
+        RunProgram(new string[0], mainForm =>
+        {
+            if (!Ready(mainForm))
+                return false;
+            restored = mainForm.Bounds;
+            return true;
+        });
+        Assert.Equal(new Rectangle(location, size), restored);
+    }
+}
