@@ -21,7 +21,7 @@ public class DevConfStartTests
     /// Runs the program's entry point on its own UI thread; a timer hands each open window to
     /// onTick, and the main window is closed once onTick returns true.
     /// </summary>
-    static int RunProgram(string[] args, Func<MainForm, bool> onTick)
+    internal static int RunProgram(string[] args, Func<MainForm, bool> onTick)
     {
         int result = -1;
         Exception error = null;

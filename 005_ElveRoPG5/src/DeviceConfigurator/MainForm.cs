@@ -315,6 +315,8 @@ namespace ElveRo.PG5.DeviceConfigurator
 			files.Insert(0, sFilePath);
 			while (files.Count > iMAXRECENTFILES)
 				files.RemoveAt(files.Count - 1);
+			// Assigned again so the changed list counts as modified and is written.
+			Settings.Default.MRUDeviceFiles = files;
 			Settings.Default.Save();
 		}
 
@@ -763,6 +765,7 @@ namespace ElveRo.PG5.DeviceConfigurator
 		{
 			if (e.Cancel)
 				return;
+			Settings.Default.Language = LanguageManager.Language;
 			Settings.Default.WindowsState = this.WindowState;
 			if (this.WindowState == FormWindowState.Normal)
 			{
@@ -830,7 +833,11 @@ namespace ElveRo.PG5.DeviceConfigurator
 
 		private WindowMessageResult commWndWithSPM_OpenDeviceRequest(object sender, MessageFromSPMEventArg args)
 		{
-			this.BeginInvoke(new Action<string>(OpenFile), args.Message);
+			// A handed-on command line with a device creates the file, as the program's own does.
+			if (args.DeviceName != null)
+				this.BeginInvoke(new Action<string, string>(NewFile), args.Message, args.DeviceName);
+			else
+				this.BeginInvoke(new Action<string>(OpenFile), args.Message);
 			return WindowMessageResult.OK;
 		}
 		#endregion
