@@ -118,7 +118,7 @@ namespace ElveRo.Tests
 		/// <summary>
 		/// .5hw text to device XML, back into a .5hw file, read again: the keys given come back.
 		/// </summary>
-		static IniStructure RoundTrip(string sType, string sIni, out IniStructure source)
+		static IniStructure RoundTrip(string sType, string sIni, out IniStructure source, out XmlElement xDevice)
 		{
 			LanverexObjectManager objectManager = Templates();
 			string sFolder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
@@ -129,7 +129,8 @@ namespace ElveRo.Tests
 				File.WriteAllText(sSourceFile, sIni.Replace("\n", "\r\n"));
 				source = IniStructure.ReadIni(sSourceFile);
 				DevDocument document = NewDevice(objectManager, sType);
-				Assert.True(objectManager.ScriptIniToXmlConversion(source, document.GetDeviceElement()));
+				xDevice = document.GetDeviceElement();
+				Assert.True(objectManager.ScriptIniToXmlConversion(source, xDevice));
 
 				string sTargetFile = Path.Combine(sFolder, "out.5hw");
 				File.WriteAllText(sTargetFile, "[Pcd]\r\nPcdType=0\r\n");
@@ -168,7 +169,10 @@ namespace ElveRo.Tests
 				"[SbusPgu]\nSbusUsed=1\nStation=42\nSerialUsed=1\nPguPorts=" + iPguPort + ",-1,-1,-1,-1,-1,-1\nPguIsRS485=0\nBaudRate=8\nMode=2\nTsDelay=3\nTnDelay=4\nTimeout=500\nModemUsed=0\n" +
 				"[SbusGateway]\nGatewayUsed=1\nMasterPort=" + iGatewayPort + "\nBaudRate=9\nMode=2\nTsDelay=5\nTnDelay=6\nTimeout=700\nFromStn=10\nToStn=20\n";
 			IniStructure source;
-			IniStructure result = RoundTrip(sType, sIni, out source);
+			XmlElement xDevice;
+			IniStructure result = RoundTrip(sType, sIni, out source, out xDevice);
+			Assert.Equal("42", DevTool.GetStringProperty("this", "this", "sbus", "sbusstation"));
+			Assert.Equal("12345678", DevTool.GetStringProperty("this", "this", "password", "password"));
 			// The station range of the gateway is kept only by the families whose conversion writes it.
 			bool bStationRange = !(sType.StartsWith("pcd1.") || sType.StartsWith("pcs1.") || sType.StartsWith("pcd2.controller.pcd2m1"));
 			AssertKept(sIni, source, result, bStationRange ? new string[0] : new string[] { "FromStn", "ToStn" });
@@ -185,7 +189,9 @@ namespace ElveRo.Tests
 			string sIni = "[SbusPgu]\nSbusUsed=1\nStation=3\nSerialUsed=0\nPguPorts=" + iPguPort + ",-1,-1,-1,-1,-1,-1\nModemUsed=1\nModemName=T81 modem\nModemInit=ATZ\nModemReset=ATH\n" +
 				"[SbusModem]\nModemPorts=" + iModemPort + ",-1,-1,-1,-1,-1,-1\nBaudRate=9\nMode=2\nTsDelay=3\nTnDelay=4\nTimeout=500\n";
 			IniStructure source;
-			IniStructure result = RoundTrip(sType, sIni, out source);
+			XmlElement xDevice;
+			IniStructure result = RoundTrip(sType, sIni, out source, out xDevice);
+			Assert.NotNull(xDevice.SelectSingleNode(".//Category[@name='modem']/Item[@name='modemname' and .='T81 modem']"));
 			AssertKept(sIni, source, result, "PguPorts");
 		}
 
@@ -202,7 +208,10 @@ namespace ElveRo.Tests
 				"[ProfiSbus1]\nEnabled=1\nPguPort=0\nSlave=1\nFDLAdds=12\nBaudRate=5\nProfile=1\nSlotTime=300\nMaxTsdr=150\nMinTsdr=11\nQuietTime=0\nSetupTime=1\nGAP=10\nHSA=126\nRetries=1\n" +
 				"[ProfiSbusGway]\nProfiSbusGwayUsed=1\nSlotNumber=0\nFromStn=50\nToStn=60\nTimeout=800\n";
 			IniStructure source;
-			IniStructure result = RoundTrip(sType, sIni, out source);
+			XmlElement xDevice;
+			IniStructure result = RoundTrip(sType, sIni, out source, out xDevice);
+			Assert.NotNull(xDevice.SelectSingleNode(".//Category[@name='tcpip']/Item[@name='ipaddress' and .='192.168.1.10']"));
+			Assert.NotNull(xDevice.SelectSingleNode(".//Category[@name='profisbus']/Item[@name='address' and .='12']"));
 			// The gateway's slot number is the one of the port each family serves it on.
 			AssertKept(sIni, source, result, "SlotNumber");
 		}
