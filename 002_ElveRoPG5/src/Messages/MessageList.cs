@@ -38,16 +38,5 @@ namespace ElveRo.PG5.Messages
 		{
 			return AddMessage(sMessageID, sItem, tag, MessageContext.IDAndItemContext);
 		}
-
-		public void AddMessages(MessageList other)
-		{
-			if (other != null)
-				messages.AddRange(other.messages);
-		}
-
-		public void Clear()
-		{
-			messages.Clear();
-		}
 	}
 }
