@@ -754,6 +754,11 @@ namespace ElveRo.PG5.DeviceConfigurator
 					dockingManager1.SetDockLabel(control, sLabel);
 			}
 		}
+
+		private void dockingManager1_DockContextMenu(object sender, Syncfusion.Windows.Forms.Tools.DockContextMenuEventArgs arg)
+		{
+			LabelsEditorMainForm.TranslateDockContextMenu(languageManager, this.Name, arg);
+		}
 		#endregion
 
 		#region Closing
@@ -974,6 +979,7 @@ namespace ElveRo.PG5.DeviceConfigurator
 			this.dockingManager1.HostControl = this;
 			this.dockingManager1.PersistState = true;
 			this.dockingManager1.VisualStyle = Syncfusion.Windows.Forms.VisualStyle.Office2003;
+			this.dockingManager1.DockContextMenu += new Syncfusion.Windows.Forms.Tools.DockContextMenuEventHandler(this.dockingManager1_DockContextMenu);
 			this.dockingManager1.SetEnableDocking(this.selectorWindow2, true);
 			this.dockingManager1.SetEnableDocking(this.xmlPropertyGrid1, true);
 			this.dockingManager1.SetEnableDocking(this.messageWindow1, true);

@@ -313,6 +313,14 @@ namespace ElveRo.PG5.ModuleLabelEditor
 
         private void dockingManagerLE_DockContextMenu(object sender, Syncfusion.Windows.Forms.Tools.DockContextMenuEventArgs arg)
         {
+            TranslateDockContextMenu(languageManager, this.Name, arg);
+        }
+
+        /// <summary>
+        /// Translates a docked window's context menu; the Device Configurator's main window uses it too.
+        /// </summary>
+        internal static void TranslateDockContextMenu(LanguageManager languageManager, string sFormName, Syncfusion.Windows.Forms.Tools.DockContextMenuEventArgs arg)
+        {
             // Each item's ID is set once, from its text without '&' (e.g. "&Dockable" becomes
             // "Dockable"), before the text is replaced by the translation. Later openings of the
             // menu then look up messages by this stable ID rather than by already translated text.
@@ -329,12 +337,12 @@ namespace ElveRo.PG5.ModuleLabelEditor
                     {
                         if(item_submenu.ID == String.Empty)
                             item_submenu.ID = item_submenu.Text.Replace("&", String.Empty);
-                        item_submenu.Text = languageManager.GetMessage(this.Name, "DockManagerContextMenu_" + item_submenu.ID);
+                        item_submenu.Text = languageManager.GetMessage(sFormName, "DockManagerContextMenu_" + item_submenu.ID);
                     }
                 }
                 // The message key is "DockManagerContextMenu_" plus the ID, e.g.
                 // "DockManagerContextMenu_Dockable".
-                item.Text = languageManager.GetMessage(this.Name, "DockManagerContextMenu_" + item.ID);
+                item.Text = languageManager.GetMessage(sFormName, "DockManagerContextMenu_" + item.ID);
             }
         }
 
