@@ -297,11 +297,13 @@ namespace ElveRo.PG5.DeviceConfigurator
 		}
 
 		/// <summary>
-		/// Makes sure the document is written to its file, as upload and download work on it.
+		/// Makes sure the document and its .5hw file are written, as upload and download work on
+		/// them.
 		/// </summary>
 		private bool SavedForOnline(ViewForm view)
 		{
-			if (view.Document.FilePath == null || view.Document.IsModified || !File.Exists(view.Document.FilePath))
+			string sFilePath = view.Document.FilePath;
+			if (sFilePath == null || view.Document.IsModified || !File.Exists(LanverexLib.ChangeFileExtension(sFilePath, ".5hw")))
 				return Save(view);
 			return true;
 		}
