@@ -1,5 +1,7 @@
 using System;
 using System.Diagnostics;
+using System.IO;
+using System.Linq;
 using System.Runtime.Remoting;
 using System.Runtime.Remoting.Channels;
 using System.Runtime.Remoting.Channels.Ipc;
@@ -95,7 +97,20 @@ namespace ElveRo.PG5.CommunicationWithSPM
 				string strModuleName = currentProcess.ProcessName;
 
 				// See how many processes are executing currently...
-				if (Process.GetProcessesByName(strModuleName).Length > 1)
+				int iInstances = Process.GetProcessesByName(strModuleName).Length;
+				// Under Mono the other instances bear the runtime's name, and their command line
+				// names the program that they run.
+				string sRuntimeName = Path.GetFileNameWithoutExtension(currentProcess.MainModule.FileName);
+				if (sRuntimeName != strModuleName)
+				{
+					foreach (Process process in Process.GetProcessesByName(sRuntimeName))
+					{
+						string sProgram = File.ReadAllText("/proc/" + process.Id + "/cmdline").Split('\0').Skip(1).FirstOrDefault(s => !s.StartsWith("-"));
+						if (process.Id != currentProcess.Id && sProgram != null && Path.GetFileName(sProgram) == currentProcess.MainModule.ModuleName)
+							iInstances++;
+					}
+				}
+				if (iInstances > 1)
 				{
 					Trace.WriteLineIf(CW_Global.ComSPMSwitch.TraceVerbose, "Verbose: Found a running instance of 'configurator'.");
 					return true;
@@ -197,9 +212,6 @@ namespace ElveRo.PG5.CommunicationWithSPM
 			{
 				serverCommObj.SendCommandLineArguments(sCommandLineArg, ref bSuccess);
 				Trace.WriteLineIf(CW_Global.ComSPMSwitch.TraceVerbose, string.Format("Verbose: Send command line to server: '{0}'.", sCommandLineArg));
-				// The result only means the call returned without an exception; whatever the
-				// server wrote through ref is overwritten.
-				bSuccess = true;
 			}
 			catch(Exception e)
 			{

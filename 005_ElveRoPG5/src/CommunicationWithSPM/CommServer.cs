@@ -83,7 +83,8 @@ namespace ElveRo.PG5.CommunicationWithSPM
 
             if(OpenFileDelegate != null && sCommandLineArguments.Length > 0)
             {
-                OpenFileDelegate(sCommandLineArguments[0]);
+                // A second argument is the device of a new file, as on this program's own command line.
+                OpenFileDelegate(sCommandLineArguments[0], sCommandLineArguments.Length > 1 ? sCommandLineArguments[1] : null);
                 Trace.WriteLineIf(CW_Global.ComSPMSwitch.TraceVerbose, "Verbose: Calls the Open file delegate.");
             }
         }

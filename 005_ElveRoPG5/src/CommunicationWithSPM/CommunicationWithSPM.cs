@@ -50,7 +50,7 @@ namespace ElveRo.PG5.CommunicationWithSPM
     }
 
     public delegate WindowMessageResult OnMessageFromSPM(object sender, MessageFromSPMEventArg args);
-    public delegate void OpenFileHandlerDelegate(string sFilePath);
+    public delegate void OpenFileHandlerDelegate(string sFilePath, string sDeviceName);
     public delegate bool CheckIfFileAlreadyOpenDelegate(String sFilePath);
 
     public static class Win32Class

@@ -121,9 +121,6 @@ namespace ElveRo.PG5.CommunicationWithSPM
 			//
 			InitializeComponent();
 
-            // Set after InitializeComponent, so this title replaces the one set by the designer.
-            this.Text = "Lanverex14:SDevConfWnd";
-
 			this.InitWindowMessaging();
             this.InitCommServer();
 
@@ -420,12 +417,15 @@ namespace ElveRo.PG5.CommunicationWithSPM
         /// The comm server request to the form to open the specified device.
         /// </summary>
         /// <param name="sFilePath">Device XML file path.</param>
-        private void commServer_OpenFileDelegate(string sFilePath)
+        /// <param name="sDeviceName">Device of a new file, or null to open the file.</param>
+        private void commServer_OpenFileDelegate(string sFilePath, string sDeviceName)
         {
             // Without a subscriber the open request is dropped.
             if (openDeviceRequestHandler != null)
             {
-                openDeviceRequestHandler(this, new MessageFromSPMEventArg(sFilePath));
+                MessageFromSPMEventArg args = new MessageFromSPMEventArg(sFilePath);
+                args.DeviceName = sDeviceName;
+                openDeviceRequestHandler(this, args);
             }
         }
         #endregion // Private Methods

@@ -43,6 +43,11 @@ namespace ElveRo.PG5.CommunicationWithSPM
 				sMessage = value;
 			}
 		}
+
+		/// <summary>
+		/// Device of a new file handed on with it; null when the file is to be opened.
+		/// </summary>
+		public string DeviceName { get; set; }
 		#endregion
 
 		#region local variable

@@ -40,7 +40,7 @@ namespace ElveRo.PG5.ConfigurationConversion
 			if(bDeviceFileIsAlreadyOpened)
 			{                                
 				Trace.WriteLineIf(CC_Global.ConfConvSwitch.TraceWarning,
-					String.Format("Warning : unable to check if device '{0}' is open in another instance.", sDeviceFilePath));
+					String.Format("Warning : device '{0}' is open in another instance.", sDeviceFilePath));
 				return false;
 			}
 
