@@ -398,6 +398,8 @@ namespace ElveRo.PG5.DeviceConfigurator
 				languageManager.Show(this, "@Device_TemplateFileNotFound", sDeviceName, Title, MessageBoxButtons.OK, MessageBoxIcon.Error);
 				return;
 			}
+			// The old device's S-Bus and password settings are read through DevTool.
+			ElveRo.PG5.XMLTools.DevTool.xDeviceRoot = oldDocument.GetDeviceElement();
 			newDocument.UpdateNewDeviceType(oldDocument);
 			newDocument.filePath = oldDocument.FilePath;
 			newDocument.SendFileModified = oldDocument.SendFileModified;
