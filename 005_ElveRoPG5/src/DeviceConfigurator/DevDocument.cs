@@ -727,7 +727,7 @@ namespace ElveRo.PG5.DeviceConfigurator
                     string[] addresses = slotData.Name.Split(new Char[] { '.' });
 
                     // get the Slot label
-                    queryString = String.Format("SlotList/Category[@name='{0}']/Slot[@name='{1}']/{2}[lang='{3}']", addresses[0], addresses[1], sQuery[1], sLanguage);
+                    queryString = String.Format("SlotList/Category[@name='{0}']/Slot[@name='{1}']/{2}[@lang='{3}']", addresses[0], addresses[1], sQuery[1], sLanguage);
                     node = objectManager.GetTemplateNode(objectName, queryString);
                     if (node != null)
                         return node.InnerText;
@@ -785,7 +785,7 @@ namespace ElveRo.PG5.DeviceConfigurator
                 if ((itemType == "stringlist") && (node != null))
                 {
                     // retrieve the string of the value attribute
-                    queryString = String.Format("StringItem[@value='{0}']", node.InnerText);
+                    queryString = String.Format("StringList/StringItem[@value='{0}']", node.InnerText);
                     node = templateNode.SelectSingleNode(queryString);
                     if (node == null)
                     {

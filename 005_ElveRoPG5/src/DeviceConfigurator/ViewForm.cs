@@ -970,6 +970,8 @@ namespace ElveRo.PG5.DeviceConfigurator
 		{
 			Trace.WriteLineIf(ViewFormTraceSwitch.TraceVerbose, string.Format("Verbose: ViewForm activated '{0}'.",this.Text));
 			MainForm mainForm = (MainForm) this.MdiParent ;
+			// The device tools and checks work on the active document.
+			ElveRo.PG5.XMLTools.DevTool.xDeviceRoot = this.document.GetDeviceElement();
 			mainForm.selectorWindow2.BeginUpdate();
 
 			// Create slot categories
@@ -1232,8 +1234,8 @@ namespace ElveRo.PG5.DeviceConfigurator
 									}
 									// empty nextSlot from zero
 									System.Xml.XmlNode expobj = tempSlot.SelectSingleNode("Object");
-									if(expobj!=null) expobj.RemoveAll();
-									((System.Xml.XmlElement)expobj).SetAttribute("name","");
+									if(expobj!=null) { expobj.RemoveAll();
+									((System.Xml.XmlElement)expobj).SetAttribute("name",""); }
 									// update view
 									int itemIndex = lvi.Index + i + j;
 									System.Windows.Forms.ListViewItem expitem = lvi.ListView.Items[itemIndex];
@@ -1666,6 +1668,10 @@ namespace ElveRo.PG5.DeviceConfigurator
 		public void SelectorDoubleClick(ElveRo.PG5.XmlTemplateManager.LanverexObjectData objectData)
 		{
 			if(document.ReadOnly) return;
+			// Under Mono the view forgets its active list when the selector window takes the
+			// focus: the list holding the selected slot is made active again.
+			foreach(Control control in this.Controls)
+				if(!(this.ActiveControl is CstmListView) && control is CstmListView && ((CstmListView)control).SelectedItems.Count > 0) this.ActiveControl = control;
 			if(this.ActiveControl == null || !(this.ActiveControl is CstmListView))
 			{
 				return;
