@@ -149,7 +149,8 @@ namespace ElveRo.PG5.CommunicationWithSPM
             msgSaveIfModified = Win32Class.RegisterWindowMessage("PG4MsgSaveIfModified");
             msgAckMsg = Win32Class.RegisterWindowMessage("MsgPG4Ack");
 
-            sb = new System.Text.StringBuilder();
+            // The atom's name is read into this buffer, so it holds the 300 characters asked for.
+            sb = new System.Text.StringBuilder(300);
         }
 
         /// <summary>
