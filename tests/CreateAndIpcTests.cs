@@ -189,18 +189,14 @@ public class SpmMessageTests
             {
                 MainForm mainForm = Application.OpenForms.OfType<MainForm>().FirstOrDefault();
                 Form window = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == "Lanverex52:SDevConfWnd");
-                if (++ticks < 300 && (mainForm == null || window == null || !mainForm.Enabled))
+                if ((mainForm == null || window == null || !mainForm.Enabled) && ++ticks < 300)
                     return;
-                // Opened as the program opens its command line's file, without asking for a
-                // running instance outside the test.
-                if (mainForm.MdiChildren.Length == 0)
-                {
-                    mainForm.OpenFile(sFile);
-                    return;
-                }
                 timer.Stop();
                 try
                 {
+                    // Opened as the program opens its command line's file, without asking for a
+                    // running instance outside the test.
+                    mainForm.OpenFile(sFile);
                     DevDocument document = ((ViewForm)mainForm.MdiChildren[0]).Document;
                     int iOpen = Send(window, isFileEdited, IntPtr.Zero, (IntPtr)openAtom);
                     int iOther = Send(window, isFileEdited, IntPtr.Zero, (IntPtr)otherAtom);
@@ -216,7 +212,7 @@ public class SpmMessageTests
                 {
                     error = ex;
                 }
-                mainForm.Close();
+                Application.OpenForms.OfType<MainForm>().FirstOrDefault()?.Close();
             };
             timer.Start();
             typeof(MainForm).Assembly.EntryPoint.Invoke(null, new object[] { new string[0] });
