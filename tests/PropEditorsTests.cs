@@ -165,6 +165,17 @@ public class PropEditorsTests
     }
 
     [Fact]
+    public void TemplateCallbacksNameTheEditorsDialogs()
+    {
+        XmlDocument templates = new XmlDocument();
+        templates.Load(typeof(LanverexLib).Assembly.GetManifestResourceStream("ElveRo.PG5.XmlTemplateManager.Templates.xml"));
+        XmlNodeList methods = templates.SelectNodes("//Item[@type='callback']/Settings/@method");
+        Assert.NotEmpty(methods.Cast<XmlNode>());
+        foreach (XmlNode method in methods)
+            Assert.True(typeof(PropertyEditor).GetMethod(new CallbackParameters { MethodName = method.Value }.DialogMethodName) != null, method.Value);
+    }
+
+    [Fact]
     public void MediaAllocationEditedAndBadAllocationRefusedWithItsMessage()
     {
         List<string> boxes = new List<string>();
