@@ -70,7 +70,7 @@ namespace ElveRo.Tests
 			Insert(pcd3, "onboardslots", "slot1", "pcd3.iomodule.pcd3e110");
 			XmlNode xModule = Slot(pcd3, "onboardslots", "slot1").SelectSingleNode("Object");
 			Assert.Equal("16", xModule.SelectSingleNode("PropertyList/Category[@name='general']/Item[@name='baseaddress']").InnerText);
-			Assert.Equal("19", xModule.SelectSingleNode("Label/PropertyList/Category/Item[@name='text3']").InnerText);
+			Assert.Equal("19", xModule.SelectSingleNode("Label/PropertyList/Category[@name='htext3']/Item[@name='texthtext3']").InnerText);
 		}
 
 		[Fact]

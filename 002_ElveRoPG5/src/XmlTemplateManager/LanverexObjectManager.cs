@@ -78,12 +78,13 @@ namespace ElveRo.PG5.XmlTemplateManager
 		}
 
 		/// <summary>
-		/// A property list written &lt;PropertyList use="name"&gt; takes the items of the shared list
-		/// of that name (PropertyLists/PropertyList); the items it holds itself replace the shared ones.
+		/// A property list written &lt;PropertyList use="name"&gt; (an object's or its label's) takes the
+		/// items of the shared list of that name (PropertyLists/PropertyList); the items it holds
+		/// itself replace the shared ones.
 		/// </summary>
 		private void ExpandSharedPropertyLists()
 		{
-			foreach (XmlElement xUse in xTemplates.SelectNodes("LanverexTemplates/Object/PropertyList[@use]"))
+			foreach (XmlElement xUse in xTemplates.SelectNodes("LanverexTemplates/Object/PropertyList[@use] | LanverexTemplates/Object/Label/PropertyList[@use]"))
 			{
 				XmlElement xShared = (XmlElement)xTemplates.SelectSingleNode(string.Format("LanverexTemplates/PropertyLists/PropertyList[@name='{0}']", xUse.GetAttribute("use")));
 				XmlElement xList = (XmlElement)xShared.CloneNode(true);

@@ -505,9 +505,9 @@ namespace ElveRo.PG5.ModuleLabelEditor
                 iIndexOfFirstLabelToPrint = 0;
                 // The first sheet starts at the 1-based iPrintStartPositionNumber and ends at the
                 // last position on the page. With start 3 and a page of N labels, everything fits
-                // only if Count <= N-3. Otherwise indices 0..N-3 are drawn at positions 2..N-1 and
+                // if Count <= N-2. Otherwise indices 0..N-3 are drawn at positions 2..N-1 and
                 // a new page is requested.
-                if (printLabelList.Count <= LE_Global.NumberOfLabelsPerPage - iPrintStartPositionNumber)
+                if (printLabelList.Count <= LE_Global.NumberOfLabelsPerPage - iPrintStartPositionNumber + 1)
                 {
                     iIndexOfLastLabelToPrint = printLabelList.Count - 1;
                     iPrintPosition = iPrintStartPositionNumber - 1;
@@ -522,9 +522,9 @@ namespace ElveRo.PG5.ModuleLabelEditor
             }
 
             // Later pages start at position 0 and take up to NumberOfLabelsPerPage labels. If
-            // fewer remain, this is the last page.
+            // no more remain, this is the last page.
             iIndexOfFirstLabelToPrint = iNumberOfLabelsPrinted;
-            if (printLabelList.Count - iNumberOfLabelsPrinted < LE_Global.NumberOfLabelsPerPage)
+            if (printLabelList.Count - iNumberOfLabelsPrinted <= LE_Global.NumberOfLabelsPerPage)
             {
                 elementDrawWithinBounds = DrawWithinBounds.ByAppendNoSpace;
                 iIndexOfLastLabelToPrint = printLabelList.Count - 1;

@@ -295,14 +295,17 @@ namespace ElveRo.PG5.ModuleLabelEditor
 				);
 			}
 
-			// draw text
-			StringFormat stringFormat = new StringFormat(StringFormatFlags.DirectionVertical);
-			// Both alignments are centred, so the axis swap caused by vertical direction makes no
-			// difference.
+			// draw text: turned a quarter clockwise about the centre of the rectangle, top to
+			// bottom as vertical text runs (libgdiplus draws no DirectionVertical text)
+			StringFormat stringFormat = new StringFormat();
 			stringFormat.Alignment = StringAlignment.Center;
 			stringFormat.LineAlignment = StringAlignment.Center;
 			Brush brush = new SolidBrush(textColor);
-			graphic.DrawString(sText, font, brush, rect, stringFormat);
+			System.Drawing.Drawing2D.GraphicsState state = graphic.Save();
+			graphic.TranslateTransform(rect.X + rect.Width / 2F, rect.Y + rect.Height / 2F);
+			graphic.RotateTransform(90F);
+			graphic.DrawString(sText, font, brush, new RectangleF(-rect.Height / 2F, -rect.Width / 2F, rect.Height, rect.Width), stringFormat);
+			graphic.Restore(state);
 
 			brush.Dispose();
 			stringFormat.Dispose();
