@@ -82,7 +82,7 @@ namespace ElveRo.PG5.ModuleLabelEditor
 			// Brush and format are created per draw and disposed here; the font belongs to the
 			// element and is kept.
 			Brush			brush = new SolidBrush(textColor);
-			graphic.DrawString(sText, font, brush, rect, format);
+			DrawText(graphic, sText, font, brush, rect, format, 0F);
 			brush.Dispose();
 			format.Dispose();
 		}

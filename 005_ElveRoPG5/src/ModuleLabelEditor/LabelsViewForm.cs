@@ -545,7 +545,8 @@ namespace ElveRo.PG5.ModuleLabelEditor
         private void DrawStandard(PrintEngine engine, float fYPos, Graphics graphics, RectangleF elementBounds)
         {
             graphics.TranslateTransform(elementBounds.X, elementBounds.Y);
-            graphics.PageScale = mainForm.Settings.PrintPageScaleFactor;
+            // Scaled as a page scale would, after the move (libgdiplus ignores PageScale in display units).
+            graphics.ScaleTransform(mainForm.Settings.PrintPageScaleFactor, mainForm.Settings.PrintPageScaleFactor, System.Drawing.Drawing2D.MatrixOrder.Append);
 
             for (int i = iIndexOfFirstLabelToPrint; i <= iIndexOfLastLabelToPrint; i++)
             {
@@ -668,7 +669,8 @@ namespace ElveRo.PG5.ModuleLabelEditor
         private void DrawColumnOf4Labels(PrintEngine engine, float fYPos, Graphics graphics, RectangleF elementBounds)
         {
             graphics.TranslateTransform(elementBounds.X, elementBounds.Y);
-            graphics.PageScale = mainForm.Settings.PrintPageScaleFactor;
+            // Scaled as a page scale would, after the move (libgdiplus ignores PageScale in display units).
+            graphics.ScaleTransform(mainForm.Settings.PrintPageScaleFactor, mainForm.Settings.PrintPageScaleFactor, System.Drawing.Drawing2D.MatrixOrder.Append);
 
             for (int i = iIndexOfFirstLabelToPrint; i <= iIndexOfLastLabelToPrint; i++)
             {

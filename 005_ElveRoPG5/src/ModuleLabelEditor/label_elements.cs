@@ -77,7 +77,7 @@ namespace ElveRo.PG5.ModuleLabelEditor
 			stringFormat.Alignment = StringAlignment.Center;
 			stringFormat.LineAlignment = StringAlignment.Center;
 			Brush brush = new SolidBrush(textColor);
-			graphic.DrawString(sText, font, brush, rect, stringFormat);
+			DrawText(graphic, sText, font, brush, rect, stringFormat, 0F);
 
 			// The brush and format are created per draw, so they are disposed here. The font is
 			// held by the element and is left alone.
@@ -295,17 +295,14 @@ namespace ElveRo.PG5.ModuleLabelEditor
 				);
 			}
 
-			// draw text: turned a quarter clockwise about the centre of the rectangle, top to
-			// bottom as vertical text runs (libgdiplus draws no DirectionVertical text)
+			// draw text: turned a quarter clockwise, top to bottom as vertical text runs
+			// (libgdiplus draws no DirectionVertical text)
 			StringFormat stringFormat = new StringFormat();
+			// Both alignments are centred, so the turn makes no difference to them.
 			stringFormat.Alignment = StringAlignment.Center;
 			stringFormat.LineAlignment = StringAlignment.Center;
 			Brush brush = new SolidBrush(textColor);
-			System.Drawing.Drawing2D.GraphicsState state = graphic.Save();
-			graphic.TranslateTransform(rect.X + rect.Width / 2F, rect.Y + rect.Height / 2F);
-			graphic.RotateTransform(90F);
-			graphic.DrawString(sText, font, brush, new RectangleF(-rect.Height / 2F, -rect.Width / 2F, rect.Height, rect.Width), stringFormat);
-			graphic.Restore(state);
+			DrawText(graphic, sText, font, brush, rect, stringFormat, 90F);
 
 			brush.Dispose();
 			stringFormat.Dispose();
