@@ -979,6 +979,7 @@ namespace ElveRo.PG5.DevConfAuto
 			//gets object path and object name
 			string sObjectFullPath = string.Format("{0}.{1}", sSlotCategory, sSlot);
 			string sObjectName = DevTool.GetSlotContents(sObjectFullPath);
+			InitializeObjectManager();
 			LanverexObjectData objectData = objectManager.GetObjectData(sObjectName);
 			XmlNode xPropertyList = objectManager.GetTemplateNode(sObjectName, "PropertyList");
 			PropTool.xPropertiesRoot = (XmlElement)xPropertyList;
@@ -1035,6 +1036,7 @@ namespace ElveRo.PG5.DevConfAuto
 			//gets object path and object name
 			string sObjectFullPath = string.Format("{0}.{1}", sSlotCategory, sSlot);
 			string sObjectName = DevTool.GetSlotContents(sObjectFullPath);
+			InitializeObjectManager();
 			LanverexObjectData objectData = objectManager.GetObjectData(sObjectName);
 			XmlNode xPropertyList = objectManager.GetTemplateNode(sObjectName, "PropertyList");
 			PropTool.xPropertiesRoot = (XmlElement)xPropertyList;
@@ -1072,12 +1074,7 @@ namespace ElveRo.PG5.DevConfAuto
 		/// <returns>True if the parameter states are valid</returns>
 		public bool SetSerialCommunicationTiming(DevDocument devDocument, string sSlotCategory, string sSlot, string sMode, int iBaudRate, int iTimeout, int iTsDelay, int iTnDelay)
 		{
-			// Unlike InitializeObjectManager, this creates the manager without loading the "en"
-			// index.
-			if (objectManager == null)
-			{
-				objectManager = new LanverexObjectManager();
-			}
+			InitializeObjectManager();
 
 			DevTool.xDeviceRoot = devDocument.GetDeviceElement();
 
@@ -1174,6 +1171,7 @@ namespace ElveRo.PG5.DevConfAuto
 			//gets S-Bus object/parent
 			string sObjectFullPath = string.Format("{0}.{1}", sSlotCategory, sSlot);
 			string sObjectName = DevTool.GetSlotContents(sObjectFullPath);
+			InitializeObjectManager();
 			LanverexObjectData objectData = objectManager.GetObjectData(sObjectName);
 			XmlNode xPropertyList = objectManager.GetTemplateNode(sObjectName, "PropertyList");
 			PropTool.xPropertiesRoot = (XmlElement)xPropertyList;
@@ -1263,6 +1261,7 @@ namespace ElveRo.PG5.DevConfAuto
 			//gets S-Bus object/parent
 			string sObjectFullPath = string.Format("{0}.{1}", sSlotCategory, sSlot);
 			string sObjectName = DevTool.GetSlotContents(sObjectFullPath);
+			InitializeObjectManager();
 			LanverexObjectData objectData = objectManager.GetObjectData(sObjectName);
 			XmlNode xPropertyList = objectManager.GetTemplateNode(sObjectName, "PropertyList");
 			PropTool.xPropertiesRoot = (XmlElement)xPropertyList;
@@ -1350,6 +1349,7 @@ namespace ElveRo.PG5.DevConfAuto
 			//gets object path and object name
 			string sObjectFullPath = string.Format("{0}.{1}", sSlotCategory, sSlot);
 			string sObjectName = DevTool.GetSlotContents(sObjectFullPath);
+			InitializeObjectManager();
 			LanverexObjectData objectData = objectManager.GetObjectData(sObjectName);
 			XmlNode xPropertyList = objectManager.GetTemplateNode(sObjectName, "PropertyList");
 			PropTool.xPropertiesRoot = (XmlElement)xPropertyList;
@@ -1383,8 +1383,8 @@ namespace ElveRo.PG5.DevConfAuto
 
 			//sets property for managing the TCP/IP gateway
 			bResult = DevTool.SetStringProperty(sSlotCategory, sSlot, "gatewaytcpip", "firststntcpip", iFirstStation.ToString());
-			bResult &= DevTool.SetStringProperty(sSlotCategory, sSlot, "gatewaytcpip", "laststntcpip", iLastStation.ToString());
-			bResult &= DevTool.SetStringProperty(sSlotCategory, sSlot, "gatewaytcpip", "timeouttcpip", iTimeout.ToString());
+			bResult &= DevTool.SetStringProperty(sSlotCategory, sSlot, "tcpip", "laststntcpip", iLastStation.ToString());
+			bResult &= DevTool.SetStringProperty(sSlotCategory, sSlot, "tcpip", "timeouttcpip", iTimeout.ToString());
 
 			return bResult;
 		}
@@ -1414,10 +1414,7 @@ namespace ElveRo.PG5.DevConfAuto
 			}
 	
 			//gets Profi-S-Bus property list
-			if (objectManager == null)
-			{
-				objectManager = new LanverexObjectManager();
-			}
+			InitializeObjectManager();
 			string sObjectNameFromSlot = DevTool.GetSlotContents(string.Format("{0}.{1}", sSlotCategory, sSlot));
 			objectManager.GetObjectData(sObjectNameFromSlot);
 			XmlNode xPropertyList = objectManager.GetTemplateNode(sObjectNameFromSlot, "PropertyList");
@@ -1497,10 +1494,7 @@ namespace ElveRo.PG5.DevConfAuto
 			}
 
 			//gets Profi-S-Bus property list
-			if (objectManager == null)
-			{
-				objectManager = new LanverexObjectManager();
-			}
+			InitializeObjectManager();
 			string sObjectNameFromSlot = DevTool.GetSlotContents(string.Format("{0}.{1}", sSlotCategory, sSlot));
 			objectManager.GetObjectData(sObjectNameFromSlot);
 			XmlNode xPropertyList = objectManager.GetTemplateNode(sObjectNameFromSlot, "PropertyList");
@@ -1607,8 +1601,7 @@ namespace ElveRo.PG5.DevConfAuto
 
 			//gets Profi-S-Bus property list
 			string sObjectNameFromSlot = DevTool.GetSlotContents(string.Format("{0}.{1}", sSlotCategory, sSlot));
-			// This method does not create objectManager, so another call has to have initialized
-			// it first.
+			InitializeObjectManager();
 			objectManager.GetObjectData(sObjectNameFromSlot);
 			XmlNode xPropertyList = objectManager.GetTemplateNode(sObjectNameFromSlot, "PropertyList");
 			PropTool.xPropertiesRoot = (XmlElement)xPropertyList;
