@@ -42,14 +42,12 @@ namespace ElveRo.PG5.XmlTemplateManager
 
 		/// <summary>
 		/// The template object (or object name prefix, for a family told apart by its settings)
-		/// of a PCD type number. An unknown number gives the entry of -1 when bUnknownEntry is
-		/// set, else an empty string.
+		/// of a PCD type number. A number the list does not hold gives an empty string: a type
+		/// this installation does not support (the entry of -1 stands for an unknown type).
 		/// </summary>
 		public string GetXmlPCDTypeFromNumber(int iNumber, bool bUnknownEntry)
 		{
 			PCDType t = Find(iNumber);
-			if (t == null && bUnknownEntry)
-				t = Find(-1);
 			return t == null ? string.Empty : t.sXmlType;
 		}
 
