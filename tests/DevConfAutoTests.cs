@@ -137,9 +137,12 @@ namespace ElveRo.Tests
 			Assert.False(new DevConfAuto().SetSerialPGU(document, "onboardcomms", "rs485", 7, true));
 			Assert.True(new DevConfAuto().SetSerialCommunicationTiming(document, "onboardcomms", "rs485", 2, "parity", 19200, 300, 5, 6));
 			Assert.False(new DevConfAuto().SetSerialCommunicationTiming(document, "onboardcomms", "rs485", 2, "parity", 1000, 300, 5, 6));
-			Assert.True(new DevConfAuto().SetSerialGateway(document, "onboardcomms", "rs232", 0, true));
-			Assert.True(new DevConfAuto().SetSerialGatewaySettings(document, "onboardcomms", "rs232", 0, 10, 20));
-			Assert.False(new DevConfAuto().SetSerialGatewaySettings(document, "onboardcomms", "rs232", 0, 20, 10));
+			string sModem = auto.GetAvailableModem()[0];
+			Assert.True(new DevConfAuto().SetModemPGU(document, "onboardcomms", "rs232", 0, true, sModem));
+			Assert.False(new DevConfAuto().SetModemPGU(document, "onboardcomms", "rs232", 0, true, "no such modem"));
+			Assert.True(new DevConfAuto().SetSerialGateway(document, "onboardcomms", "snet", 3, true));
+			Assert.True(new DevConfAuto().SetSerialGatewaySettings(document, "onboardcomms", "snet", 3, 10, 20));
+			Assert.False(new DevConfAuto().SetSerialGatewaySettings(document, "onboardcomms", "snet", 3, 20, 10));
 			Assert.True(new DevConfAuto().SetTCPIP(document, "onboardcomms", "ethernet", true));
 			Assert.True(new DevConfAuto().SetTCPIPSettings(document, "onboardcomms", "ethernet", 5, false, "10.1.2.3", "255.255.0.0", "10.1.0.1", true));
 			Assert.True(new DevConfAuto().SetTCPIPGateway(document, "onboardcomms", "ethernet", true));
@@ -160,7 +163,9 @@ namespace ElveRo.Tests
 			Assert.Equal("2,-1,-1,-1,-1,-1,-1", ini.GetValue("SbusPgu", "PguPorts"));
 			Assert.Equal("0", ini.GetValue("SbusPgu", "Mode"));
 			Assert.Equal("8", ini.GetValue("SbusPgu", "BaudRate"));
-			Assert.Equal("0", ini.GetValue("SbusGateway", "MasterPort"));
+			Assert.Equal("1", ini.GetValue("SbusPgu", "ModemUsed"));
+			Assert.Equal(sModem, ini.GetValue("SbusPgu", "ModemName"));
+			Assert.Equal("3", ini.GetValue("SbusGateway", "MasterPort"));
 			Assert.Equal("20", ini.GetValue("SbusGateway", "ToStn"));
 			Assert.Equal("10.1.2.3", ini.GetValue("IPModule", "IPAddress"));
 			Assert.Equal("40", ini.GetValue("TcpipGway", "ToStn"));
