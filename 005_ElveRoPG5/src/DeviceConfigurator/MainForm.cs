@@ -87,7 +87,6 @@ namespace ElveRo.PG5.DeviceConfigurator
 		public MainForm()
 		{
 			InitializeComponent();
-			sTitle = this.Text;
 
 			// Language and help file follow the stored language before any text is set.
 			LanguageManager.Language = Settings.Default.Language;
@@ -99,7 +98,7 @@ namespace ElveRo.PG5.DeviceConfigurator
 			this.StartPosition = FormStartPosition.Manual;
 			this.Location = Settings.Default.MainLocation;
 			this.Size = Settings.Default.MainSize;
-			this.WindowState = Settings.Default.WindowsState == FormWindowState.Minimized ? FormWindowState.Normal : Settings.Default.WindowsState;
+			this.WindowState = Settings.Default.WindowsState;
 			if (Settings.Default.MRUDeviceFiles == null)
 				Settings.Default.MRUDeviceFiles = new System.Collections.Specialized.StringCollection();
 
