@@ -159,6 +159,32 @@ public class DevConfStartTests
     }
 
     [Fact]
+    public void StartWithUnreadableFileShowsErrorAndOpensNothing()
+    {
+        string sFile = Path.GetTempFileName();
+        File.WriteAllText(sFile, "not a device");
+        string sCaption = null;
+        int iChildren = -1;
+        RunProgram(new[] { sFile }, mainForm =>
+        {
+            Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && !(f is MainForm));
+            if (box != null)
+            {
+                sCaption = box.Text == mainForm.Title ? box.Text : null;
+                box.Close();
+                return false;
+            }
+            if (!Ready(mainForm) || sCaption == null)
+                return false;
+            iChildren = mainForm.MdiChildren.Length;
+            return true;
+        });
+        File.Delete(sFile);
+        Assert.NotNull(sCaption);
+        Assert.Equal(0, iChildren);
+    }
+
+    [Fact]
     public void ExitStoresWindowPlaceForNextStart()
     {
         Point location = new Point(40 + Environment.TickCount % 50, 30);
