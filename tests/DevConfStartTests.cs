@@ -39,7 +39,7 @@ public class DevConfStartTests
                 int ticks = 0;
                 timer.Tick += (s, e) =>
                 {
-                    MainForm mainForm = Application.OpenForms.OfType<MainForm>().FirstOrDefault(f => !f.IsDisposed);
+                    MainForm mainForm = OwnForms().OfType<MainForm>().FirstOrDefault();
                     if (++ticks > 300 || onTick(mainForm))
                     {
                         timer.Stop();
@@ -62,6 +62,14 @@ public class DevConfStartTests
         if (error != null)
             throw error;
         return result;
+    }
+
+    /// <summary>
+    /// The open windows of this thread; other tests may run windows on theirs meanwhile.
+    /// </summary>
+    static Form[] OwnForms()
+    {
+        return Application.OpenForms.Cast<Form>().Where(f => !f.IsDisposed && !f.InvokeRequired).ToArray();
     }
 
     static bool Ready(MainForm mainForm)
@@ -141,7 +149,7 @@ public class DevConfStartTests
         int iChildren = -1;
         RunProgram(new[] { "a", "b", "c" }, mainForm =>
         {
-            Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && !(f is MainForm));
+            Form box = OwnForms().FirstOrDefault(f => f.Modal && !(f is MainForm));
             if (box != null)
             {
                 sShown = box.Text;
@@ -167,7 +175,7 @@ public class DevConfStartTests
         int iChildren = -1;
         RunProgram(new[] { sFile }, mainForm =>
         {
-            Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && !(f is MainForm));
+            Form box = OwnForms().FirstOrDefault(f => f.Modal && !(f is MainForm));
             if (box != null)
             {
                 sCaption = box.Text == mainForm.Title ? box.Text : null;
