@@ -21,21 +21,23 @@ public class DevConfDocumentTests
 
     static void Run(string[] args, params Func<MainForm, bool>[] steps)
     {
-        int iStep = 0;
+        int iStep = 0, iTicks = 0;
         DevConfStartTests.RunProgram(args, mainForm =>
         {
+            if (++iTicks > 250)
+                iStep = -1 - iStep;
             if (mainForm == null || mainForm.objectManager == null || (args.Length > 0 && mainForm.MdiChildren.Length == 0 && iStep == 0))
                 return false;
-            if (iStep < steps.Length && steps[iStep](mainForm))
+            if (iStep >= 0 && iStep < steps.Length && steps[iStep](mainForm))
                 iStep++;
-            if (iStep < steps.Length)
+            if (iStep >= 0 && iStep < steps.Length)
                 return false;
             // Nothing is left to ask when the program closes.
             foreach (ViewForm view in mainForm.MdiChildren)
                 view.Document.IsModified = false;
             return true;
         });
-        Assert.Equal(steps.Length, iStep);
+        Assert.True(iStep == steps.Length, "stopped at step " + (-1 - iStep));
     }
 
     string MakeDevice(string sName, params string[] asModules)
@@ -138,5 +140,81 @@ public class DevConfDocumentTests
                 return true;
             });
         Assert.Equal(new[] { sE110, "", sA410 }, asModules);
+    }
+
+    /// <summary>Picks the device in the New/Change type dialog and clicks OK; false while it is not shown.</summary>
+    static bool PickDevice(string sDevice)
+    {
+        NewDeviceForm form = Application.OpenForms.OfType<NewDeviceForm>().FirstOrDefault(f => f.Visible);
+        if (form == null)
+            return false;
+        ((ElveRo.PG5.SelectorWindow.SelectorWindow)form.Controls.Find("selectorWindow2", true)[0]).SelectObject(sDevice);
+        form.BeginInvoke(new MethodInvoker(((Button)form.Controls.Find("buttonOK", true)[0]).PerformClick));
+        return true;
+    }
+
+    [Fact]
+    public void NewSaveCloseAndReopenFromRecentFiles()
+    {
+        string sPath = Path.Combine(sFolder, "plant.xml");
+        string sNewDevice = null;
+        bool bFiles = false, bReopened = false;
+        Run(new[] { sPath, sPCD3 },
+            m => { Click(m, "New..."); return true; },
+            m => PickDevice("pcd2.controller.pcd2m5540"),
+            m =>
+            {
+                if (m.MdiChildren.Length < 2)
+                    return false;
+                sNewDevice = View(m).Document.DeviceName;
+                m.MdiChildren.OfType<ViewForm>().First(v => v.Document.FilePath == sPath).Activate();
+                return true;
+            },
+            m => { Click(m, "Save"); return true; },
+            m =>
+            {
+                bFiles = File.Exists(sPath) && File.Exists(Path.ChangeExtension(sPath, ".5hw")) && File.Exists(Path.Combine(sFolder, "_ioplant.src"));
+                m.BeginInvoke(new MethodInvoker(View(m).Close));
+                return true;
+            },
+            m =>
+            {
+                ToolStripMenuItem recent = m.MainMenuStrip.Items.OfType<ToolStripMenuItem>().First(i => i.Text == "&File").DropDownItems.OfType<ToolStripMenuItem>().FirstOrDefault(i => i.Text.EndsWith(sPath));
+                if (recent == null)
+                    return false;
+                m.BeginInvoke(new MethodInvoker(recent.PerformClick));
+                return true;
+            },
+            m => bReopened = m.MdiChildren.OfType<ViewForm>().Any(v => v.Document.FilePath == sPath));
+        Assert.Equal("pcd2.controller.pcd2m5540", sNewDevice);
+        Assert.True(bFiles);
+        Assert.True(bReopened);
+    }
+
+    [Fact]
+    public void ClosingModifiedDocumentAsksToSaveCancelNoAndYes()
+    {
+        string sDevice = MakeDevice("ask.xml");
+        string sOriginal = File.ReadAllText(sDevice);
+        bool bKeptOnCancel = false, bUnchangedOnNo = false;
+        Func<MainForm, bool> modify = m =>
+        {
+            Select(View(m), "onboardslots", 1);
+            Drop(View(m), "onboardslots", 1, m.objectManager.GetObjectData(sE110));
+            m.BeginInvoke(new MethodInvoker(View(m).Close));
+            return true;
+        };
+        Run(new[] { sDevice }, modify,
+            m => Answer(DialogResult.Cancel),
+            m => { bKeptOnCancel = m.MdiChildren.Length == 1 && View(m).Document.IsModified; return true; },
+            m => { m.BeginInvoke(new MethodInvoker(View(m).Close)); return true; },
+            m => Answer(DialogResult.No),
+            m => { bUnchangedOnNo = m.MdiChildren.Length == 0 && File.ReadAllText(sDevice) == sOriginal; m.OpenFile(sDevice); return true; },
+            modify,
+            m => Answer(DialogResult.Yes),
+            m => m.MdiChildren.Length == 0);
+        Assert.True(bKeptOnCancel);
+        Assert.True(bUnchangedOnNo);
+        Assert.Contains(sE110, File.ReadAllText(sDevice));
     }
 }
