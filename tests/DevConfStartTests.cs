@@ -18,8 +18,8 @@ using Xunit;
 public class DevConfStartTests
 {
     /// <summary>
-    /// Runs the program's entry point on its own UI thread; a timer hands each open window to
-    /// onTick, and the main window is closed once onTick returns true.
+    /// Runs the program's entry point on its own UI thread; a timer hands the main window to
+    /// onTick, and closes it, its documents taken as unchanged, once onTick returns true.
     /// </summary>
     internal static int RunProgram(string[] args, Func<MainForm, bool> onTick)
     {
@@ -43,8 +43,12 @@ public class DevConfStartTests
                     if (++ticks > 300 || onTick(mainForm))
                     {
                         timer.Stop();
-                        if (mainForm != null)
-                            mainForm.Close();
+                        if (mainForm == null)
+                            return;
+                        // Nothing is left to ask when the program closes.
+                        foreach (ViewForm view in mainForm.MdiChildren)
+                            view.Document.IsModified = false;
+                        mainForm.Close();
                     }
                 };
                 timer.Start();
@@ -133,8 +137,6 @@ public class DevConfStartTests
             DevDocument created = ((ViewForm)mainForm.MdiChildren[0]).Document;
             sNewDevice = created.DeviceName;
             sNewPath = created.FilePath;
-            // Leave without the save question.
-            created.IsModified = false;
             return true;
         });
         Assert.Equal(sDevice, sNewDevice);
