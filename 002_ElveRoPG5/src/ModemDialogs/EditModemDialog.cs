@@ -12,7 +12,7 @@ namespace ElveRo.PG5.ModemDialogs
 	public class EditModemDialog : System.Windows.Forms.Form, ElveRo.PG5.LanguageManagement.ILanguage
 	{
 		//-----------------------------------
-		const string sHELPTOPIC = "TCP_EditModemDialog";
+		const string sHELPTOPIC = "TPC_EditModemDialog";
 
 
 		//-----------------------------------
@@ -97,7 +97,6 @@ namespace ElveRo.PG5.ModemDialogs
 				{
 					languageManager.Show(this,"@Modem_MissingName",
 										 this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
-					MessageBox.Show("Missing modem name.", this.Text);
 					e.Cancel = true;
 					return;
 				}	//-------------------------
@@ -239,7 +238,6 @@ namespace ElveRo.PG5.ModemDialogs
 			// 
 			// buttonOK
 			// 
-			this.buttonOK.DialogResult = System.Windows.Forms.DialogResult.OK;
 			this.buttonOK.Location = new System.Drawing.Point(208, 188);
 			this.buttonOK.Name = "buttonOK";
 			this.buttonOK.Size = new System.Drawing.Size(75, 23);

@@ -121,9 +121,6 @@ namespace ElveRo.PG5.CommunicationWithSPM
 			//
 			InitializeComponent();
 
-            // Set after InitializeComponent, so this title replaces the one set by the designer.
-            this.Text = "Lanverex14:SDevConfWnd";
-
 			this.InitWindowMessaging();
             this.InitCommServer();
 
@@ -152,7 +149,8 @@ namespace ElveRo.PG5.CommunicationWithSPM
             msgSaveIfModified = Win32Class.RegisterWindowMessage("PG4MsgSaveIfModified");
             msgAckMsg = Win32Class.RegisterWindowMessage("MsgPG4Ack");
 
-            sb = new System.Text.StringBuilder();
+            // The atom's name is read into this buffer, so it holds the 300 characters asked for.
+            sb = new System.Text.StringBuilder(300);
         }
 
         /// <summary>
@@ -420,12 +418,15 @@ namespace ElveRo.PG5.CommunicationWithSPM
         /// The comm server request to the form to open the specified device.
         /// </summary>
         /// <param name="sFilePath">Device XML file path.</param>
-        private void commServer_OpenFileDelegate(string sFilePath)
+        /// <param name="sDeviceName">Device of a new file, or null to open the file.</param>
+        private void commServer_OpenFileDelegate(string sFilePath, string sDeviceName)
         {
             // Without a subscriber the open request is dropped.
             if (openDeviceRequestHandler != null)
             {
-                openDeviceRequestHandler(this, new MessageFromSPMEventArg(sFilePath));
+                MessageFromSPMEventArg args = new MessageFromSPMEventArg(sFilePath);
+                args.DeviceName = sDeviceName;
+                openDeviceRequestHandler(this, args);
             }
         }
         #endregion // Private Methods

@@ -87,7 +87,6 @@ namespace ElveRo.PG5.DeviceConfigurator
 		public MainForm()
 		{
 			InitializeComponent();
-			sTitle = this.Text;
 
 			// Language and help file follow the stored language before any text is set.
 			LanguageManager.Language = Settings.Default.Language;
@@ -99,7 +98,7 @@ namespace ElveRo.PG5.DeviceConfigurator
 			this.StartPosition = FormStartPosition.Manual;
 			this.Location = Settings.Default.MainLocation;
 			this.Size = Settings.Default.MainSize;
-			this.WindowState = Settings.Default.WindowsState == FormWindowState.Minimized ? FormWindowState.Normal : Settings.Default.WindowsState;
+			this.WindowState = Settings.Default.WindowsState;
 			if (Settings.Default.MRUDeviceFiles == null)
 				Settings.Default.MRUDeviceFiles = new System.Collections.Specialized.StringCollection();
 
@@ -297,11 +296,13 @@ namespace ElveRo.PG5.DeviceConfigurator
 		}
 
 		/// <summary>
-		/// Makes sure the document is written to its file, as upload and download work on it.
+		/// Makes sure the document and its .5hw file are written, as upload and download work on
+		/// them.
 		/// </summary>
 		private bool SavedForOnline(ViewForm view)
 		{
-			if (view.Document.FilePath == null || view.Document.IsModified || !File.Exists(view.Document.FilePath))
+			string sFilePath = view.Document.FilePath;
+			if (sFilePath == null || view.Document.IsModified || !File.Exists(LanverexLib.ChangeFileExtension(sFilePath, ".5hw")))
 				return Save(view);
 			return true;
 		}
@@ -315,6 +316,8 @@ namespace ElveRo.PG5.DeviceConfigurator
 			files.Insert(0, sFilePath);
 			while (files.Count > iMAXRECENTFILES)
 				files.RemoveAt(files.Count - 1);
+			// Assigned again so the changed list counts as modified and is written.
+			Settings.Default.MRUDeviceFiles = files;
 			Settings.Default.Save();
 		}
 
@@ -394,6 +397,8 @@ namespace ElveRo.PG5.DeviceConfigurator
 				languageManager.Show(this, "@Device_TemplateFileNotFound", sDeviceName, Title, MessageBoxButtons.OK, MessageBoxIcon.Error);
 				return;
 			}
+			// The old device's S-Bus and password settings are read through DevTool.
+			ElveRo.PG5.XMLTools.DevTool.xDeviceRoot = oldDocument.GetDeviceElement();
 			newDocument.UpdateNewDeviceType(oldDocument);
 			newDocument.filePath = oldDocument.FilePath;
 			newDocument.SendFileModified = oldDocument.SendFileModified;
@@ -752,6 +757,11 @@ namespace ElveRo.PG5.DeviceConfigurator
 					dockingManager1.SetDockLabel(control, sLabel);
 			}
 		}
+
+		private void dockingManager1_DockContextMenu(object sender, Syncfusion.Windows.Forms.Tools.DockContextMenuEventArgs arg)
+		{
+			LabelsEditorMainForm.TranslateDockContextMenu(languageManager, this.Name, arg);
+		}
 		#endregion
 
 		#region Closing
@@ -763,6 +773,7 @@ namespace ElveRo.PG5.DeviceConfigurator
 		{
 			if (e.Cancel)
 				return;
+			Settings.Default.Language = LanguageManager.Language;
 			Settings.Default.WindowsState = this.WindowState;
 			if (this.WindowState == FormWindowState.Normal)
 			{
@@ -830,7 +841,11 @@ namespace ElveRo.PG5.DeviceConfigurator
 
 		private WindowMessageResult commWndWithSPM_OpenDeviceRequest(object sender, MessageFromSPMEventArg args)
 		{
-			this.BeginInvoke(new Action<string>(OpenFile), args.Message);
+			// A handed-on command line with a device creates the file, as the program's own does.
+			if (args.DeviceName != null)
+				this.BeginInvoke(new Action<string, string>(NewFile), args.Message, args.DeviceName);
+			else
+				this.BeginInvoke(new Action<string>(OpenFile), args.Message);
 			return WindowMessageResult.OK;
 		}
 		#endregion
@@ -967,6 +982,7 @@ namespace ElveRo.PG5.DeviceConfigurator
 			this.dockingManager1.HostControl = this;
 			this.dockingManager1.PersistState = true;
 			this.dockingManager1.VisualStyle = Syncfusion.Windows.Forms.VisualStyle.Office2003;
+			this.dockingManager1.DockContextMenu += new Syncfusion.Windows.Forms.Tools.DockContextMenuEventHandler(this.dockingManager1_DockContextMenu);
 			this.dockingManager1.SetEnableDocking(this.selectorWindow2, true);
 			this.dockingManager1.SetEnableDocking(this.xmlPropertyGrid1, true);
 			this.dockingManager1.SetEnableDocking(this.messageWindow1, true);

@@ -77,7 +77,7 @@ namespace ElveRo.PG5.ModuleLabelEditor
 			stringFormat.Alignment = StringAlignment.Center;
 			stringFormat.LineAlignment = StringAlignment.Center;
 			Brush brush = new SolidBrush(textColor);
-			graphic.DrawString(sText, font, brush, rect, stringFormat);
+			DrawText(graphic, sText, font, brush, rect, stringFormat, 0F);
 
 			// The brush and format are created per draw, so they are disposed here. The font is
 			// held by the element and is left alone.
@@ -295,14 +295,14 @@ namespace ElveRo.PG5.ModuleLabelEditor
 				);
 			}
 
-			// draw text
-			StringFormat stringFormat = new StringFormat(StringFormatFlags.DirectionVertical);
-			// Both alignments are centred, so the axis swap caused by vertical direction makes no
-			// difference.
+			// draw text: turned a quarter clockwise, top to bottom as vertical text runs
+			// (libgdiplus draws no DirectionVertical text)
+			StringFormat stringFormat = new StringFormat();
+			// Both alignments are centred, so the turn makes no difference to them.
 			stringFormat.Alignment = StringAlignment.Center;
 			stringFormat.LineAlignment = StringAlignment.Center;
 			Brush brush = new SolidBrush(textColor);
-			graphic.DrawString(sText, font, brush, rect, stringFormat);
+			DrawText(graphic, sText, font, brush, rect, stringFormat, 90F);
 
 			brush.Dispose();
 			stringFormat.Dispose();
