@@ -183,6 +183,9 @@ public class SpmMessageTests
         Exception error = null;
         Thread thread = new Thread(() =>
         {
+            // Under Mono a timer starts only on a thread that has a window queue already.
+            using (Control queue = new Control())
+                queue.CreateControl();
             System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 200 };
             int ticks = 0;
             timer.Tick += (s, e) =>

@@ -259,6 +259,8 @@ namespace ElveRo.PG5.DeviceConfigurator
 				return false;
 			}
 			AddRecentFile(document.FilePath);
+			// The save's scripts leave the device tools on a copy read back from the file.
+			XMLTools.DevTool.xDeviceRoot = ActiveView != null ? ActiveView.Document.GetDeviceElement() : null;
 			return true;
 		}
 
@@ -287,6 +289,8 @@ namespace ElveRo.PG5.DeviceConfigurator
 			}
 			view.UpdateTitle();
 			AddRecentFile(document.FilePath);
+			// The save's scripts leave the device tools on a copy read back from the file.
+			XMLTools.DevTool.xDeviceRoot = ActiveView != null ? ActiveView.Document.GetDeviceElement() : null;
 			return true;
 		}
 
@@ -399,6 +403,8 @@ namespace ElveRo.PG5.DeviceConfigurator
 			}
 			// The old device's S-Bus and password settings are read through DevTool.
 			ElveRo.PG5.XMLTools.DevTool.xDeviceRoot = oldDocument.GetDeviceElement();
+			// The settings carried over are read through the device tools from the old document.
+			XMLTools.DevTool.xDeviceRoot = oldDocument.GetDeviceElement();
 			newDocument.UpdateNewDeviceType(oldDocument);
 			newDocument.filePath = oldDocument.FilePath;
 			newDocument.SendFileModified = oldDocument.SendFileModified;
@@ -864,6 +870,9 @@ namespace ElveRo.PG5.DeviceConfigurator
 		{
 			if (disposing && components != null)
 				components.Dispose();
+			// The window that answers SPM lives as long as this one.
+			if (disposing && commWndWithSPM != null)
+				commWndWithSPM.Dispose();
 			base.Dispose(disposing);
 		}
 
