@@ -19,11 +19,28 @@ public class DevConfDocumentTests
     const string sPCD3 = "pcd3.controller.pcd3m5540", sE110 = "pcd3.iomodule.pcd3e110", sA410 = "pcd3.iomodule.pcd3a410";
     readonly string sFolder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "DevConfDoc" + Guid.NewGuid().ToString("N"))).FullName;
 
+    /// <summary>The answer to the next message box; the program's idle time gives it, as the
+    /// timer does not tick under a box that a document window owns.</summary>
+    static DialogResult answer;
+
+    static void AnswerWhenIdle(object sender, EventArgs e)
+    {
+        Form box = Modal();
+        if (answer != DialogResult.None && box != null)
+        {
+            box.DialogResult = answer;
+            answer = DialogResult.None;
+        }
+    }
+
     static void Run(string[] args, params Func<MainForm, bool>[] steps)
     {
         int iStep = 0, iTicks = 0;
+        answer = DialogResult.None;
         DevConfStartTests.RunProgram(args, mainForm =>
         {
+            if (iTicks == 0)
+                Application.Idle += AnswerWhenIdle;
             if (++iTicks > 250)
                 iStep = -1 - iStep;
             if (mainForm == null || mainForm.objectManager == null || (args.Length > 0 && mainForm.MdiChildren.Length == 0 && iStep == 0))
@@ -37,6 +54,7 @@ public class DevConfDocumentTests
                 view.Document.IsModified = false;
             return true;
         });
+        Application.Idle -= AnswerWhenIdle;
         Assert.True(iStep == steps.Length, "stopped at step " + (-1 - iStep));
     }
 
@@ -94,7 +112,7 @@ public class DevConfDocumentTests
     static void Select(ViewForm view, string sCategory, int iRow)
     {
         CstmListView list = List(view, sCategory);
-        list.Focus();
+        view.ActiveControl = list;
         list.Items[iRow].Selected = true;
         list.Items[iRow].Focused = true;
     }
@@ -216,5 +234,238 @@ public class DevConfDocumentTests
         Assert.True(bKeptOnCancel);
         Assert.True(bUnchangedOnNo);
         Assert.Contains(sE110, File.ReadAllText(sDevice));
+    }
+
+    static void Button(Form form, string sName)
+    {
+        form.BeginInvoke(new MethodInvoker(((Button)form.Controls.Find(sName, true)[0]).PerformClick));
+    }
+
+    [Fact]
+    public void SlotRulesRefuseModuleTheTemplateForbidsKeepDeviceSlotAndAskBeforeReplacing()
+    {
+        string sDevice = MakeDevice("rules.xml", sE110, sA410);
+        DragDropEffects refused = DragDropEffects.All, onDevice = DragDropEffects.All;
+        bool bDeviceCutEnabled = true;
+        string sAfterNo = null, sAfterYes = null;
+        Run(new[] { sDevice },
+            m =>
+            {
+                refused = Drop(View(m), "onboardslots", 2, m.objectManager.GetObjectData("pcd2.iomodule.pcd2e110"));
+                onDevice = Drop(View(m), "this", 0, m.objectManager.GetObjectData(sE110));
+                Select(View(m), "this", 0);
+                bDeviceCutEnabled = View(m).EditCutDelete_Enabled();
+                Select(View(m), "onboardslots", 0);
+                return true;
+            },
+            m => { Click(m, "Copy"); return true; },
+            m => { Select(View(m), "onboardslots", 1); return true; },
+            m => { m.BeginInvoke(new MethodInvoker(() => View(m).EditPaste_Click(null, EventArgs.Empty))); return true; },
+            m => Answer(DialogResult.No),
+            m => { sAfterNo = Module(View(m), 1); m.BeginInvoke(new MethodInvoker(() => View(m).EditPaste_Click(null, EventArgs.Empty))); return true; },
+            m => Answer(DialogResult.Yes),
+            m => { sAfterYes = Module(View(m), 1); return true; });
+        Assert.Equal(DragDropEffects.None, refused);
+        Assert.Equal(DragDropEffects.None, onDevice);
+        Assert.False(bDeviceCutEnabled);
+        Assert.Equal(sA410, sAfterNo);
+        Assert.Equal(sE110, sAfterYes);
+    }
+
+    [Fact]
+    public void CutPasteDeleteUndoAndRedo()
+    {
+        string sDevice = MakeDevice("edit.xml", sE110, sA410);
+        string[] asAfterMove = null, asAfterDelete = null, asAfterUndo = null, asAfterRedo = null;
+        Func<MainForm, string[]> modules = m => new[] { Module(View(m), 0), Module(View(m), 1), Module(View(m), 2) };
+        Run(new[] { sDevice },
+            m => { Select(View(m), "onboardslots", 0); return true; },
+            m => { Click(m, "Cut"); return true; },
+            m => { Select(View(m), "onboardslots", 2); return true; },
+            m => { Click(m, "Paste"); return true; },
+            m => { asAfterMove = modules(m); Select(View(m), "onboardslots", 1); m.BeginInvoke(new MethodInvoker(() => View(m).EditDelete_Click(null, EventArgs.Empty))); return true; },
+            m => Answer(DialogResult.Yes),
+            m => { if (answer != DialogResult.None) return false; asAfterDelete = modules(m); Click(m, "Undo"); return true; },
+            m => { Click(m, "Undo"); return true; },
+            m => { asAfterUndo = modules(m); Click(m, "Redo"); return true; },
+            m => { asAfterRedo = modules(m); return true; });
+        Assert.Equal(new[] { "", sA410, sE110 }, asAfterMove);
+        Assert.Equal(new[] { "", "", sE110 }, asAfterDelete);
+        Assert.Equal(new[] { "", sA410, "" }, asAfterUndo);
+        Assert.Equal(new[] { "", sA410, sE110 }, asAfterRedo);
+    }
+
+    static System.Windows.Forms.GridItem Find(System.Windows.Forms.GridItem parent, string sLabel)
+    {
+        foreach (System.Windows.Forms.GridItem item in parent.GridItems)
+        {
+            System.Windows.Forms.GridItem found = item.Label == sLabel ? item : Find(item, sLabel);
+            if (found != null)
+                return found;
+        }
+        return null;
+    }
+
+    [Fact]
+    public void PropertyEditMarksDocumentModifiedAndIsSaved()
+    {
+        string sDevice = MakeDevice("props.xml");
+        string sTitle = null;
+        Run(new[] { sDevice },
+            m => { Select(View(m), "onboardslots", 0); Select(View(m), "this", 0); return true; },
+            m =>
+            {
+                PropertyGrid grid = m.xmlPropertyGrid1.property_Grid;
+                if (grid.SelectedObject == null)
+                    return false;
+                GridItem root = grid.SelectedGridItem;
+                while (root.Parent != null)
+                    root = root.Parent;
+                GridItem item = Find(root, "load5v");
+                grid.SelectedGridItem = item;
+                item.PropertyDescriptor.SetValue(grid.SelectedObject, item.PropertyDescriptor.Converter.ConvertFrom(item as System.ComponentModel.ITypeDescriptorContext, null, "170"));
+                sTitle = View(m).Text;
+                return true;
+            },
+            m => { Click(m, "Save"); return true; },
+            m => !View(m).Document.IsModified);
+        Assert.EndsWith("*", sTitle);
+        Assert.Equal("170", ((XmlElement)new XmlDocument { InnerXml = File.ReadAllText(sDevice) }.SelectSingleNode("//Slot[@name='this']//Item[@name='load5v']")).InnerText);
+    }
+
+    [Fact]
+    public void ValidateShowsMessagesWithPowerBudgetAndMessageSelectsItsSlot()
+    {
+        string sDevice = MakeDevice("validate.xml", sE110);
+        string[] asCodes = null;
+        string sSelected = null;
+        Run(new[] { sDevice },
+            m => { Select(View(m), "onboardslots", 0); Click(m, "Validate"); return true; },
+            m =>
+            {
+                asCodes = m.messageWindow1.Messages.Select(message => message.MessageIDString).ToArray();
+                ListView messages = (ListView)m.messageWindow1.Controls.Find("listViewMessages", true)[0];
+                messages.Items.Cast<ListViewItem>().Last(i => i.Text != "" || true).Selected = true;
+                sSelected = View(m).Controls.OfType<CstmListView>().Where(l => l.SelectedItems.Count > 0).Select(l => l.Name + "." + l.SelectedItems[0].Index).FirstOrDefault();
+                return true;
+            });
+        Assert.Contains("OK_1001", asCodes);
+        Assert.Equal("this.0", sSelected);
+    }
+
+    [Fact]
+    public void ChangeTypeKeepsModulesAndIsUndoable()
+    {
+        string sDevice = MakeDevice("type.xml", sE110);
+        string sNewType = null, sKept = null, sUndone = null;
+        Run(new[] { sDevice },
+            m => { Click(m, "Change Device Type..."); return true; },
+            m => PickDevice("pcd3.controller.pcd3m3330"),
+            m =>
+            {
+                if (View(m).Document.DeviceName == sPCD3)
+                    return false;
+                sNewType = View(m).Document.DeviceName;
+                sKept = Module(View(m), 0);
+                Click(m, "Undo");
+                return true;
+            },
+            m => { sUndone = View(m).Document.DeviceName; return true; });
+        Assert.Equal("pcd3.controller.pcd3m3330", sNewType);
+        Assert.Equal(sE110, sKept);
+        Assert.Equal(sPCD3, sUndone);
+    }
+
+    [Fact]
+    public void OptionsSwitchLanguageInOpenWindows()
+    {
+        string sDevice = MakeDevice("lang.xml");
+        string sFile = ElveRo.PG5.LanguageManagement.LanguageManager.GetLanguageFileName("de");
+        File.WriteAllText(sFile, "ElveRo Controls  : Language file (do not edit)\n[Languages]\nLanguageList=en,de\n@B.en=English\n@B.de=Deutsch\n"
+            + "[MainForm]\nMainForm=Gerätekonfigurator\n[ViewForm]\n_CM_2=Ausschneiden\n");
+        string sTitle = null, sCut = null, sBack = null;
+        Func<string, Func<MainForm, bool>> choose = sLanguage => m =>
+        {
+            OptionsForm form = Application.OpenForms.OfType<OptionsForm>().FirstOrDefault(f => f.Visible);
+            if (form == null)
+                return false;
+            ComboBox combo = (ComboBox)form.Controls.Find("comboBoxLanguage", true)[0];
+            LanguageData data = combo.Items.OfType<LanguageData>().FirstOrDefault(d => d.LanguageID == sLanguage);
+            if (data == null)
+                combo.Items.Add(data = new LanguageData(sLanguage, sLanguage));
+            combo.SelectedItem = data;
+            Button(form, "buttonOK");
+            return true;
+        };
+        try
+        {
+            Run(new[] { sDevice },
+                m => { Click(m, "Options..."); return true; },
+                choose("de"),
+                m =>
+                {
+                    sTitle = m.Text;
+                    sCut = View(m).Controls.OfType<CstmListView>().First().ContextMenu.MenuItems[2].Text;
+                    Click(m, "Options...");
+                    return true;
+                },
+                choose("en"),
+                m => { sBack = m.Text; return true; });
+        }
+        finally
+        {
+            File.Delete(sFile);
+        }
+        Assert.StartsWith("Gerätekonfigurator", sTitle);
+        Assert.Equal("Ausschneiden", sCut);
+        Assert.StartsWith("Device Configurator", sBack);
+    }
+
+    [Fact]
+    public void PageSetupIsStoredAndPreviewAndPrintRunOnTheDocument()
+    {
+        string sDevice = MakeDevice("print.xml", sE110, sA410);
+        bool bLandscapeReadBack = false;
+        int iPages = 0;
+        Func<bool, Func<MainForm, bool>> setup = bLandscape => m =>
+        {
+            Form form = Modal();
+            if (form == null || form.GetType().Name != "EditorPageSetup")
+                return false;
+            bLandscapeReadBack |= ((RadioButton)form.Controls.Find("radioButtonLandscape", true)[0]).Checked;
+            ((RadioButton)form.Controls.Find(bLandscape ? "radioButtonLandscape" : "radioButtonPortrait", true)[0]).Checked = true;
+            Button(form, "btn_Ok");
+            return true;
+        };
+        Run(new[] { sDevice },
+            m => { Click(m, "Print Setup..."); return true; },
+            setup(true),
+            m => { Click(m, "Print Setup..."); return true; },
+            setup(false),
+            m => { Click(m, "Print Preview..."); return true; },
+            m =>
+            {
+                Form preview = Modal();
+                if (preview == null || preview.GetType().Name != "PrintPreviewWindow")
+                    return false;
+                iPages = (int)preview.GetType().GetProperty("PageCount").GetValue(preview);
+                preview.Close();
+                Click(m, "Print...");
+                return true;
+            },
+            m => Answer(DialogResult.OK),
+            m => Modal() == null);
+        Assert.True(bLandscapeReadBack);
+        Assert.True(iPages > 0);
+    }
+
+    [Fact]
+    public void HelpTopicsAndWebLinksLeaveTheProgramRunning()
+    {
+        bool bRunning = false;
+        Run(new string[0],
+            m => { Click(m, "Help Topics"); Click(m, "Web Site"); Click(m, "Support"); return true; },
+            m => { bRunning = Modal() == null && m.Visible; return true; });
+        Assert.True(bRunning);
     }
 }

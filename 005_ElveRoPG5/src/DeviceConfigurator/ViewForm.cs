@@ -2081,9 +2081,10 @@ namespace ElveRo.PG5.DeviceConfigurator
 				scbo.DataLabelNodeText = dataLabelNode.InnerXml;
 			}
 
+			// Wrapped in a data object, which Mono's clipboard hands back within the program.
 			// The clipboard holds the slot's texts and the source row; a copy records no undo
 			// entry.
-			System.Windows.Forms.Clipboard.SetDataObject(scbo);
+			System.Windows.Forms.Clipboard.SetDataObject(new DataObject(scbo));
 			if(bCut)
 			{
 				// Recorded before deletion so Undo can refill the slot from these texts.
@@ -2807,7 +2808,7 @@ namespace ElveRo.PG5.DeviceConfigurator
 				scbo.SlotLvi = undoRedoData.SlotLvi;
 				scbo.ObjectName = obData.Name;
 				if(undoRedoData.sDataPropNodeText!=null) scbo.DataPropNodeText = undoRedoData.sDataPropNodeText;
-				System.Windows.Forms.Clipboard.SetDataObject(scbo);
+				System.Windows.Forms.Clipboard.SetDataObject(new DataObject(scbo));
 				document.IsModified = undoRedoData.bIsModified;
 			}
 			else if(undoRedoData.Action == UndoRedoActions.Copy)
@@ -2887,7 +2888,7 @@ namespace ElveRo.PG5.DeviceConfigurator
 				scbo.SlotLvi = undoRedoData.SlotLvi;
 				scbo.ObjectName = obData.Name;
 				if(undoRedoData.sDataPropNodeText!=null) scbo.DataPropNodeText = undoRedoData.sDataPropNodeText;
-				System.Windows.Forms.Clipboard.SetDataObject(scbo);
+				System.Windows.Forms.Clipboard.SetDataObject(new DataObject(scbo));
 
 				this.deleteObjectFromSlot(data);
 			}
@@ -2935,7 +2936,7 @@ namespace ElveRo.PG5.DeviceConfigurator
 				scbo.SlotLvi = undoRedoData.SlotLvi;
 				scbo.ObjectName = obData.Name;
 				if(undoRedoData.sDataPropNodeText != null) scbo.DataPropNodeText = undoRedoData.sDataPropNodeText;
-				System.Windows.Forms.Clipboard.SetDataObject(scbo);
+				System.Windows.Forms.Clipboard.SetDataObject(new DataObject(scbo));
 			}
 			else if(undoRedoData.Action == UndoRedoActions.ChangeDeviceType)
 			{
