@@ -403,8 +403,6 @@ namespace ElveRo.PG5.DeviceConfigurator
 			}
 			// The old device's S-Bus and password settings are read through DevTool.
 			ElveRo.PG5.XMLTools.DevTool.xDeviceRoot = oldDocument.GetDeviceElement();
-			// The settings carried over are read through the device tools from the old document.
-			XMLTools.DevTool.xDeviceRoot = oldDocument.GetDeviceElement();
 			newDocument.UpdateNewDeviceType(oldDocument);
 			newDocument.filePath = oldDocument.FilePath;
 			newDocument.SendFileModified = oldDocument.SendFileModified;
