@@ -176,7 +176,11 @@ public class DevConfDocumentTests
     {
         string sPath = Path.Combine(sFolder, "plant.xml");
         string sNewDevice = null;
-        bool bFiles = false, bReopened = false;
+        bool bFiles = false, bReopened = false, bDefault = false;
+        string sDefault = ElveRo.PG5.LanverexLib.GetDefaultDeviceConfigurationFilePath();
+        byte[] defaultFile = File.Exists(sDefault) ? File.ReadAllBytes(sDefault) : null;
+        try
+        {
         Run(new[] { sPath, sPCD3 },
             m => { Click(m, "New..."); return true; },
             m => PickDevice("pcd2.controller.pcd2m5540"),
@@ -188,9 +192,10 @@ public class DevConfDocumentTests
                 m.MdiChildren.OfType<ViewForm>().First(v => v.Document.FilePath == sPath).Activate();
                 return true;
             },
-            m => { Click(m, "Save"); return true; },
+            m => { Click(m, "Save"); Click(m, "Save as Default"); return true; },
             m =>
             {
+                bDefault = File.ReadAllText(sDefault).Contains(sPCD3);
                 bFiles = File.Exists(sPath) && File.Exists(Path.ChangeExtension(sPath, ".5hw")) && File.Exists(Path.Combine(sFolder, "_ioplant.src"));
                 m.BeginInvoke(new MethodInvoker(View(m).Close));
                 return true;
@@ -204,7 +209,14 @@ public class DevConfDocumentTests
                 return true;
             },
             m => bReopened = m.MdiChildren.OfType<ViewForm>().Any(v => v.Document.FilePath == sPath));
+        }
+        finally
+        {
+            if (defaultFile != null)
+                File.WriteAllBytes(sDefault, defaultFile);
+        }
         Assert.Equal("pcd2.controller.pcd2m5540", sNewDevice);
+        Assert.True(bDefault);
         Assert.True(bFiles);
         Assert.True(bReopened);
     }

@@ -52,6 +52,7 @@ namespace ElveRo.PG5.DeviceConfigurator
 		private BarItem barItemOpen;
 		private BarItem barItemSave;
 		private BarItem barItemSaveAs;
+		private BarItem barItemSaveAsDefault;
 		private BarItem barItemChangeDeviceType;
 		private BarItem barItemPrintSetup;
 		private BarItem barItemPrintPreview;
@@ -375,6 +376,20 @@ namespace ElveRo.PG5.DeviceConfigurator
 		{
 			if (ActiveView != null)
 				SaveAs(ActiveView);
+		}
+
+		/// <summary>
+		/// Writes the active document as the default device configuration, which a device that
+		/// SPM creates without a file of its own starts from.
+		/// </summary>
+		private void barItemSaveAsDefault_Click(object sender, EventArgs e)
+		{
+			if (ActiveView == null)
+				return;
+			ActiveView.SaveProperties();
+			if (!ActiveView.Document.SaveAsDefault())
+				languageManager.Show(this, "@Device_SaveFailed", LanverexLib.GetDefaultDeviceConfigurationFilePath(), Title, MessageBoxButtons.OK, MessageBoxIcon.Error);
+			XMLTools.DevTool.xDeviceRoot = ActiveView.Document.GetDeviceElement();
 		}
 
 		/// <summary>
@@ -931,6 +946,7 @@ namespace ElveRo.PG5.DeviceConfigurator
 			this.barItemSave.ImageIndex = 2;
 			this.barItemSave.Shortcut = Shortcut.CtrlS;
 			this.barItemSaveAs = NewBarItem("Save As", "Save &As...", 0, new EventHandler(barItemSaveAs_Click), new EventHandler(barItemDocument_UpdateUI));
+			this.barItemSaveAsDefault = NewBarItem("Save As Default", "Save as &Default", 0, new EventHandler(barItemSaveAsDefault_Click), new EventHandler(barItemDocument_UpdateUI));
 			this.barItemChangeDeviceType = NewBarItem("Change Device Type", "C&hange Device Type...", 0, new EventHandler(fileChangeDeviceType_Click), new EventHandler(barItemWritableDocument_UpdateUI));
 			this.barItemPrintSetup = NewBarItem("PrintSettings", "Print Set&up...", 0, new EventHandler(barItemPrintSetup_Click), null);
 			this.barItemPrintPreview = NewBarItem("PrintPreview", "Print Pre&view...", 0, new EventHandler(barItemPrintPreview_Click), new EventHandler(barItemDocument_UpdateUI));
@@ -942,10 +958,10 @@ namespace ElveRo.PG5.DeviceConfigurator
 			for (int i = 0; i < iMAXRECENTFILES; i++)
 				this.barItemRecentFiles[i] = NewBarItem("RecentFile" + (i + 1), string.Empty, 0, new EventHandler(barItemRecentFile_Click), new EventHandler(barItemRecentFile_UpdateUI));
 			this.barItemExit = NewBarItem("Exit", "E&xit", 0, new EventHandler(barItemExit_Click), null);
-			List<BarItem> fileItems = new List<BarItem>(new BarItem[] { barItemNew, barItemOpen, barItemSave, barItemSaveAs, barItemChangeDeviceType, barItemPrintSetup, barItemPrintPreview, barItemPrint });
+			List<BarItem> fileItems = new List<BarItem>(new BarItem[] { barItemNew, barItemOpen, barItemSave, barItemSaveAs, barItemSaveAsDefault, barItemChangeDeviceType, barItemPrintSetup, barItemPrintPreview, barItemPrint });
 			fileItems.AddRange(barItemRecentFiles);
 			fileItems.Add(barItemExit);
-			this.parentBarItemFile = NewParentBarItem("File", "&File", fileItems.ToArray(), new int[] { 4, 5, 8, 8 + iMAXRECENTFILES });
+			this.parentBarItemFile = NewParentBarItem("File", "&File", fileItems.ToArray(), new int[] { 5, 6, 9, 9 + iMAXRECENTFILES });
 
 			this.barItemUndo = NewBarItem("Undo", "&Undo", 2, new EventHandler(barItemUndo_Click), new EventHandler(barItemUndo_UpdateUI));
 			this.barItemUndo.Shortcut = Shortcut.CtrlZ;
