@@ -19,28 +19,11 @@ public class DevConfDocumentTests
     const string sPCD3 = "pcd3.controller.pcd3m5540", sE110 = "pcd3.iomodule.pcd3e110", sA410 = "pcd3.iomodule.pcd3a410";
     readonly string sFolder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "DevConfDoc" + Guid.NewGuid().ToString("N"))).FullName;
 
-    /// <summary>The answer to the next message box; the program's idle time gives it, as the
-    /// timer does not tick under a box that a document window owns.</summary>
-    static DialogResult answer;
-
-    static void AnswerWhenIdle(object sender, EventArgs e)
-    {
-        Form box = Modal();
-        if (answer != DialogResult.None && box != null)
-        {
-            box.DialogResult = answer;
-            answer = DialogResult.None;
-        }
-    }
-
     static void Run(string[] args, params Func<MainForm, bool>[] steps)
     {
         int iStep = 0, iTicks = 0;
-        answer = DialogResult.None;
         DevConfStartTests.RunProgram(args, mainForm =>
         {
-            if (iTicks == 0)
-                Application.Idle += AnswerWhenIdle;
             if (++iTicks > 250)
                 iStep = -1 - iStep;
             if (mainForm == null || mainForm.objectManager == null || (args.Length > 0 && mainForm.MdiChildren.Length == 0 && iStep == 0))
@@ -54,7 +37,6 @@ public class DevConfDocumentTests
                 view.Document.IsModified = false;
             return true;
         });
-        Application.Idle -= AnswerWhenIdle;
         Assert.True(iStep == steps.Length, "stopped at step " + (-1 - iStep));
     }
 
@@ -297,7 +279,7 @@ public class DevConfDocumentTests
             m => { Click(m, "Paste"); return true; },
             m => { asAfterMove = modules(m); Select(View(m), "onboardslots", 1); m.BeginInvoke(new MethodInvoker(() => View(m).EditDelete_Click(null, EventArgs.Empty))); return true; },
             m => Answer(DialogResult.Yes),
-            m => { if (answer != DialogResult.None) return false; asAfterDelete = modules(m); Click(m, "Undo"); return true; },
+            m => { asAfterDelete = modules(m); Click(m, "Undo"); return true; },
             m => { Click(m, "Undo"); return true; },
             m => { asAfterUndo = modules(m); Click(m, "Redo"); return true; },
             m => { asAfterRedo = modules(m); return true; });
@@ -357,8 +339,8 @@ public class DevConfDocumentTests
             {
                 asCodes = m.messageWindow1.Messages.Select(message => message.MessageIDString).ToArray();
                 ListView messages = (ListView)m.messageWindow1.Controls.Find("listViewMessages", true)[0];
-                messages.Items.Cast<ListViewItem>().Last(i => i.Text != "" || true).Selected = true;
-                sSelected = View(m).Controls.OfType<CstmListView>().Where(l => l.SelectedItems.Count > 0).Select(l => l.Name + "." + l.SelectedItems[0].Index).FirstOrDefault();
+                messages.Items.Cast<ListViewItem>().Last().Selected = true;
+                sSelected = Selected(View(m));
                 return true;
             });
         Assert.Contains("OK_1001", asCodes);
@@ -479,5 +461,37 @@ public class DevConfDocumentTests
             m => { Click(m, "Help Topics"); Click(m, "Web Site"); Click(m, "Support"); return true; },
             m => { bRunning = Modal() == null && m.Visible; return true; });
         Assert.True(bRunning);
+    }
+
+    static string Selected(ViewForm view)
+    {
+        return view.Controls.OfType<CstmListView>().Where(l => l.SelectedItems.Count > 0).Select(l => l.Name + "." + l.SelectedItems[0].Index).FirstOrDefault();
+    }
+
+    [Fact]
+    public void HomeEndAndArrowsMoveAcrossSlotLists()
+    {
+        string sDevice = MakeDevice("keys.xml");
+        string sEnd = null, sUp = null, sDown = null, sHome = null;
+        Func<string, int, Keys, string> press = null;
+        Run(new[] { sDevice },
+            m =>
+            {
+                press = (sList, iRow, key) =>
+                {
+                    Select(View(m), sList, iRow);
+                    Raise(List(View(m), sList), "OnKeyDown", new KeyEventArgs(key));
+                    return Selected(View(m));
+                };
+                sEnd = press("this", 0, Keys.End);
+                sUp = press("onboardslots", 0, Keys.Up);
+                sDown = press("onboardcomms", 3, Keys.Down);
+                sHome = press("onboardslots", 2, Keys.Home);
+                return true;
+            });
+        Assert.Equal("onboardslots.3", sEnd);
+        Assert.Equal("onboardcomms.3", sUp);
+        Assert.Equal("onboardslots.0", sDown);
+        Assert.Equal("this.0", sHome);
     }
 }
