@@ -494,4 +494,38 @@ public class DevConfDocumentTests
         Assert.Equal("onboardslots.0", sDown);
         Assert.Equal("this.0", sHome);
     }
+
+    [Fact]
+    public void UndoKeepsTenSteps()
+    {
+        string sDevice = MakeDevice("undo.xml");
+        string[] asModules = null;
+        bool bMore = true;
+        Run(new[] { sDevice },
+            m =>
+            {
+                ViewForm view = View(m);
+                object cut = typeof(ViewForm).GetField("menuCut", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(view);
+                for (int i = 0; i < 4; i++)
+                    Drop(view, "onboardslots", i, m.objectManager.GetObjectData(i % 2 == 0 ? sE110 : sA410));
+                for (int i = 0; i < 4; i++)
+                {
+                    Select(view, "onboardslots", i);
+                    view.EditCutCopy_Click(cut, EventArgs.Empty);
+                }
+                for (int i = 0; i < 3; i++)
+                {
+                    Select(view, "onboardslots", i);
+                    view.EditPaste_Click(null, EventArgs.Empty);
+                }
+                string sAction;
+                for (int i = 0; i < 10; i++)
+                    view.Undo();
+                bMore = view.CanUndo(out sAction);
+                asModules = new[] { Module(view, 0), Module(view, 1) };
+                return true;
+            });
+        Assert.False(bMore);
+        Assert.Equal(new[] { sE110, "" }, asModules);
+    }
 }
