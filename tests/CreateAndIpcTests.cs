@@ -64,7 +64,10 @@ public class CreateAndIpcTests : IDisposable
     {
         using (Process process = Start(args))
         {
-            Assert.True(process.WaitForExit(60000));
+            bool bExited = process.WaitForExit(60000);
+            if (!bExited)
+                process.Kill();
+            Assert.True(bExited);
             return (sbyte)process.ExitCode;
         }
     }

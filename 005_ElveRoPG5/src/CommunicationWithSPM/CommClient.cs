@@ -98,16 +98,25 @@ namespace ElveRo.PG5.CommunicationWithSPM
 
 				// See how many processes are executing currently...
 				int iInstances = Process.GetProcessesByName(strModuleName).Length;
-				// Under Mono the other instances bear the runtime's name, and their command line
-				// names the program that they run.
+				// Under Mono the other instances bear the runtime's name: their command line names
+				// the configurator's program, and they have loaded this very file.
 				string sRuntimeName = Path.GetFileNameWithoutExtension(currentProcess.MainModule.FileName);
+				string sProgramPath = typeof(CommClient).Assembly.Location;
 				if (sRuntimeName != strModuleName)
 				{
 					foreach (Process process in Process.GetProcessesByName(sRuntimeName))
 					{
-						string sProgram = File.ReadAllText("/proc/" + process.Id + "/cmdline").Split('\0').Skip(1).FirstOrDefault(s => !s.StartsWith("-"));
-						if (process.Id != currentProcess.Id && sProgram != null && Path.GetFileName(sProgram) == currentProcess.MainModule.ModuleName)
-							iInstances++;
+						// A process that ends meanwhile is no instance.
+						try
+						{
+							string sProgram = File.ReadAllText("/proc/" + process.Id + "/cmdline").Split('\0').Skip(1).FirstOrDefault(s => !s.StartsWith("-"));
+							if (process.Id != currentProcess.Id && sProgram != null && Path.GetFileName(sProgram) == Path.GetFileName(sProgramPath) &&
+								File.ReadAllText("/proc/" + process.Id + "/maps").Contains(sProgramPath + "\n"))
+								iInstances++;
+						}
+						catch (Exception)
+						{
+						}
 					}
 				}
 				if (iInstances > 1)
