@@ -395,9 +395,13 @@ public class LabelEditorTests
             Assert.Single(Pages(editor, 1));
             List<Bitmap> fromThree = Pages(editor, 3);
             Assert.Equal(2, fromThree.Count);
-            // Scaled 0.8, labels stand 128 * 0.8 apart: the first starts two places further right.
-            int iFirstAt1 = VerticalLines(Pages(editor, 1)[0], 150).Min(p => p.X);
-            Assert.InRange(VerticalLines(fromThree[0], 150).Min(p => p.X) - iFirstAt1, 203, 207);
+            // Scaled 0.8, labels stand 128 * 0.8 apart: the first row starts two places further right.
+            Func<Bitmap, int> firstRowStart = page =>
+            {
+                List<Point> lines = VerticalLines(page, 150);
+                return lines.Where(p => p.Y == lines.Min(q => q.Y)).Min(p => p.X);
+            };
+            Assert.InRange(firstRowStart(fromThree[0]) - firstRowStart(Pages(editor, 1)[0]), 203, 207);
         }
         using (LabelsEditorMainForm editor = EditorOf(sPCD3, 56))
             Assert.Equal(2, Pages(editor, 1).Count);
