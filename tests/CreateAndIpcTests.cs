@@ -13,8 +13,10 @@ using Xunit;
 
 /// <summary>
 /// SDevConf52.exe's /create command and the hand-over of a command line to a running instance,
-/// each through processes of the program itself.
+/// each through processes of the program itself; in the WinForms collection, as its tests may
+/// write the default device file beside the program.
 /// </summary>
+[Collection("WinForms")]
 public class CreateAndIpcTests : IDisposable
 {
     static readonly string sProgram = new Uri(typeof(MainForm).Assembly.CodeBase).LocalPath;
