@@ -13,8 +13,10 @@ using Xunit;
 
 /// <summary>
 /// SDevConf52.exe's /create command and the hand-over of a command line to a running instance,
-/// each through processes of the program itself.
+/// each through processes of the program itself; in the WinForms collection, as its tests may
+/// write the default device file beside the program.
 /// </summary>
+[Collection("WinForms")]
 public class CreateAndIpcTests : IDisposable
 {
     static readonly string sProgram = new Uri(typeof(MainForm).Assembly.CodeBase).LocalPath;
@@ -64,7 +66,10 @@ public class CreateAndIpcTests : IDisposable
     {
         using (Process process = Start(args))
         {
-            Assert.True(process.WaitForExit(60000));
+            bool bExited = process.WaitForExit(60000);
+            if (!bExited)
+                process.Kill();
+            Assert.True(bExited);
             return (sbyte)process.ExitCode;
         }
     }
@@ -183,6 +188,9 @@ public class SpmMessageTests
         Exception error = null;
         Thread thread = new Thread(() =>
         {
+            // Under Mono a timer starts only on a thread that has a window queue already.
+            using (Control queue = new Control())
+                queue.CreateControl();
             System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 200 };
             int ticks = 0;
             timer.Tick += (s, e) =>

@@ -94,7 +94,7 @@ public class DevConfDocumentTests
     static void Select(ViewForm view, string sCategory, int iRow)
     {
         CstmListView list = List(view, sCategory);
-        list.Focus();
+        view.ActiveControl = list;
         list.Items[iRow].Selected = true;
         list.Items[iRow].Focused = true;
     }
@@ -158,7 +158,11 @@ public class DevConfDocumentTests
     {
         string sPath = Path.Combine(sFolder, "plant.xml");
         string sNewDevice = null;
-        bool bFiles = false, bReopened = false;
+        bool bFiles = false, bReopened = false, bDefault = false;
+        string sDefault = ElveRo.PG5.LanverexLib.GetDefaultDeviceConfigurationFilePath();
+        byte[] defaultFile = File.Exists(sDefault) ? File.ReadAllBytes(sDefault) : null;
+        try
+        {
         Run(new[] { sPath, sPCD3 },
             m => { Click(m, "New..."); return true; },
             m => PickDevice("pcd2.controller.pcd2m5540"),
@@ -170,9 +174,10 @@ public class DevConfDocumentTests
                 m.MdiChildren.OfType<ViewForm>().First(v => v.Document.FilePath == sPath).Activate();
                 return true;
             },
-            m => { Click(m, "Save"); return true; },
+            m => { Click(m, "Save"); Click(m, "Save as Default"); return true; },
             m =>
             {
+                bDefault = File.ReadAllText(sDefault).Contains(sPCD3);
                 bFiles = File.Exists(sPath) && File.Exists(Path.ChangeExtension(sPath, ".5hw")) && File.Exists(Path.Combine(sFolder, "_ioplant.src"));
                 m.BeginInvoke(new MethodInvoker(View(m).Close));
                 return true;
@@ -186,7 +191,14 @@ public class DevConfDocumentTests
                 return true;
             },
             m => bReopened = m.MdiChildren.OfType<ViewForm>().Any(v => v.Document.FilePath == sPath));
+        }
+        finally
+        {
+            if (defaultFile != null)
+                File.WriteAllBytes(sDefault, defaultFile);
+        }
         Assert.Equal("pcd2.controller.pcd2m5540", sNewDevice);
+        Assert.True(bDefault);
         Assert.True(bFiles);
         Assert.True(bReopened);
     }
@@ -216,5 +228,304 @@ public class DevConfDocumentTests
         Assert.True(bKeptOnCancel);
         Assert.True(bUnchangedOnNo);
         Assert.Contains(sE110, File.ReadAllText(sDevice));
+    }
+
+    static void Button(Form form, string sName)
+    {
+        form.BeginInvoke(new MethodInvoker(((Button)form.Controls.Find(sName, true)[0]).PerformClick));
+    }
+
+    [Fact]
+    public void SlotRulesRefuseModuleTheTemplateForbidsKeepDeviceSlotAndAskBeforeReplacing()
+    {
+        string sDevice = MakeDevice("rules.xml", sE110, sA410);
+        DragDropEffects refused = DragDropEffects.All, onDevice = DragDropEffects.All;
+        bool bDeviceCutEnabled = true;
+        string sAfterNo = null, sAfterYes = null;
+        Run(new[] { sDevice },
+            m =>
+            {
+                refused = Drop(View(m), "onboardslots", 2, m.objectManager.GetObjectData("pcd2.iomodule.pcd2e110"));
+                onDevice = Drop(View(m), "this", 0, m.objectManager.GetObjectData(sE110));
+                Select(View(m), "this", 0);
+                bDeviceCutEnabled = View(m).EditCutDelete_Enabled();
+                Select(View(m), "onboardslots", 0);
+                return true;
+            },
+            m => { Click(m, "Copy"); return true; },
+            m => { Select(View(m), "onboardslots", 1); return true; },
+            m => { m.BeginInvoke(new MethodInvoker(() => View(m).EditPaste_Click(null, EventArgs.Empty))); return true; },
+            m => Answer(DialogResult.No),
+            m => { sAfterNo = Module(View(m), 1); m.BeginInvoke(new MethodInvoker(() => View(m).EditPaste_Click(null, EventArgs.Empty))); return true; },
+            m => Answer(DialogResult.Yes),
+            m => { sAfterYes = Module(View(m), 1); return true; });
+        Assert.Equal(DragDropEffects.None, refused);
+        Assert.Equal(DragDropEffects.None, onDevice);
+        Assert.False(bDeviceCutEnabled);
+        Assert.Equal(sA410, sAfterNo);
+        Assert.Equal(sE110, sAfterYes);
+    }
+
+    [Fact]
+    public void CutPasteDeleteUndoAndRedo()
+    {
+        string sDevice = MakeDevice("edit.xml", sE110, sA410);
+        string[] asAfterMove = null, asAfterDelete = null, asAfterUndo = null, asAfterRedo = null;
+        Func<MainForm, string[]> modules = m => new[] { Module(View(m), 0), Module(View(m), 1), Module(View(m), 2) };
+        Run(new[] { sDevice },
+            m => { Select(View(m), "onboardslots", 0); return true; },
+            m => { Click(m, "Cut"); return true; },
+            m => { Select(View(m), "onboardslots", 2); return true; },
+            m => { Click(m, "Paste"); return true; },
+            m => { asAfterMove = modules(m); Select(View(m), "onboardslots", 1); m.BeginInvoke(new MethodInvoker(() => View(m).EditDelete_Click(null, EventArgs.Empty))); return true; },
+            m => Answer(DialogResult.Yes),
+            m => { asAfterDelete = modules(m); Click(m, "Undo"); return true; },
+            m => { Click(m, "Undo"); return true; },
+            m => { asAfterUndo = modules(m); Click(m, "Redo"); return true; },
+            m => { asAfterRedo = modules(m); return true; });
+        Assert.Equal(new[] { "", sA410, sE110 }, asAfterMove);
+        Assert.Equal(new[] { "", "", sE110 }, asAfterDelete);
+        Assert.Equal(new[] { "", sA410, "" }, asAfterUndo);
+        Assert.Equal(new[] { "", sA410, sE110 }, asAfterRedo);
+    }
+
+    static System.Windows.Forms.GridItem Find(System.Windows.Forms.GridItem parent, string sLabel)
+    {
+        foreach (System.Windows.Forms.GridItem item in parent.GridItems)
+        {
+            System.Windows.Forms.GridItem found = item.Label == sLabel ? item : Find(item, sLabel);
+            if (found != null)
+                return found;
+        }
+        return null;
+    }
+
+    [Fact]
+    public void PropertyEditMarksDocumentModifiedAndIsSaved()
+    {
+        string sDevice = MakeDevice("props.xml");
+        string sTitle = null;
+        Run(new[] { sDevice },
+            m => { Select(View(m), "onboardslots", 0); Select(View(m), "this", 0); return true; },
+            m =>
+            {
+                PropertyGrid grid = m.xmlPropertyGrid1.property_Grid;
+                if (grid.SelectedObject == null)
+                    return false;
+                GridItem root = grid.SelectedGridItem;
+                while (root.Parent != null)
+                    root = root.Parent;
+                GridItem item = Find(root, "load5v");
+                grid.SelectedGridItem = item;
+                item.PropertyDescriptor.SetValue(grid.SelectedObject, item.PropertyDescriptor.Converter.ConvertFrom(item as System.ComponentModel.ITypeDescriptorContext, null, "170"));
+                sTitle = View(m).Text;
+                return true;
+            },
+            m => { Click(m, "Save"); return true; },
+            m => !View(m).Document.IsModified);
+        Assert.EndsWith("*", sTitle);
+        Assert.Equal("170", ((XmlElement)new XmlDocument { InnerXml = File.ReadAllText(sDevice) }.SelectSingleNode("//Slot[@name='this']//Item[@name='load5v']")).InnerText);
+    }
+
+    [Fact]
+    public void ValidateShowsMessagesWithPowerBudgetAndMessageSelectsItsSlot()
+    {
+        string sDevice = MakeDevice("validate.xml", sE110);
+        string[] asCodes = null;
+        string sSelected = null;
+        Run(new[] { sDevice },
+            m => { Select(View(m), "onboardslots", 0); Click(m, "Validate"); return true; },
+            m =>
+            {
+                asCodes = m.messageWindow1.Messages.Select(message => message.MessageIDString).ToArray();
+                ListView messages = (ListView)m.messageWindow1.Controls.Find("listViewMessages", true)[0];
+                messages.Items.Cast<ListViewItem>().Last().Selected = true;
+                sSelected = Selected(View(m));
+                return true;
+            });
+        Assert.Contains("OK_1001", asCodes);
+        Assert.Equal("this.0", sSelected);
+    }
+
+    [Fact]
+    public void ChangeTypeKeepsModulesAndIsUndoable()
+    {
+        string sDevice = MakeDevice("type.xml", sE110);
+        string sNewType = null, sKept = null, sUndone = null;
+        Run(new[] { sDevice },
+            m => { Click(m, "Change Device Type..."); return true; },
+            m => PickDevice("pcd3.controller.pcd3m3330"),
+            m =>
+            {
+                if (View(m).Document.DeviceName == sPCD3)
+                    return false;
+                sNewType = View(m).Document.DeviceName;
+                sKept = Module(View(m), 0);
+                Click(m, "Undo");
+                return true;
+            },
+            m => { sUndone = View(m).Document.DeviceName; return true; });
+        Assert.Equal("pcd3.controller.pcd3m3330", sNewType);
+        Assert.Equal(sE110, sKept);
+        Assert.Equal(sPCD3, sUndone);
+    }
+
+    [Fact]
+    public void OptionsSwitchLanguageInOpenWindows()
+    {
+        string sDevice = MakeDevice("lang.xml");
+        string sFile = ElveRo.PG5.LanguageManagement.LanguageManager.GetLanguageFileName("de");
+        File.WriteAllText(sFile, "ElveRo Controls  : Language file (do not edit)\n[Languages]\nLanguageList=en,de\n@B.en=English\n@B.de=Deutsch\n"
+            + "[MainForm]\nMainForm=Gerätekonfigurator\n[ViewForm]\n_CM_2=Ausschneiden\n");
+        string sTitle = null, sCut = null, sBack = null;
+        Func<string, Func<MainForm, bool>> choose = sLanguage => m =>
+        {
+            OptionsForm form = Application.OpenForms.OfType<OptionsForm>().FirstOrDefault(f => f.Visible);
+            if (form == null)
+                return false;
+            ComboBox combo = (ComboBox)form.Controls.Find("comboBoxLanguage", true)[0];
+            LanguageData data = combo.Items.OfType<LanguageData>().FirstOrDefault(d => d.LanguageID == sLanguage);
+            if (data == null)
+                combo.Items.Add(data = new LanguageData(sLanguage, sLanguage));
+            combo.SelectedItem = data;
+            Button(form, "buttonOK");
+            return true;
+        };
+        try
+        {
+            Run(new[] { sDevice },
+                m => { Click(m, "Options..."); return true; },
+                choose("de"),
+                m =>
+                {
+                    sTitle = m.Text;
+                    sCut = View(m).Controls.OfType<CstmListView>().First().ContextMenu.MenuItems[2].Text;
+                    Click(m, "Options...");
+                    return true;
+                },
+                choose("en"),
+                m => { sBack = m.Text; return true; });
+        }
+        finally
+        {
+            File.Delete(sFile);
+        }
+        Assert.StartsWith("Gerätekonfigurator", sTitle);
+        Assert.Equal("Ausschneiden", sCut);
+        Assert.StartsWith("Device Configurator", sBack);
+    }
+
+    [Fact]
+    public void PageSetupIsStoredAndPreviewAndPrintRunOnTheDocument()
+    {
+        string sDevice = MakeDevice("print.xml", sE110, sA410);
+        bool bLandscapeReadBack = false;
+        int iPages = 0;
+        Func<bool, Func<MainForm, bool>> setup = bLandscape => m =>
+        {
+            Form form = Modal();
+            if (form == null || form.GetType().Name != "EditorPageSetup")
+                return false;
+            bLandscapeReadBack |= ((RadioButton)form.Controls.Find("radioButtonLandscape", true)[0]).Checked;
+            ((RadioButton)form.Controls.Find(bLandscape ? "radioButtonLandscape" : "radioButtonPortrait", true)[0]).Checked = true;
+            Button(form, "btn_Ok");
+            return true;
+        };
+        Run(new[] { sDevice },
+            m => { Click(m, "Print Setup..."); return true; },
+            setup(true),
+            m => { Click(m, "Print Setup..."); return true; },
+            setup(false),
+            m => { Click(m, "Print Preview..."); return true; },
+            m =>
+            {
+                Form preview = Modal();
+                if (preview == null || preview.GetType().Name != "PrintPreviewWindow")
+                    return false;
+                iPages = (int)preview.GetType().GetProperty("PageCount").GetValue(preview);
+                preview.Close();
+                Click(m, "Print...");
+                return true;
+            },
+            m => Answer(DialogResult.OK),
+            m => Modal() == null);
+        Assert.True(bLandscapeReadBack);
+        Assert.True(iPages > 0);
+    }
+
+    [Fact]
+    public void HelpTopicsAndWebLinksLeaveTheProgramRunning()
+    {
+        bool bRunning = false;
+        Run(new string[0],
+            m => { Click(m, "Help Topics"); Click(m, "Web Site"); Click(m, "Support"); return true; },
+            m => { bRunning = Modal() == null && m.Visible; return true; });
+        Assert.True(bRunning);
+    }
+
+    static string Selected(ViewForm view)
+    {
+        return view.Controls.OfType<CstmListView>().Where(l => l.SelectedItems.Count > 0).Select(l => l.Name + "." + l.SelectedItems[0].Index).FirstOrDefault();
+    }
+
+    [Fact]
+    public void HomeEndAndArrowsMoveAcrossSlotLists()
+    {
+        string sDevice = MakeDevice("keys.xml");
+        string sEnd = null, sUp = null, sDown = null, sHome = null;
+        Func<string, int, Keys, string> press = null;
+        Run(new[] { sDevice },
+            m =>
+            {
+                press = (sList, iRow, key) =>
+                {
+                    Select(View(m), sList, iRow);
+                    Raise(List(View(m), sList), "OnKeyDown", new KeyEventArgs(key));
+                    return Selected(View(m));
+                };
+                sEnd = press("this", 0, Keys.End);
+                sUp = press("onboardslots", 0, Keys.Up);
+                sDown = press("onboardcomms", 3, Keys.Down);
+                sHome = press("onboardslots", 2, Keys.Home);
+                return true;
+            });
+        Assert.Equal("onboardslots.3", sEnd);
+        Assert.Equal("onboardcomms.3", sUp);
+        Assert.Equal("onboardslots.0", sDown);
+        Assert.Equal("this.0", sHome);
+    }
+
+    [Fact]
+    public void UndoKeepsTenSteps()
+    {
+        string sDevice = MakeDevice("undo.xml");
+        string[] asModules = null;
+        bool bMore = true;
+        Run(new[] { sDevice },
+            m =>
+            {
+                ViewForm view = View(m);
+                object cut = typeof(ViewForm).GetField("menuCut", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(view);
+                for (int i = 0; i < 4; i++)
+                    Drop(view, "onboardslots", i, m.objectManager.GetObjectData(i % 2 == 0 ? sE110 : sA410));
+                for (int i = 0; i < 4; i++)
+                {
+                    Select(view, "onboardslots", i);
+                    view.EditCutCopy_Click(cut, EventArgs.Empty);
+                }
+                for (int i = 0; i < 3; i++)
+                {
+                    Select(view, "onboardslots", i);
+                    view.EditPaste_Click(null, EventArgs.Empty);
+                }
+                string sAction;
+                for (int i = 0; i < 10; i++)
+                    view.Undo();
+                bMore = view.CanUndo(out sAction);
+                asModules = new[] { Module(view, 0), Module(view, 1) };
+                return true;
+            });
+        Assert.False(bMore);
+        Assert.Equal(new[] { sE110, "" }, asModules);
     }
 }
