@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.IO;
+using System.Threading;
 using System.Windows.Forms;
 using ElveRo.BravoDor;
 using ElveRo.SFtpCli.Params;
@@ -134,28 +135,35 @@ namespace ElveRo.SFtpCli
 			cli.User = m_params.User;
 			cli.Password = m_params.Password;
 			cli.NotificationType = Notification.CALLBACK;
-			BackgroundWorker worker = new BackgroundWorker();
-			worker.WorkerReportsProgress = true;
+			// The transfer runs on a thread of its own; progress and the end are handed to the window's
+			// thread, whatever synchronization context the caller has.
 			cli.FtpProgress += delegate(string from, string to, uint total, uint current, ProgressOp op, uint tag)
 			{
-				worker.ReportProgress(total > 0 ? (int)(100L * current / total) : 0);
+				int percent = total > 0 ? (int)(100L * current / total) : 0;
+				BeginInvoke(new MethodInvoker(delegate { progressBar.Value = Math.Min(percent, 100); }));
 				return (int)(Program.Cancel ? NotificationAnswer.IDCANCEL : NotificationAnswer.IDOK);
 			};
-			worker.DoWork += delegate(object s, DoWorkEventArgs e) { e.Result = job(cli); };
-			worker.ProgressChanged += delegate(object s, ProgressChangedEventArgs e) { progressBar.Value = Math.Min(e.ProgressPercentage, 100); };
-			worker.RunWorkerCompleted += delegate(object s, RunWorkerCompletedEventArgs e)
+			Thread worker = new Thread(delegate()
 			{
-				bool ok = e.Error == null && (bool)e.Result;
-				string error = e.Error != null ? e.Error.Message : (Program.Cancel ? "Cancelled" : cli.LastError);
-				SetRunning(false);
-				lblStatus.Text = ok ? "Done" : error;
-				Program.Trace?.TraceTrace("Transfer {0}: {1}\n", ok ? "done" : "failed", lblStatus.Text);
-				if (m_params.Silent || (ok && m_params.isAutoclose))
-					Close();
-				else if (!ok)
-					MessageBox.Show(this, error, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
-			};
-			worker.RunWorkerAsync();
+				bool ok = false;
+				string error = null;
+				try { ok = job(cli); }
+				catch (Exception exc) { error = exc.Message; }
+				BeginInvoke(new MethodInvoker(delegate
+				{
+					if (error == null)
+						error = Program.Cancel ? "Cancelled" : cli.LastError;
+					SetRunning(false);
+					lblStatus.Text = ok ? "Done" : error;
+					Program.Trace?.TraceTrace("Transfer {0}: {1}\n", ok ? "done" : "failed", lblStatus.Text);
+					if (m_params.Silent || (ok && m_params.isAutoclose))
+						Close();
+					else if (!ok)
+						MessageBox.Show(this, error, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+				}));
+			});
+			worker.IsBackground = true;
+			worker.Start();
 		}
 
 		private void SetRunning(bool running)
