@@ -122,11 +122,15 @@ public class SFtpCliTests
 	[Fact]
 	public void NoSwitchIsAnInvalidCommandLine()
 	{
+		int before = Application.OpenForms.Count;
 		Thread closer = new Thread(() =>
 		{
-			for (int i = 0; i < 100 && Application.OpenForms.Count == 0; i++) Thread.Sleep(100);
-			if (Application.OpenForms.Count > 0)
-				Application.OpenForms[0].Invoke(new MethodInvoker(Application.OpenForms[0].Close));
+			for (int i = 0; i < 100 && Application.OpenForms.Count <= before; i++) Thread.Sleep(100);
+			if (Application.OpenForms.Count > before)
+			{
+				Form box = Application.OpenForms[Application.OpenForms.Count - 1];
+				box.Invoke(new MethodInvoker(box.Close));
+			}
 		});
 		closer.Start();
 		Assert.Equal(1, Start("settings.saiaftp"));
