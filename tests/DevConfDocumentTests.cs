@@ -1,5 +1,7 @@
 using System;
+using System.ComponentModel;
 using System.Drawing;
+using System.Drawing.Design;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -300,6 +302,28 @@ public class DevConfDocumentTests
         return null;
     }
 
+    /// <summary>The property window's row of that label, selected as a click does; null while the window shows none.</summary>
+    static GridItem Property(MainForm mainForm, string sLabel)
+    {
+        PropertyGrid grid = mainForm.xmlPropertyGrid1.property_Grid;
+        if (grid.SelectedObject == null)
+            return null;
+        GridItem root = grid.SelectedGridItem;
+        while (root.Parent != null)
+            root = root.Parent;
+        GridItem item = Find(root, sLabel);
+        if (item != null)
+            grid.SelectedGridItem = item;
+        return item;
+    }
+
+    /// <summary>What the property window does with a typed text.</summary>
+    static void SetProperty(MainForm mainForm, string sLabel, string sText)
+    {
+        GridItem item = Property(mainForm, sLabel);
+        item.PropertyDescriptor.SetValue(mainForm.xmlPropertyGrid1.property_Grid.SelectedObject, item.PropertyDescriptor.Converter.ConvertFrom(item as ITypeDescriptorContext, null, sText));
+    }
+
     [Fact]
     public void PropertyEditMarksDocumentModifiedAndIsSaved()
     {
@@ -309,15 +333,9 @@ public class DevConfDocumentTests
             m => { Select(View(m), "onboardslots", 0); Select(View(m), "this", 0); return true; },
             m =>
             {
-                PropertyGrid grid = m.xmlPropertyGrid1.property_Grid;
-                if (grid.SelectedObject == null)
+                if (Property(m, "load5v") == null)
                     return false;
-                GridItem root = grid.SelectedGridItem;
-                while (root.Parent != null)
-                    root = root.Parent;
-                GridItem item = Find(root, "load5v");
-                grid.SelectedGridItem = item;
-                item.PropertyDescriptor.SetValue(grid.SelectedObject, item.PropertyDescriptor.Converter.ConvertFrom(item as System.ComponentModel.ITypeDescriptorContext, null, "170"));
+                SetProperty(m, "load5v", "170");
                 sTitle = View(m).Text;
                 return true;
             },
@@ -325,6 +343,69 @@ public class DevConfDocumentTests
             m => !View(m).Document.IsModified);
         Assert.EndsWith("*", sTitle);
         Assert.Equal("170", ((XmlElement)new XmlDocument { InnerXml = File.ReadAllText(sDevice) }.SelectSingleNode("//Slot[@name='this']//Item[@name='load5v']")).InnerText);
+    }
+
+    [Fact]
+    public void TemplateScriptsSetEpromSizeAndRefuseAnEmptyEnabledPassword()
+    {
+        string sDevice = MakeDevice("scripts.xml");
+        string sEprom = null;
+        ElveRo.PG5.Messages.MessageData[] messages = null;
+        Run(new[] { sDevice },
+            m => { Select(View(m), "onboardslots", 0); Select(View(m), "this", 0); return true; },
+            m =>
+            {
+                if (Property(m, "codetextmemory") == null)
+                    return false;
+                SetProperty(m, "codetextmemory", "512");
+                sEprom = Property(m, "epromsize").Value.ToString();
+                SetProperty(m, "passwordenabled", "Yes");
+                // The property window validates when it loses the focus.
+                Raise(m.xmlPropertyGrid1, "OnValidating", new CancelEventArgs());
+                messages = m.messageWindow1.Messages.ToArray();
+                return true;
+            });
+        Assert.Equal("512", sEprom);
+        Assert.Equal("ER_2002", messages.Single().MessageIDString);
+        Assert.Equal("An enabled password may not be empty.", messages[0].Description);
+    }
+
+    [Fact]
+    public void IOSymbolsEditedFromThePropertyWindowLandInTheDevice()
+    {
+        string sDevice = MakeDevice("symbols.xml", sE110);
+        Run(new[] { sDevice },
+            m =>
+            {
+                Select(View(m), "onboardslots", 0);
+                GridItem item = Property(m, "flagsymbols");
+                if (item == null)
+                    return false;
+                // What the row's "..." button does.
+                UITypeEditor editor = (UITypeEditor)item.PropertyDescriptor.GetEditor(typeof(UITypeEditor));
+                m.BeginInvoke(new MethodInvoker(() => item.PropertyDescriptor.SetValue(m.xmlPropertyGrid1.property_Grid.SelectedObject,
+                    editor.EditValue((ITypeDescriptorContext)item, (IServiceProvider)item, item.Value))));
+                return true;
+            },
+            m =>
+            {
+                Form dialog = Modal();
+                if (dialog == null)
+                    return false;
+                ((DataGridView)dialog.Controls.Find("dataGridViewSymbols", true)[0]).Rows[1].Cells[1].Value = "Pump_Run";
+                ((Button)dialog.Controls.Find("buttonOK", true)[0]).PerformClick();
+                return true;
+            },
+            m =>
+            {
+                if (Modal() != null || !View(m).Document.IsModified)
+                    return false;
+                Click(m, "Save");
+                return true;
+            },
+            m => !View(m).Document.IsModified);
+        string sSymbols = new XmlDocument { InnerXml = File.ReadAllText(sDevice) }.SelectSingleNode("//Item[@name='flagsymbols']").InnerText;
+        Assert.StartsWith("Input0\t\t\tPump_Run\t\t\tInput2\t", sSymbols);
     }
 
     [Fact]

@@ -758,8 +758,16 @@ namespace ElveRo.PG5.DeviceConfigurator
 			view.Document.IsModified = true;
 		}
 
+		/// <summary>
+		/// The property validation script's messages, with their texts from the device's templates;
+		/// its lone OK message, when nothing is refused, is not listed.
+		/// </summary>
 		private void xmlPropertyGrid1_ValidationError(object sender, ElveRo.PG5.XmlPropertyGrid.PropertyValidationErrorEventArgs e)
 		{
+			if (ActiveView == null || e.Messages.Messages.TrueForAll(message => message.Level == ElveRo.PG5.Messages.MessageLevel.OK))
+				return;
+			foreach (ElveRo.PG5.Messages.MessageData message in e.Messages.Messages)
+				message.Description = objectManager.GetObjectMessage(ActiveView.Document.DeviceName, "", message.MessageIDString);
 			messageWindow1.SetMessages(e.Messages);
 		}
 
