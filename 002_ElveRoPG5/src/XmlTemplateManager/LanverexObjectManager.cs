@@ -475,12 +475,15 @@ namespace ElveRo.PG5.XmlTemplateManager
 		}
 
 		/// <summary>
-		/// The data property list of a template property list: each item with its default.
+		/// The data property list (values only) of a template or full property list, owned by the
+		/// document given: each item with its value, else its default.
 		/// </summary>
-		private XmlElement CreateDataPropertyList(XmlDocument doc, XmlNode xTemplateList)
+		private XmlElement CreateDataPropertyList(XmlDocument doc, XmlNode xPropertyList)
 		{
 			XmlElement xList = doc.CreateElement("PropertyList");
-			foreach (XmlElement xCategory in xTemplateList.SelectNodes("Category"))
+			if (xPropertyList == null)
+				return xList;
+			foreach (XmlElement xCategory in xPropertyList.SelectNodes("Category"))
 			{
 				XmlElement xDataCategory = doc.CreateElement("Category");
 				xDataCategory.SetAttribute("name", xCategory.GetAttribute("name"));
@@ -490,8 +493,10 @@ namespace ElveRo.PG5.XmlTemplateManager
 					xDataItem.SetAttribute("name", xItem.GetAttribute("name"));
 					if (xItem.HasAttribute("address"))
 						xDataItem.SetAttribute("address", xItem.GetAttribute("address"));
-					XmlNode xDefault = xItem.SelectSingleNode("Default");
-					xDataItem.InnerText = xDefault == null ? string.Empty : xDefault.InnerText;
+					XmlNode xValue = xItem.SelectSingleNode("Value");
+					if (xValue == null)
+						xValue = xItem.SelectSingleNode("Default");
+					xDataItem.InnerText = xValue != null ? xValue.InnerText : (xItem.SelectSingleNode("*") == null ? xItem.InnerText : string.Empty);
 					xDataCategory.AppendChild(xDataItem);
 				}
 				xList.AppendChild(xDataCategory);
@@ -632,28 +637,7 @@ namespace ElveRo.PG5.XmlTemplateManager
 		/// </summary>
 		public XmlNode SplitPropertiesAndData(XmlDocument doc, string sObjectName, XmlNode xFullPropertyList)
 		{
-			XmlElement xList = doc.CreateElement("PropertyList");
-			if (xFullPropertyList == null)
-				return xList;
-			foreach (XmlElement xCategory in xFullPropertyList.SelectNodes("Category"))
-			{
-				XmlElement xDataCategory = doc.CreateElement("Category");
-				xDataCategory.SetAttribute("name", xCategory.GetAttribute("name"));
-				foreach (XmlElement xItem in xCategory.SelectNodes("Item"))
-				{
-					XmlElement xDataItem = doc.CreateElement("Item");
-					xDataItem.SetAttribute("name", xItem.GetAttribute("name"));
-					if (xItem.HasAttribute("address"))
-						xDataItem.SetAttribute("address", xItem.GetAttribute("address"));
-					XmlNode xValue = xItem.SelectSingleNode("Value");
-					if (xValue == null)
-						xValue = xItem.SelectSingleNode("Default");
-					xDataItem.InnerText = xValue != null ? xValue.InnerText : (xItem.SelectSingleNode("*") == null ? xItem.InnerText : string.Empty);
-					xDataCategory.AppendChild(xDataItem);
-				}
-				xList.AppendChild(xDataCategory);
-			}
-			return xList;
+			return CreateDataPropertyList(doc, xFullPropertyList);
 		}
 		#endregion
 
