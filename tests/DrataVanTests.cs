@@ -121,6 +121,15 @@ public class DrataVanTests
         Assert.Equal("(([1] (7,0x0A0B0C)))", di.GetPropertyValue());
     }
 
+    // The network number and MAC of an address come back as they were given.
+    [Theory]
+    [InlineData(DataType.BACnetAddressBindingList, "(((device,5),(2,0x0A0B)))")]
+    [InlineData(DataType.BACnetVtSessionList, "((1,2,(3,0x0A0B)))")]
+    public void AddressListKeepsItsNetworkAndMac(DataType type, string value)
+    {
+        Assert.Equal(value, Edit(type, value, f => Ok(f)).GetPropertyValue());
+    }
+
     [Fact]
     public void EventParameterAddsAPropertyState()
     {

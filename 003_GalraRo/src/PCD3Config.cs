@@ -89,7 +89,7 @@ namespace GalraRo
 				string sDir = Path.GetDirectoryName(sPrjFile);
 				if (string.IsNullOrEmpty(sDir)) return "";
 				sDir = Path.GetDirectoryName(sDir);
-				if (sDir == null) return "";
+				if (string.IsNullOrEmpty(sDir)) return "";
 				return sDir + Path.DirectorySeparatorChar;
 			}
 		}

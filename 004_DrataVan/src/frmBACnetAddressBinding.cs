@@ -119,7 +119,7 @@ namespace DrataVan
 				}
 				// Now scan the second sequence
 				s = DeleteUnusedBrackets(sArray[1]);
-				string [] s2 = s.Split(';');
+				string [] s2 = s.Split(',');
 				if(s2 != null && s2.Length == 2)
 				{
 					// Recipient

@@ -46,7 +46,7 @@ namespace DrataVan
 				return true;
 			}
 			// Exactly three fields are expected: local id, remote id and the bracketed network/MAC
-			// pair, split on ';'. Any other count leaves all controls unchanged.
+			// pair, split on ','. Any other count leaves all controls unchanged.
 			string[] sField = ScanSequence(sProperty);
 			if ((sField != null) && (sField.Length == 3))
 			{
@@ -63,7 +63,7 @@ namespace DrataVan
 					this.nudRemote.Value = 0;
 				
 				string sVtNormalAdr = DeleteUnusedBrackets(sField[2]);
-				string[] sField2 = sVtNormalAdr.Split(';');
+				string[] sField2 = sVtNormalAdr.Split(',');
 				
 				if ((sField2 != null) && (sField2.Length == 2))
 				{

@@ -123,12 +123,11 @@ namespace ElveRo.SFtpCli
 		}
 
 		/// <summary>
-		/// Saves the settings and runs the transfer in the background, with progress and cancel.
+		/// Runs the transfer in the background, with progress and cancel.
 		/// Silent, or an automatic close, closes the window when it ends.
 		/// </summary>
 		private void Run(Func<CFtpCli, bool> job)
 		{
-			m_params.Save(Program.DefaultSettingsFile);
 			Program.Cancel = false;
 			SetRunning(true);
 			CFtpCli cli = new CFtpCli();

@@ -24,6 +24,7 @@ namespace ElveRo.PG5.DeviceConfigurator
             if (medias.HasVolatileFlags.Value)
             {
                 text.AppendFormat("Volatile flags: F 0 to F {0}\n", medias.LastVolatileFlag.Value);
+                AppendRange(text, "Dynamic volatile flags", "F", medias.VolatileFlags.Values.FirstValue, medias.VolatileFlags.Values.LastValue);
             }
             else
             {

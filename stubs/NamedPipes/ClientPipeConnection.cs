@@ -1,3 +1,5 @@
+// Stand-in for the outside named-pipe library (AppModule.InterProcessComm, AppModule.NamedPipes)
+// that the BACnet Configurator's start calls, over System.IO.Pipes.
 using System;
 using System.IO.Pipes;
 using System.Text;
