@@ -121,11 +121,13 @@ public class DrataVanTests
         Assert.Equal("(([1] (7,0x0A0B0C)))", di.GetPropertyValue());
     }
 
-    // The network number and MAC of an address come back as they were given.
+    // A value the editor is opened on comes back as it was given: an address with its network
+    // number and MAC, a reference to a property that the lists don't hold.
     [Theory]
     [InlineData(DataType.BACnetAddressBindingList, "(((device,5),(2,0x0A0B)))")]
     [InlineData(DataType.BACnetVtSessionList, "((1,2,(3,0x0A0B)))")]
-    public void AddressListKeepsItsNetworkAndMac(DataType type, string value)
+    [InlineData(DataType.BACnetObjPropReference, "((analog-input,1),512)")]
+    public void UnchangedValueComesBackAsGiven(DataType type, string value)
     {
         Assert.Equal(value, Edit(type, value, f => Ok(f)).GetPropertyValue());
     }

@@ -210,15 +210,17 @@ namespace DrataVan
 		}
 
 		/// <summary>
-		/// Without an object type and a property the text is empty. The index is written only when
-		/// it is 0 or more.
+		/// Without an object type and a property the text handed in is kept (empty, or a reference
+		/// to a type or property that the lists don't hold). The index is written only when it is
+		/// 0 or more.
 		/// </summary>
 		protected override bool BuildPropertyString()
 		{
 			ObjectsProperty op = GetSelectedProp();
 			if (this.cbbObject.SelectedIndex < 0 || op == null)
 			{
-				sPropertyString = "";
+				if (sPropertyString == null)
+					sPropertyString = "";
 				return true;
 			}
 			sPropertyString = "((" + this.cbbObject.Text + "," + this.nudInstance.Text + ")," + op.prop.name;

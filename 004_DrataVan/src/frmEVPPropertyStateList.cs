@@ -25,7 +25,8 @@ namespace DrataVan
 		private System.ComponentModel.Container components = null;
 
 		/// <summary>
-		/// Elements without a known "[n]" tag are left out.
+		/// Elements without a "[n]" tag are left out; one whose tag the kinds don't list is kept and
+		/// shown by its number.
 		/// </summary>
 		protected override bool ScanPropertyString()
 		{
@@ -43,12 +44,12 @@ namespace DrataVan
 			foreach (string sElem in ScanSequence(s))
 			{
 				string e = DeleteUnusedBrackets(sElem.Trim());
-				int nClose = e.IndexOf("]");
-				if (e.StartsWith("[") && nClose > 1 && IsNumeric(e.Substring(1, nClose - 1)))
+				int nClose = e == null ? -1 : e.IndexOf("]");
+				if (e != null && e.StartsWith("[") && nClose > 1 && IsNumeric(e.Substring(1, nClose - 1)))
 				{
-					ObjectPropertyType state = BACnetPropertyStates.GetState(int.Parse(e.Substring(1, nClose - 1)));
-					if (state != null)
-						AddToList(state, e.Substring(nClose + 1).Trim());
+					int nTag = int.Parse(e.Substring(1, nClose - 1));
+					ObjectPropertyType state = BACnetPropertyStates.GetState(nTag);
+					AddToList(state ?? new ObjectPropertyType(nTag.ToString(), nTag), e.Substring(nClose + 1).Trim());
 				}
 			}
 			return true;
