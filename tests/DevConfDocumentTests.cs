@@ -507,7 +507,8 @@ public class DevConfDocumentTests
             Form form = Modal();
             if (form == null || form.GetType().Name != "EditorPageSetup")
                 return false;
-            bLandscapeReadBack |= ((RadioButton)form.Controls.Find("radioButtonLandscape", true)[0]).Checked;
+            if (!bLandscape)
+                bLandscapeReadBack = ((RadioButton)form.Controls.Find("radioButtonLandscape", true)[0]).Checked;
             ((RadioButton)form.Controls.Find(bLandscape ? "radioButtonLandscape" : "radioButtonPortrait", true)[0]).Checked = true;
             Button(form, "btn_Ok");
             return true;

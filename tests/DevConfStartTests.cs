@@ -40,7 +40,15 @@ public class DevConfStartTests
                 timer.Tick += (s, e) =>
                 {
                     MainForm mainForm = OwnForms().OfType<MainForm>().FirstOrDefault();
-                    if (++ticks > 300 || onTick(mainForm))
+                    bool bTimedOut = ++ticks > 300;
+                    // A dialog that a failed step left open is cancelled first, so the program can close.
+                    Form modal = bTimedOut ? OwnForms().LastOrDefault(f => f.Modal && f.Visible) : null;
+                    if (modal != null)
+                    {
+                        modal.DialogResult = DialogResult.Cancel;
+                        return;
+                    }
+                    if (bTimedOut || onTick(mainForm))
                     {
                         timer.Stop();
                         if (mainForm == null)
@@ -164,6 +172,7 @@ public class DevConfStartTests
             iChildren = mainForm.MdiChildren.Length;
             return true;
         });
+        Assert.NotNull(sShown);
         Assert.Equal(sExpected, sShown);
         Assert.Equal(0, iChildren);
     }

@@ -53,6 +53,7 @@ public class DrataVanTests
             f => { ((ComboBox)Find(f, "ctrlDateTo").Controls.Find("cbMonth", true)[0]).SelectedIndex = 6; Ok(f); } }));
         typeof(GalraRo.frmEditProperty).GetMethod("bu_Value_Click", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(dlg, new object[] { dlg, EventArgs.Empty });
         Ok(dlg);
+        dlg.Close();
         Assert.Equal("((?,01-05-2024),(?,30-06-2024))", prop.oValue.ToString());
     }
 

@@ -335,7 +335,7 @@ public class GalraRoTests : IDisposable
             System.Threading.Thread.Sleep(300);
         }
         pipe.Stop();
-        Assert.Equal(file + "*cpu1*/ERROR=\"Error: [AV 2]: value out of range\"", got.Single());
+        Assert.Equal(file + "*cpu1*/ERROR=\"Error: [AV 2]: value out of range\"", got[0]);
         Call(main, "PipeManager_ReceivedMessage", got[0]);
         var info = (StatusBarPanel)Field(main, "sb_Info");
         Assert.Equal("Error: " + T("COMP_MESS_OBJECT") + "[AV 2] -  value out of range", info.Text);

@@ -284,7 +284,8 @@ public class LabelEditorTests
     public void PrintSetupStartPositionPreviewAndPrint()
     {
         string sPdfFolder = Path.Combine(Environment.GetEnvironmentVariable("HOME") ?? "", "PDF");
-        int iPdfs = Directory.Exists(sPdfFolder) ? Directory.GetFiles(sPdfFolder).Length : 0;
+        string[] asBefore = Directory.Exists(sPdfFolder) ? Directory.GetFiles(sPdfFolder) : new string[0];
+        Func<string[]> newPdfs = () => Directory.Exists(sPdfFolder) ? Directory.GetFiles(sPdfFolder).Except(asBefore).ToArray() : new string[0];
         DateTime start = DateTime.Now;
         string sPages = null;
         Run(MakeDevice(sPCD3, 4),
@@ -311,11 +312,14 @@ public class LabelEditorTests
             m => Modal() == null && Click(Editor(), "Print ..."),
             m => Press("OK"),
             // The labels go to the machine's PDF printer.
-            m => Directory.Exists(sPdfFolder) && Directory.GetFiles(sPdfFolder).Any(f => File.GetLastWriteTime(f) >= start.AddSeconds(-1)) || DateTime.Now > start.AddSeconds(40),
+            m => newPdfs().Length > 0 || DateTime.Now > start.AddSeconds(40),
             m => { return CloseEditor(); });
         // Four labels from position 25 fill the page exactly: no blank page follows.
         Assert.Equal("1 / 1", sPages);
-        Assert.Contains(Directory.GetFiles(sPdfFolder), f => File.GetLastWriteTime(f) >= start.AddSeconds(-1));
+        string[] asPrinted = newPdfs();
+        Assert.NotEmpty(asPrinted);
+        foreach (string sPdf in asPrinted)
+            File.Delete(sPdf);
     }
 
     [Fact]

@@ -310,6 +310,7 @@ namespace ElveRo.Tests
 					if (open.Name != "PrintPreviewWindow") continue;
 					Application.Idle -= idle;
 					iPageCount = (int)open.GetType().GetProperty("PageCount").GetValue(open, null);
+					open.Location = new Point(50, 60);
 					open.Close();
 					return;
 				}
@@ -317,7 +318,7 @@ namespace ElveRo.Tests
 			Application.Idle += idle;
 			engine.ShowPreview(null, settings);
 			Assert.True(iPageCount >= 3, "pages: " + iPageCount);
-			Assert.Equal(new Point(30, 40), settings.printPreviewLocation);
+			Assert.Equal(new Point(50, 60), settings.printPreviewLocation);
 		}
 
 		[Fact]

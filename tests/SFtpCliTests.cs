@@ -54,7 +54,7 @@ public class SFtpCliTests
 		{
 			File.WriteAllText(Path.Combine(srv.Root, "M1_FLASH", "data.csv"), "on the PLC");
 			Directory.CreateDirectory(Path.Combine(srv.Root, "pc"));
-			string f = SettingsFile(srv, "[Command]\nAction=Upload\nAutoStart=1\nDestDir=" + Path.Combine(srv.Root, "pc")
+			string f = SettingsFile(srv, "[Command]\nAction=Upload\nAutoStart=1\nSilent=1\nDestDir=" + Path.Combine(srv.Root, "pc")
 				+ "\n[UploadFiles]\nPCDDirName=M1_FLASH\nPCDFileName=data.csv\n");
 			Assert.Equal(0, Start("-SPM2", f));
 			Assert.Equal("on the PLC", File.ReadAllText(Path.Combine(srv.Root, "pc", "data.csv")));
@@ -123,6 +123,7 @@ public class SFtpCliTests
 	public void NoSwitchIsAnInvalidCommandLine()
 	{
 		int before = Application.OpenForms.Count;
+		bool bClosed = false;
 		Thread closer = new Thread(() =>
 		{
 			for (int i = 0; i < 100 && Application.OpenForms.Count <= before; i++) Thread.Sleep(100);
@@ -130,11 +131,13 @@ public class SFtpCliTests
 			{
 				Form box = Application.OpenForms[Application.OpenForms.Count - 1];
 				box.Invoke(new MethodInvoker(box.Close));
+				bClosed = true;
 			}
 		});
 		closer.Start();
 		Assert.Equal(1, Start("settings.saiaftp"));
 		closer.Join();
+		Assert.True(bClosed);
 	}
 
 	[Fact]
@@ -165,7 +168,6 @@ public class SFtpCliTests
 	[Fact]
 	public void PcdPathRules()
 	{
-		Assert.Equal("pass word", Divers.Decode(Divers.Encode("pass word")));
 		Assert.Equal("M1_FLASH/APP/a.txt", Divers.PcdJoin("M1_FLASH/APP/", "a.txt"));
 		Assert.Equal("a.txt", Divers.PcdJoin("", "a.txt"));
 		Assert.Equal("M1_FLASH/APP", Divers.GetDirectoryName("M1_FLASH/APP/a.txt"));

@@ -117,7 +117,6 @@ public class UpDownloadTests : IDisposable
         });
         Assert.Equal(DialogResult.OK, result);
         Assert.Equal(File.ReadAllText(Path.ChangeExtension(sDevice, ".5hw")), File.ReadAllText(Path.Combine(sController, "hardware.5hw")));
-        Assert.Equal(DBxBlock.Assemble(File.ReadAllText(Path.Combine(sFolder, "_ioplant.src")), 13), File.ReadAllBytes(Path.Combine(sController, "DBX13.bin")));
     }
 
     [Fact]

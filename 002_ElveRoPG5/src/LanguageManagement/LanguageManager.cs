@@ -74,9 +74,7 @@ namespace ElveRo.PG5.LanguageManagement
         /// <summary>The file that holds the texts of the given language.</summary>
         public static string GetLanguageFileName(string sLanguageCode)
         {
-            // The code base is where the library was loaded from, also when it runs from a shadow copy.
-            string sFolder = Path.GetDirectoryName(new Uri(typeof(LanguageManager).Assembly.CodeBase).LocalPath);
-            return Path.Combine(Path.Combine(sFolder, sLANGUAGEFOLDER), sLanguageCode + LM_Global.sLANGUAGEFILEEXTENSION);
+            return Path.Combine(Path.Combine(LanverexLib.GetLanverexPG5ApplicationDirectory(), sLANGUAGEFOLDER), sLanguageCode + LM_Global.sLANGUAGEFILEEXTENSION);
         }
 
         private static Dictionary<string, Dictionary<string, string>> Texts

@@ -96,7 +96,6 @@ namespace ElveRo.PG5.Printing
                     e.HasMorePages = PrintPage(e.Graphics, e.MarginBounds);
                 };
                 dialog.Document = document;
-                dialog.AllowSomePages = true;
                 if (dialog.ShowDialog() != DialogResult.OK)
                     return;
                 document.Print();

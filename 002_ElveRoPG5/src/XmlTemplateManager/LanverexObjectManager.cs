@@ -37,7 +37,6 @@ namespace ElveRo.PG5.XmlTemplateManager
 
 		private XmlDocument xTemplates;
 		private Dictionary<string, XmlElement> objects = new Dictionary<string, XmlElement>();
-		private Dictionary<string, int> references = new Dictionary<string, int>();
 		private Dictionary<string, Type> scripts = new Dictionary<string, Type>();
 		private string sLanguage = "en";
 
@@ -140,20 +139,15 @@ namespace ElveRo.PG5.XmlTemplateManager
 			XmlElement xObject = GetTemplate(sObjectName);
 			if (xObject == null)
 				return null;
-			int iCount;
-			references.TryGetValue(sObjectName, out iCount);
-			references[sObjectName] = iCount + 1;
 			return new LanverexObjectData(sObjectName, GetText(xObject, "Desc"));
 		}
 
 		/// <summary>
-		/// Releases a reference taken by GetObjectData.
+		/// Releases a reference taken by GetObjectData; the templates are not counted, so nothing
+		/// is held.
 		/// </summary>
 		public void UnreferenceObject(string sObjectName)
 		{
-			int iCount;
-			if (sObjectName != null && references.TryGetValue(sObjectName, out iCount) && iCount > 0)
-				references[sObjectName] = iCount - 1;
 		}
 
 		/// <summary>
