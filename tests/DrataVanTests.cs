@@ -66,6 +66,14 @@ public class DrataVanTests
     }
 
     [Fact]
+    public void DateTimeEditorChangesTheHour()
+    {
+        var di = Edit(DataType.BACnetDateTime, "((?,01-05-2024),12:30:00.00)",
+            f => { ((NumericUpDown)Find(f, "ctrlTime").Controls.Find("nudHour", true)[0]).Value = 14; Ok(f); });
+        Assert.Equal("((?,01-05-2024),14:30:00.00)", di.GetPropertyValue());
+    }
+
+    [Fact]
     public void TimeStampEditorFromTheEventTimeStamps()
     {
         var di = Edit(DataType.BACnetEventTimeStamps, "(([0] 12:30:00.00),(),())",
@@ -74,6 +82,19 @@ public class DrataVanTests
             f => { ((RadioButton)Find(f, "rbSequence")).Checked = true; ((NumericUpDown)Find(f, "nudSequence")).Value = 5; Ok(f); },
             f => Ok(f));
         Assert.Equal("(([0] 12:30:00.00),([1] 5),())", di.GetPropertyValue());
+    }
+
+    [Fact]
+    public void WeeklyScheduleEditsAMondayValue()
+    {
+        var di = Edit(DataType.BACnetWeeklyScheduleAnalog, "((((08:00:00.00),[4] 21.5),((17:00:00.00),[0] NULL)),(),(),(),(),(),())",
+            f => { var lv = (ListView)Find(f, "lv_Week"); lv.Items[0].Selected = true;
+                   typeof(frmBACnetWeeklySchedule).GetMethod("lv_Week_DoubleClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(f, new object[] { lv, EventArgs.Empty }); },
+            f => { ((ListView)Find(f, "lv_Day")).Items[0].Selected = true; ((Button)Find(f, "bu_Edit")).PerformClick(); },
+            f => { ((NumericUpDown)Find(f, "nud_Value")).Value = 19.5m; Ok(f); },
+            f => Ok(f),
+            f => Ok(f));
+        Assert.Equal("((((08:00:00.00),[4] 19.5),((17:00:00.00),[0] NULL)),(),(),(),(),(),())", di.GetPropertyValue());
     }
 
     [Fact]
@@ -120,6 +141,16 @@ public class DrataVanTests
                    Find(f, "tbMAC").Text = "0a0b0c"; Ok(f); },
             f => Ok(f));
         Assert.Equal("(([1] (7,0x0A0B0C)))", di.GetPropertyValue());
+    }
+
+    [Fact]
+    public void DestinationEditorAddsSaturday()
+    {
+        var di = Edit(DataType.BACnetDestinationList, "(((1,1,1,1,1,0,0),08:00:00.00,17:00:00.00,[0] (device,3),5,1,(1,1,1)))",
+            f => { ((ListView)Find(f, "lv_List")).Items[0].Selected = true; ((Button)Find(f, "bu_Edit")).PerformClick(); },
+            f => { ((CheckBox)Find(f, "cbSat")).Checked = true; Ok(f); },
+            f => Ok(f));
+        Assert.Equal("(((1,1,1,1,1,1,0),08:00:00.00,17:00:00.00,[0] (device,3),5,1,(1,1,1)))", di.GetPropertyValue());
     }
 
     // A value the editor is opened on comes back as it was given: an address with its network
