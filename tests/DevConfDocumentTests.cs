@@ -205,6 +205,40 @@ public class DevConfDocumentTests
         Assert.True(bReopened);
     }
 
+    /// <summary>Types the path into the file dialog shown and clicks its Open or Save button; false while none is shown.</summary>
+    static bool AnswerFile(string sPath)
+    {
+        Form dialog = Modal();
+        if (dialog == null)
+            return false;
+        dialog.ActiveControl.Text = sPath;
+        dialog.BeginInvoke(new MethodInvoker(((Button)dialog.AcceptButton).PerformClick));
+        return true;
+    }
+
+    [Fact]
+    public void OpenAndSaveAsThroughTheirFileDialogs()
+    {
+        string sDevice = MakeDevice("open.xml", sE110), sCopy = Path.Combine(sFolder, "copy.xml");
+        string sOpened = null;
+        Run(new string[0],
+            m => { Click(m, "Open..."); return true; },
+            m => AnswerFile(sDevice),
+            m =>
+            {
+                if (View(m) == null)
+                    return false;
+                sOpened = View(m).Document.FilePath;
+                Click(m, "Save As...");
+                return true;
+            },
+            m => AnswerFile(sCopy),
+            m => View(m).Document.FilePath == sCopy);
+        Assert.Equal(sDevice, sOpened);
+        Assert.Contains(sE110, File.ReadAllText(sCopy));
+        Assert.True(File.Exists(Path.Combine(sFolder, "copy.5hw")) && File.Exists(Path.Combine(sFolder, "_iocopy.src")));
+    }
+
     [Fact]
     public void ClosingModifiedDocumentAsksToSaveCancelNoAndYes()
     {

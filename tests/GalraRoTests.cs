@@ -349,11 +349,23 @@ public class GalraRoTests : IDisposable
     }
 
     [Fact]
-    public void WithoutUserKeyTheCheckShowsItsMessageAndRefuses()
+    public void WithoutUserKeyTheStartShowsItsMessageAndCloses()
     {
+        // the program's own start, with no instance running (this test's form stops listening)
+        ((Server.PipeManager)Field(main, "PipeManager")).Stop();
+        for (int i = 0; i < 20 && !new SpecialServices.SingleProgramInstance().IsSingleInstance; i++) System.Threading.Thread.Sleep(100);
         Answer(Keep(DialogResult.OK));
-        Assert.False(cfg.CheckUserKey());
+        // a main window still open after 5 s is closed, so that Main returns and the test fails
+        bool bOpen = false;
+        var guard = new Timer { Interval = 5000 };
+        guard.Tick += (s, e) => { guard.Stop(); foreach (Form f in Application.OpenForms.OfType<frmPCD3Main>().Where(x => x != main).ToList()) { bOpen = true; f.Close(); } };
+        guard.Start();
+        typeof(frmPCD3Main).GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { new string[0] });
+        guard.Dispose();
+        // the window's close writes GalraRo.ini beside the program, here the test host
+        File.Delete(cfg.AppPath + "GalraRo.ini");
         Assert.Equal(T("NO_USER_KEY"), message);
+        Assert.False(bOpen);
     }
 
     [Fact]

@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Drawing.Design;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -89,7 +90,6 @@ public class SFtpCliTests
 	{
 		using (FtpServer srv = new FtpServer())
 		{
-			Directory.CreateDirectory(Path.Combine(srv.Root, "M1_FLASH", "APP"));
 			Program.DefaultSettingsFile = SettingsFile(srv, "[Command]\nAction=Upload\n");
 			Settings.Expert = true;
 			using (Form1 form = new Form1())
@@ -102,19 +102,55 @@ public class SFtpCliTests
 				view.PcDirName = srv.Root;
 				Settings.Save(Program.DefaultSettingsFile);
 			}
-			// The directory browser opens on the parent of the PCD directory and hands back a URL under the base URL.
-			bool isComponent;
-			using (SelectPcdFile wnd = new SelectPcdFile(Divers.GetPcdParentDirectory(Settings.FtpBaseUrl + "M1_FLASH/APP", out isComponent), SelectWhat.DIRS_ONLY))
-			{
-				Assert.NotNull(wnd.Find("APP"));
-				Assert.Equal("M1_FLASH", wnd.SelectedPathName.Substring(Settings.FtpBaseUrl.Length));
-			}
 			Settings.PcdDirname = Settings.PcdFilename = Settings.PcDirname = null;
 			using (Form1 form = new Form1())
 			{
 				Assert.Equal("M1_FLASH/APP", Settings.PcdDirname);
 				Assert.Equal("prog.txt", Settings.PcdFilename);
 				Assert.Equal(srv.Root, Settings.PcDirname);
+			}
+		}
+	}
+
+	// What a row's "..." button does: the PCD browser opens, the test picks an entry and OK, and the choice lands in the setting.
+	static void Browse(PropertyGrid grid, string label, string pick)
+	{
+		GridItem item = grid.SelectedGridItem.Parent.Parent.GridItems.Cast<GridItem>().SelectMany(c => c.GridItems.Cast<GridItem>()).Single(g => g.Label == label);
+		grid.SelectedGridItem = item;
+		Thread picker = new Thread(() =>
+		{
+			SelectPcdFile wnd = null;
+			for (int i = 0; i < 100 && (wnd = Application.OpenForms.OfType<SelectPcdFile>().FirstOrDefault()) == null; i++) Thread.Sleep(100);
+			wnd?.Invoke(new MethodInvoker(() =>
+			{
+				ListViewItem entry = wnd.Find(pick);
+				if (entry != null) entry.Selected = true;
+				((Button)(entry != null ? wnd.AcceptButton : wnd.CancelButton)).PerformClick();
+			}));
+		});
+		picker.Start();
+		UITypeEditor editor = (UITypeEditor)item.PropertyDescriptor.GetEditor(typeof(UITypeEditor));
+		item.PropertyDescriptor.SetValue(grid.SelectedObject, editor.EditValue((ITypeDescriptorContext)item, (IServiceProvider)item, item.Value));
+		picker.Join();
+	}
+
+	[Fact]
+	public void ExpertBrowseButtonsPickThePcdFileAndDirectory()
+	{
+		using (FtpServer srv = new FtpServer())
+		{
+			Directory.CreateDirectory(Path.Combine(srv.Root, "M1_FLASH", "APP"));
+			File.WriteAllText(Path.Combine(srv.Root, "M1_FLASH", "prog.txt"), "x");
+			Program.DefaultSettingsFile = SettingsFile(srv, "[Command]\nAction=Upload\n[UploadFiles]\nPCDDirName=M1_FLASH/OLD\n");
+			Settings.Expert = true;
+			using (Form1 form = new Form1())
+			{
+				PropertyGrid grid = form.Controls.OfType<PropertyGrid>().Single();
+				Browse(grid, "PcdDirName", "APP");
+				Assert.Equal("M1_FLASH/APP", Settings.PcdDirname);
+				Settings.PcdDirname = "M1_FLASH";
+				Browse(grid, "PcdFileName", "prog.txt");
+				Assert.Equal(new[] { "M1_FLASH", "prog.txt" }, new[] { Settings.PcdDirname, Settings.PcdFilename });
 			}
 		}
 	}
