@@ -182,6 +182,46 @@ namespace ElveRo.Tests
 			}
 		}
 
+		[Fact]
+		public void DraggingAnObjectHandsItOnToTheDropTarget()
+		{
+			using (Form form = new Form { StartPosition = FormStartPosition.Manual, Location = new Point(960, 720) })
+			using (Timer pointer = new Timer { Interval = 100 })
+			{
+				SelectorWindow selector = new SelectorWindow { Dock = DockStyle.Left };
+				Panel target = new Panel { Dock = DockStyle.Fill, AllowDrop = true };
+				form.Controls.Add(target);
+				form.Controls.Add(selector);
+				selector.AddObject(selector.AddCategory(new LanverexObjectData("io", "I/O modules")), new LanverexObjectData("pcd2.e110", "PCD2.E110"));
+				TreeView tree = Find<TreeView>(selector, "treeViewSelector");
+				List<LanverexObjectData> dropped = new List<LanverexObjectData>();
+				DragDropEffects allowed = DragDropEffects.None;
+				int iRefused = -1;
+				target.DragEnter += delegate(object sender, DragEventArgs e) { allowed = e.AllowedEffect; e.Effect = DragDropEffects.Copy; };
+				target.DragDrop += delegate(object sender, DragEventArgs e) { dropped.Add((LanverexObjectData)e.Data.GetData(typeof(LanverexObjectData))); };
+				// In the loop that DoDragDrop runs, the pointer moves onto the target, and the target's answer drops.
+				pointer.Tick += delegate { form.Activate(); Cursor.Position = target.PointToScreen(new Point(target.Width / 2, target.Height / 2)); };
+				tree.QueryContinueDrag += delegate(object sender, QueryContinueDragEventArgs e) { e.Action = DragAction.Drop; };
+				MethodInfo itemDrag = typeof(TreeView).GetMethod("OnItemDrag", BindingFlags.NonPublic | BindingFlags.Instance);
+				form.Shown += delegate
+				{
+					pointer.Start();
+					// No drag while copying is not allowed, nor of a category.
+					itemDrag.Invoke(tree, new object[] { new ItemDragEventArgs(MouseButtons.Left, tree.Nodes[0].Nodes[0]) });
+					selector.AllowCopy = true;
+					itemDrag.Invoke(tree, new object[] { new ItemDragEventArgs(MouseButtons.Left, tree.Nodes[0]) });
+					iRefused = dropped.Count;
+					itemDrag.Invoke(tree, new object[] { new ItemDragEventArgs(MouseButtons.Left, tree.Nodes[0].Nodes[0]) });
+					form.Close();
+				};
+				form.ShowDialog();
+				Assert.Equal(0, iRefused);
+				Assert.NotEmpty(dropped);
+				Assert.All(dropped, data => Assert.Equal("pcd2.e110", data.Name));
+				Assert.Equal(DragDropEffects.Copy, allowed);
+			}
+		}
+
 		#endregion
 
 		#region Printing
