@@ -1,6 +1,8 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using System.Xml;
 using ElveRo.PG5.ConfigurationConversion;
@@ -117,6 +119,63 @@ public class UpDownloadTests : IDisposable
         });
         Assert.Equal(DialogResult.OK, result);
         Assert.Equal(File.ReadAllText(Path.ChangeExtension(sDevice, ".5hw")), File.ReadAllText(Path.Combine(sController, "hardware.5hw")));
+    }
+
+    /// <summary>
+    /// A download to a controller with a password: Sload5 is run with the parts chosen
+    /// (memory and password, no S-Bus), asks for the password, and is cancelled there (Escape in
+    /// the stand-in's own window, through xdotool); a UserAbort shows no message and leaves the
+    /// form open to try again, and the controller keeps its settings.
+    /// </summary>
+    [Fact]
+    public void DownloadRunsSload5WithChosenPartsAndTakesCancelAsUserAbort()
+    {
+        string sDevice = MakeDevice("plant.pcd", true), sHeld = Path.Combine(sController, "hardware.5hw");
+        Directory.CreateDirectory(sController);
+        File.WriteAllText(sHeld, "[Pcd]\r\nPassword=1234\r\n");
+        Task<string> sload5 = null;
+        bool bClicked = false;
+        bool? bAgain = null;
+        RunProgram(new[] { sDevice }, mainForm =>
+        {
+            DownloadForm form = Application.OpenForms.OfType<DownloadForm>().FirstOrDefault();
+            if (form != null && sload5 == null)
+            {
+                sload5 = Task.Run(() => CancelSload5Password());
+                ((CheckBox)form.Controls.Find("checkBoxCommunication", true)[0]).Checked = false;
+                ClickButton(form, "buttonDownload", r => { }, "checkBoxMemoryAllocation", "checkBoxPassword");
+            }
+            else if (!bClicked)
+            {
+                bClicked = true;
+                ClickTool(mainForm, "Download...");
+            }
+            else if (form != null && sload5.IsCompleted && bAgain == null)
+            {
+                // No message over the form; a left message box is closed with it.
+                Form[] aModal = Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray();
+                bAgain = aModal.Length == 1 && form.Controls.Find("buttonDownload", true)[0].Enabled;
+                foreach (Form modal in aModal)
+                    modal.DialogResult = DialogResult.Cancel;
+            }
+            return sload5 != null && form == null;
+        });
+        Assert.Contains("plant.5hw /ONLINE=5HW /DNHW=MEM,PWRD /SILENT /PASSWORD=ASK", sload5.Result);
+        Assert.True(bAgain);
+        Assert.Equal("[Pcd]\r\nPassword=1234\r\n", File.ReadAllText(sHeld));
+    }
+
+    /// <summary>
+    /// Waits for the Sload5 stand-in's password window (in the tool's own process), gives back
+    /// the tool's command line and cancels the window.
+    /// </summary>
+    string CancelSload5Password()
+    {
+        Process.Start("timeout", "30 xdotool search --sync --name ^Sload5$ windowfocus --sync").WaitForExit();
+        string sArgs = Directory.GetDirectories("/proc").Select(d => { try { return File.ReadAllText(d + "/cmdline").Replace('\0', ' '); } catch (Exception) { return ""; } })
+            .FirstOrDefault(s => s.Contains("Sload5.exe") && s.Contains(sFolder));
+        Process.Start("xdotool", "key Escape").WaitForExit();
+        return sArgs;
     }
 
     [Fact]
