@@ -325,37 +325,16 @@ public class DevConfDocumentTests
         Assert.Equal(new[] { "", sA410, sE110 }, asAfterRedo);
     }
 
-    static System.Windows.Forms.GridItem Find(System.Windows.Forms.GridItem parent, string sLabel)
-    {
-        foreach (System.Windows.Forms.GridItem item in parent.GridItems)
-        {
-            System.Windows.Forms.GridItem found = item.Label == sLabel ? item : Find(item, sLabel);
-            if (found != null)
-                return found;
-        }
-        return null;
-    }
-
     /// <summary>The property window's row of that label, selected as a click does; null while the window shows none.</summary>
     static GridItem Property(MainForm mainForm, string sLabel)
     {
         PropertyGrid grid = mainForm.xmlPropertyGrid1.property_Grid;
         if (grid.SelectedObject == null)
             return null;
-        GridItem root = grid.SelectedGridItem;
-        while (root.Parent != null)
-            root = root.Parent;
-        GridItem item = Find(root, sLabel);
+        GridItem item = PropertyGridTests.Find(mainForm.xmlPropertyGrid1, sLabel);
         if (item != null)
             grid.SelectedGridItem = item;
         return item;
-    }
-
-    /// <summary>What the property window does with a typed text.</summary>
-    static void SetProperty(MainForm mainForm, string sLabel, string sText)
-    {
-        GridItem item = Property(mainForm, sLabel);
-        item.PropertyDescriptor.SetValue(mainForm.xmlPropertyGrid1.property_Grid.SelectedObject, item.PropertyDescriptor.Converter.ConvertFrom(item as ITypeDescriptorContext, null, sText));
     }
 
     [Fact]
@@ -369,7 +348,7 @@ public class DevConfDocumentTests
             {
                 if (Property(m, "load5v") == null)
                     return false;
-                SetProperty(m, "load5v", "170");
+                PropertyGridTests.Edit(m.xmlPropertyGrid1, "load5v", "170");
                 sTitle = View(m).Text;
                 return true;
             },
@@ -391,9 +370,9 @@ public class DevConfDocumentTests
             {
                 if (Property(m, "codetextmemory") == null)
                     return false;
-                SetProperty(m, "codetextmemory", "512");
+                PropertyGridTests.Edit(m.xmlPropertyGrid1, "codetextmemory", "512");
                 sEprom = Property(m, "epromsize").Value.ToString();
-                SetProperty(m, "passwordenabled", "Yes");
+                PropertyGridTests.Edit(m.xmlPropertyGrid1, "passwordenabled", "Yes");
                 // The property window validates when it loses the focus.
                 Raise(m.xmlPropertyGrid1, "OnValidating", new CancelEventArgs());
                 messages = m.messageWindow1.Messages.ToArray();

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.ComponentModel;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -10,7 +9,6 @@ using System.Xml;
 using ElveRo.PG5.DeviceConfigurator;
 using ElveRo.PG5.ModuleLabelEditor;
 using ElveRo.PG5.Printing;
-using ElveRo.PG5.XmlPropertyGrid;
 using ElveRo.PG5.XmlTemplateManager;
 using Xunit;
 using Label = ElveRo.PG5.ModuleLabelEditor.Label;
@@ -152,29 +150,6 @@ public class LabelEditorTests
         typeof(Control).GetMethod(sMethod, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { e });
     }
 
-    static GridItem Find(GridItem parent, string sLabel)
-    {
-        foreach (GridItem item in parent.GridItems)
-        {
-            GridItem found = item.Label == sLabel ? item : Find(item, sLabel);
-            if (found != null)
-                return found;
-        }
-        return null;
-    }
-
-    /// <summary>Types a value into a row of the docked property window.</summary>
-    static void Edit(XmlPropertyGrid grid, string sLabel, string sText)
-    {
-        GridItem root = grid.property_Grid.SelectedGridItem;
-        while (root.Parent != null)
-            root = root.Parent;
-        GridItem item = Find(root, sLabel);
-        grid.property_Grid.SelectedGridItem = item;
-        PropertyDescriptor pd = item.PropertyDescriptor;
-        pd.SetValue(grid.property_Grid.SelectedObject, pd.Converter.ConvertFrom(item as ITypeDescriptorContext, System.Globalization.CultureInfo.CurrentCulture, sText));
-    }
-
     static string Text(Label label, string sCategory)
     {
         return label.XmlLabel.SelectSingleNode("PropertyList/Category[@name='" + sCategory + "']/Item[starts-with(@name,'text')]").InnerText;
@@ -230,7 +205,7 @@ public class LabelEditorTests
                 Raise(Labels()[1], "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, 20, 20, 0));
                 Raise(Labels()[1], "OnKeyDown", new KeyEventArgs(Keys.Right));
                 seen.Add(string.Join(",", Labels().Select(l => l.Selected ? "1" : "0")));
-                Edit(Editor().xmlPropertyGrid1, "texthtext0", "Pump");
+                PropertyGridTests.Edit(Editor().xmlPropertyGrid1, "texthtext0", "Pump");
                 seen.Add(Text(Labels()[2], "htext0"));
                 return true;
             },
@@ -253,7 +228,7 @@ public class LabelEditorTests
             {
                 if (Editor() == null)
                     return false;
-                Edit(Editor().xmlPropertyGrid1, "texthtext0", "Pump");
+                PropertyGridTests.Edit(Editor().xmlPropertyGrid1, "texthtext0", "Pump");
                 return true;
             },
             m => Click(Editor(), "Save..."),
@@ -261,7 +236,7 @@ public class LabelEditorTests
             m =>
             {
                 Raise(Labels()[1], "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, 20, 20, 0));
-                Edit(Editor().xmlPropertyGrid1, "texthtext1", "Fan");
+                PropertyGridTests.Edit(Editor().xmlPropertyGrid1, "texthtext1", "Fan");
                 return CloseEditor();
             },
             // The prompt on close.

@@ -65,7 +65,7 @@ if (PropTool.GetPropertyValueInt(""address"") > 200)
 		return grid;
 	}
 
-	static GridItem Find(XmlPropertyGrid grid, string sLabel)
+	internal static GridItem Find(XmlPropertyGrid grid, string sLabel)
 	{
 		GridItem root = grid.property_Grid.SelectedGridItem;
 		while (root.Parent != null)
@@ -87,7 +87,7 @@ if (PropTool.GetPropertyValueInt(""address"") > 200)
 	}
 
 	/// <summary>What the grid does with a typed text: select the row, convert the text, set the value.</summary>
-	static void Edit(XmlPropertyGrid grid, string sLabel, string sText)
+	internal static void Edit(XmlPropertyGrid grid, string sLabel, string sText)
 	{
 		GridItem item = Find(grid, sLabel);
 		grid.property_Grid.SelectedGridItem = item;
