@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Design;
@@ -8,6 +9,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using System.Xml;
 using ElveRo.PG5.DeviceConfigurator;
+using ElveRo.PG5.Printing;
 using ElveRo.PG5.XmlTemplateManager;
 using Xunit;
 
@@ -221,20 +223,26 @@ public class DevConfDocumentTests
     {
         string sDevice = MakeDevice("open.xml", sE110), sCopy = Path.Combine(sFolder, "copy.xml");
         string sOpened = null;
-        Run(new string[0],
-            m => { Click(m, "Open..."); return true; },
+        int iCategories = 0, iCategoriesWithTwo = 0;
+        Func<MainForm, int> categories = m => ((TreeView)m.selectorWindow2.Controls[0]).Nodes.Count;
+        Run(new[] { MakeDevice("first.xml") },
+            m => { iCategories = categories(m); Click(m, "Open..."); return true; },
             m => AnswerFile(sDevice),
             m =>
             {
-                if (View(m) == null)
+                if (View(m) == null || View(m).Document.FilePath != sDevice)
                     return false;
                 sOpened = View(m).Document.FilePath;
+                iCategoriesWithTwo = categories(m);
                 Click(m, "Save As...");
                 return true;
             },
             m => AnswerFile(sCopy),
             m => View(m).Document.FilePath == sCopy);
         Assert.Equal(sDevice, sOpened);
+        // The selector lists the active document's categories once.
+        Assert.True(iCategories > 0);
+        Assert.Equal(iCategories, iCategoriesWithTwo);
         Assert.Contains(sE110, File.ReadAllText(sCopy));
         Assert.True(File.Exists(Path.Combine(sFolder, "copy.5hw")) && File.Exists(Path.Combine(sFolder, "_iocopy.src")));
     }
@@ -425,8 +433,10 @@ public class DevConfDocumentTests
     public void ValidateShowsMessagesWithPowerBudgetAndMessageSelectsItsSlot()
     {
         string sDevice = MakeDevice("validate.xml", sE110);
+        // An enabled password left empty: the template's validation script gives ER_2002.
+        File.WriteAllText(sDevice, File.ReadAllText(sDevice).Replace("<Item name=\"passwordenabled\">0<", "<Item name=\"passwordenabled\">1<"));
         string[] asCodes = null;
-        string sSelected = null;
+        string sSelected = null, sScriptSelected = null;
         Run(new[] { sDevice },
             m => { Select(View(m), "onboardslots", 0); Click(m, "Validate"); return true; },
             m =>
@@ -435,10 +445,14 @@ public class DevConfDocumentTests
                 ListView messages = (ListView)m.messageWindow1.Controls.Find("listViewMessages", true)[0];
                 messages.Items.Cast<ListViewItem>().Last().Selected = true;
                 sSelected = Selected(View(m));
+                Select(View(m), "onboardslots", 0);
+                messages.Items[Array.IndexOf(asCodes, "ER_2002")].Selected = true;
+                sScriptSelected = Selected(View(m));
                 return true;
             });
         Assert.Contains("OK_1001", asCodes);
         Assert.Equal("this.0", sSelected);
+        Assert.Equal("this.0", sScriptSelected);
     }
 
     [Fact]
@@ -515,6 +529,7 @@ public class DevConfDocumentTests
         string sDevice = MakeDevice("print.xml", sE110, sA410);
         bool bLandscapeReadBack = false;
         int iPages = 0;
+        List<CTwoColPrintElement> printed = new List<CTwoColPrintElement>();
         Func<bool, Func<MainForm, bool>> setup = bLandscape => m =>
         {
             Form form = Modal();
@@ -531,7 +546,7 @@ public class DevConfDocumentTests
             setup(true),
             m => { Click(m, "Print Setup..."); return true; },
             setup(false),
-            m => { Click(m, "Print Preview..."); return true; },
+            m => { View(m).Document.FormatPrintout(printed, new TEPrintManager()); Click(m, "Print Preview..."); return true; },
             m =>
             {
                 Form preview = Modal();
@@ -546,6 +561,8 @@ public class DevConfDocumentTests
             m => Modal() == null);
         Assert.True(bLandscapeReadBack);
         Assert.True(iPages > 0);
+        // The A410 in slot 1 prints the document's base address 16, not the template's 0.
+        Assert.Contains(printed, e => e.LeftColumn.Text == "baseaddress" && e.RightColumn.Text == "16");
     }
 
     [Fact]

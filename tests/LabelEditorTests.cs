@@ -239,8 +239,8 @@ public class LabelEditorTests
                 PropertyGridTests.Edit(Editor().xmlPropertyGrid1, "texthtext1", "Fan");
                 return CloseEditor();
             },
-            // The prompt on close.
-            m => Answer(DialogResult.Yes),
+            // The prompt on close: the edit made after the Save is discarded.
+            m => Answer(DialogResult.No),
             m =>
             {
                 if (Editor() != null)
@@ -252,7 +252,7 @@ public class LabelEditorTests
         Assert.True(bModified);
         string sSaved = File.ReadAllText(sDevice);
         Assert.Contains(">Pump<", sSaved);
-        Assert.Contains(">Fan<", sSaved);
+        Assert.DoesNotContain(">Fan<", sSaved);
     }
 
     [Fact]

@@ -53,7 +53,8 @@ namespace ElveRo.PG5.SelectorWindow
 
         public bool AllowCopy { get; set; }
 
-        public void BeginUpdate() { treeView.BeginUpdate(); }
+        /// <summary>Starts a new filling: each caller adds the whole tree anew after it.</summary>
+        public void BeginUpdate() { treeView.BeginUpdate(); treeView.Nodes.Clear(); }
 
         public void EndUpdate() { treeView.EndUpdate(); }
 

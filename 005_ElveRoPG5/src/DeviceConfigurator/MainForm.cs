@@ -233,7 +233,7 @@ namespace ElveRo.PG5.DeviceConfigurator
 		/// </summary>
 		public DialogResult AskSave(ViewForm view)
 		{
-			return languageManager.Show(this, "@Device_SaveChanges", view.Text, Title, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
+			return languageManager.Show(this, "@Device_SaveChanges", view.Text.TrimEnd(' ', '*'), Title, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
 		}
 
 		/// <summary>
@@ -241,7 +241,7 @@ namespace ElveRo.PG5.DeviceConfigurator
 		/// </summary>
 		public bool ContinueAfterValidationFailed(string sViewTitle)
 		{
-			return languageManager.Show(this, "@Device_ValidationFailed", sViewTitle, Title, MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.Yes;
+			return languageManager.Show(this, "@Device_ValidationFailed", sViewTitle.TrimEnd(' ', '*'), Title, MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.Yes;
 		}
 
 		/// <summary>

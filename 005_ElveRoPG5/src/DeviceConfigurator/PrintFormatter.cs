@@ -312,7 +312,7 @@ namespace ElveRo.PG5.DeviceConfigurator
             bool b = Document.GetSlotContents(slotNode, out type, out pDesc, out pGroup, out pOthers);
             if (b)
             {
-                XmlNode pMergedPropertyList = Manager.MergePropertiesAndData(type, pGroup);
+                XmlNode pMergedPropertyList = Manager.MergePropertiesAndData(type, pDesc);
                 if (pMergedPropertyList != null)
                 {
                     PropertyScriptManager script = new PropertyScriptManager();

@@ -392,10 +392,9 @@ namespace ElveRo.PG5.ModuleLabelEditor
 			{
 				case DialogResult.Yes: 
 
-					// After this assignment both fields refer to the same document, so later edits
-					// in the working document also show up in OriginalDocument without another
-					// Save.
-					xOriginalDeviceDocument  = xWorkingDeviceDocument;
+					// The original takes a copy, so edits after this Save reach OriginalDocument
+					// only with the next Save.
+					xOriginalDeviceDocument  = (XmlDocument) xWorkingDeviceDocument.Clone();
 					bOriginalDocumentModified= true;
 					bWorkingDocumentModified = false;
 					return true;
