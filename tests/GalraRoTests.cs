@@ -481,6 +481,10 @@ public class GalraRoTests : IDisposable
         clObj.GetProperty("present-value").oValue = "AV 1";
         clObj.GetProperty("present-value").AddFlag(EnumFlag.ClientRead);
         clObj.GetProperty("present-value").AddFlag(EnumFlag.ClientPoll, "10");
+        // the client device's own flags: write to server, polling interval, COV resubscription
+        PCD3Property desc = cl.GetProperty("description");
+        desc.oValue = "Boiler room";
+        desc.AddFlag(EnumFlag.ClientWrite); desc.AddFlag(EnumFlag.ClientPoll, "3600"); desc.AddFlag(EnumFlag.ClientCOV, "3600");
         string file = Save("round.bnt");
 
         var before = Snapshot(cfg.DeviceList);

@@ -796,7 +796,8 @@ namespace GalraRo
 
                             if (sCmd.GetLength(0) == 3)
                             {
-                                SetPropFlags(prop, sCmd[2]);
+                                if (bServer) { SetPropFlags(prop, sCmd[2]); }
+                                else { SetClPropFlags(prop, sCmd[2]); }
                             }
                         }
                     }
