@@ -97,11 +97,14 @@ namespace DrataVan
 		}
 
 		/// <summary>
-		/// Writes "0x" and the digits in upper case; an empty field gives "0x00".
+		/// Writes "0x" and the digits in upper case; an empty field gives "0x00", and an odd count
+		/// of digits is led by a 0, so the octets are whole.
 		/// </summary>
 		protected override bool BuildPropertyString()
 		{
 			string s = this.tbMAC.Text.Trim().ToUpper();
+			if (s.Length % 2 == 1)
+				s = "0" + s;
 			if (s == "")
 				s = "00";
 			sPropertyString = "0x" + s;
