@@ -44,7 +44,7 @@ namespace ElveRo.Tests
 		public void EachDeviceTypeIsCreatedSavedAndOpenedAgain()
 		{
 			string[] types = auto.GetDeviceList();
-			Assert.Equal(13, types.Length);
+			Assert.Equal(16, types.Length);
 			foreach (string sType in types)
 			{
 				DevDocument document = auto.CreateDevice(sType);

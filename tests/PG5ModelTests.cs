@@ -52,7 +52,7 @@ namespace ElveRo.Tests
 		{
 			LanverexObjectManager objectManager = Templates();
 			List<string> controllers = objectManager.GetMultipleObjectsData(null, "controller").Cast<LanverexObjectData>().Select(d => d.Name).ToList();
-			Assert.Equal(13, controllers.Count);
+			Assert.Equal(16, controllers.Count);
 			foreach (string sType in controllers)
 			{
 				DevDocument document = NewDevice(objectManager, sType);
@@ -103,6 +103,7 @@ namespace ElveRo.Tests
 			string sLargeMemory = "[Pcd]\nCodeTextMemSize=1024\nDataMemBackupSize=128\n";
 			string sPcd3SmallMemory = "[Pcd]\nCodeTextMemSize=256\n";
 			yield return new object[] { "pcd1.controller.pcd1m120", 0, 1, sPcd12Memory };
+			yield return new object[] { "pcd1.controller.pcd1m135", 0, 1, "[IPModule]\nIPModuleUsed=1\nIPPguPort=1\nIPNode=7\nIPDHCP=0\nIPAddress=192.168.1.10\nIPSubnetMask=255.255.255.0\nIPGateway=192.168.1.1\nIPClientFlags=3\nIPServerFlags=5\n[Pcd]\nCodeTextMemSize=512\n" };
 			yield return new object[] { "pcd2.controller.pcd2m120", 0, 2, sPcd12Memory };
 			yield return new object[] { "pcd2.controller.pcd2m170", 0, 4, sBackupMemory };
 			yield return new object[] { "pcd2.controller.pcd2m480", 1, 6, sBackupMemory };
