@@ -197,17 +197,18 @@ namespace ElveRo.Tests
 		}
 
 		[Theory]
-		[InlineData("pcd2.controller.pcd2m480")]
-		[InlineData("pcd2.controller.pcd2m5540")]
-		[InlineData("pcd3.controller.pcd3m3330")]
-		[InlineData("pcd3.controller.pcd3m5340")]
-		[InlineData("pcd3.controller.pcd3m6540")]
-		public void TcpIpAndProfiSBusSurviveTheRoundTrip(string sType)
+		[InlineData("pcd2.controller.pcd2m480", 3)]
+		[InlineData("pcd2.controller.pcd2m5540", 1)]
+		[InlineData("pcd3.controller.pcd3m3330", 1)]
+		[InlineData("pcd3.controller.pcd3m5340", 1)]
+		[InlineData("pcd3.controller.pcd3m6540", 1)]
+		public void TcpIpAndProfiSBusSurviveTheRoundTrip(string sType, int iProfiSBuses)
 		{
 			string sIni = "[IPModule]\nIPModuleUsed=1\nIPPguPort=1\nIPNode=7\nIPDHCP=0\nIPAddress=192.168.1.10\nIPSubnetMask=255.255.255.0\nIPGateway=192.168.1.1\nIPClientFlags=3\nIPServerFlags=5\n" +
-				"[TcpipGway]\nTcpipGwayUsed=1\nFromStn=30\nToStn=40\nTimeout=900\n" +
-				"[ProfiSbus1]\nEnabled=1\nPguPort=0\nSlave=1\nFDLAdds=12\nBaudRate=5\nProfile=1\nSlotTime=300\nMaxTsdr=150\nMinTsdr=11\nQuietTime=0\nSetupTime=1\nGAP=10\nHSA=126\nRetries=1\n" +
-				"[ProfiSbusGway]\nProfiSbusGwayUsed=1\nSlotNumber=0\nFromStn=50\nToStn=60\nTimeout=800\n";
+				"[TcpipGway]\nTcpipGwayUsed=1\nFromStn=30\nToStn=40\nTimeout=900\n";
+			for (int i = 1; i <= iProfiSBuses; i++)
+				sIni += "[ProfiSbus" + i + "]\nEnabled=1\nPguPort=0\nSlave=1\nFDLAdds=12\nBaudRate=5\nProfile=1\nSlotTime=300\nMaxTsdr=150\nMinTsdr=11\nQuietTime=0\nSetupTime=1\nGAP=10\nHSA=126\nRetries=1\n";
+			sIni += "[ProfiSbusGway]\nProfiSbusGwayUsed=1\nSlotNumber=0\nFromStn=50\nToStn=60\nTimeout=800\n";
 			IniStructure source;
 			XmlElement xDevice;
 			IniStructure result = RoundTrip(sType, sIni, out source, out xDevice);
