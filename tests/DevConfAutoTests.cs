@@ -153,10 +153,13 @@ namespace ElveRo.Tests
 			Assert.True(new DevConfAuto().SetProfiSBusTiming(document, "onboardcomms", "snet", 3000, 50, 490, 3000, 5000, 55, 50, 15));
 			Assert.True(new DevConfAuto().SetProfiSBusGateway(document, "onboardcomms", "snet", true));
 			Assert.True(new DevConfAuto().SetProfiSBusGatewaySettings(document, "onboardcomms", "snet", 50, 60, 700));
+			// a profile of its own sets the timing of its baud rate
+			Assert.True(new DevConfAuto().SetProfiSBus(document, "onboardcomms", "rs485", true, false, 9, 187500, "s-net"));
 
 			Assert.Equal("parity", Property(document, "onboardcomms", "rs485", "timingserialsbus", "mode"));
 			Assert.Equal("40", Property(document, "onboardcomms", "ethernet", "tcpip", "laststntcpip"));
 			Assert.Equal("3000", Property(document, "onboardcomms", "snet", "parametersprofisbus", "slottime"));
+			Assert.Equal("400", Property(document, "onboardcomms", "rs485", "parametersprofisbus", "slottime"));
 			Assert.True(auto.Save(document, FilePath("plant.pcd")));
 			IniStructure ini = IniStructure.ReadIni(FilePath("plant.5hw"));
 			Assert.Equal("12", ini.GetValue("SbusPgu", "Station"));
