@@ -329,16 +329,12 @@ public class LabelEditorTests
     #region Page layout
 
     /// <summary>A label editor on a device whose slots hold iLabels labelled modules.</summary>
-    static LabelsEditorMainForm EditorOf(string sController, int iLabels, Action<XmlElement, int> change = null)
+    static LabelsEditorMainForm EditorOf(string sController, int iLabels)
     {
         DevDocument document = NewDevice(sController, 1);
         XmlNode slot = document.GetDeviceElement().SelectSingleNode("SlotList/Category[@name='onboardslots']/Slot[1]");
         for (int i = 1; i < iLabels; i++)
             slot.ParentNode.AppendChild(slot.CloneNode(true));
-        int iLabel = 0;
-        foreach (XmlElement xLabel in document.GetDeviceElement().SelectNodes("SlotList/Category/Slot/Object/Label"))
-            if (change != null)
-                change(xLabel, iLabel++);
         return new LabelsEditorMainForm(document.XmlDoc, document.ObjectManager, "layout.xml", false, false);
     }
 
@@ -391,9 +387,11 @@ public class LabelEditorTests
     [Fact]
     public void PCD2LabelsFoldInStripsOfFourByTheirSlotNumbers()
     {
-        // Labels of slots 0, 2 and 4: gaps take empty labels; the second strip runs upwards, turned.
-        using (LabelsEditorMainForm editor = EditorOf(sPCD2, 3, (xLabel, i) =>
-            xLabel.SelectSingleNode("PropertyList/Category[@name='vtextslot']/Item[@name='textvtextslot']").InnerText = "Slot " + 2 * i))
+        // Modules put into slots 0, 2 and 4: gaps take empty labels; the second strip runs upwards, turned.
+        DevDocument document = NewDevice(sPCD2, 0);
+        foreach (int iSlot in new[] { 0, 2, 4 })
+            document.SetSlotContents(document.GetDeviceElement().SelectSingleNode("SlotList/Category[@name='onboardslots']/Slot[@name='slot" + iSlot + "']"), document.ObjectManager.GetObjectData("pcd2.iomodule.pcd2e110"), null, null, null);
+        using (LabelsEditorMainForm editor = new LabelsEditorMainForm(document.XmlDoc, document.ObjectManager, "layout.xml", false, false))
         {
             List<Bitmap> pages = Pages(editor, 1);
             Assert.Single(pages);
