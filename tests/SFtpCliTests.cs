@@ -198,6 +198,10 @@ public class SFtpCliTests
 		Settings.Save(f);
 		Settings.Load(f);
 		Assert.Equal("", Settings.Password);
+		Assert.False(Settings.SavePassword);
+		Settings.Password = "pass word";
+		Settings.Save(f);
+		Assert.DoesNotContain(Divers.Encode("pass word"), File.ReadAllText(f));
 		File.Delete(f);
 	}
 

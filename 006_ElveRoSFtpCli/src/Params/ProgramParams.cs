@@ -315,9 +315,8 @@ namespace ElveRo.SFtpCli.Params
 			if ( !String.IsNullOrEmpty(value) ) 
 			{
 				// Any non-empty text other than "0" counts as true, so "false" or "no" read as
-				// true. An empty or missing value keeps the default.
-				if (value != "0")
-					result = true;
+				// true; "0" is false. An empty or missing value keeps the default.
+				result = value != "0";
 			}
 			return result;
 		}
