@@ -76,6 +76,11 @@ public class SFtpCliTests
 				Assert.NotNull(wnd.Find("a.txt"));
 				Assert.True(wnd.MakeDirectory("LOGS"));
 				Assert.True(Directory.Exists(Path.Combine(flash, "LOGS")));
+				Label status = wnd.Controls.OfType<Label>().Last();
+				Assert.False(wnd.MakeDirectory("LOGS"));
+				Assert.Equal("The folder LOGS was not made.", status.Text);
+				Assert.False(wnd.Rename("a.txt", ""));
+				Assert.Equal("Type the new name first.", status.Text);
 				Assert.True(wnd.Rename("a.txt", "b.txt"));
 				Assert.NotNull(wnd.Find("b.txt"));
 				Assert.True(wnd.Delete("b.txt"));

@@ -62,8 +62,8 @@ namespace ElveRo.SFtpCli
 			buttons.Controls.Add(NewButton("New folder", delegate { MakeDirectory(tbName.Text); }));
 			buttons.Controls.Add(NewButton("Rename", delegate { if (Selected != null) Rename(Selected.Text, tbName.Text); }));
 			buttons.Controls.Add(NewButton("Delete", delegate { if (Selected != null) Delete(Selected.Text); }));
-			Button ok = NewButton("OK", delegate { });
-			ok.DialogResult = DialogResult.OK;
+			// FILES_ONLY takes no directory: OK with one selected leaves the browser open.
+			Button ok = NewButton("OK", delegate { if (m_what == SelectWhat.DIRS_ONLY || Selected == null || !(bool)Selected.Tag) DialogResult = DialogResult.OK; });
 			Button cancel = NewButton("Cancel", delegate { });
 			cancel.DialogResult = DialogResult.Cancel;
 			buttons.Controls.Add(ok);
@@ -136,13 +136,23 @@ namespace ElveRo.SFtpCli
 			lblStatus.Text = m_status ? String.Empty : m_cli.LastError;
 		}
 
+		// The library gives no error for a directory that exists or one at the top level, so
+		// a failure says only that the folder was not made.
 		internal bool MakeDirectory(string name)
 		{
-			return Done(m_cli.MakePcdDirectory(m_url + name + "/"));
+			if (Done(m_cli.MakePcdDirectory(m_url + name + "/")))
+				return true;
+			lblStatus.Text = "The folder " + name + " was not made.";
+			return false;
 		}
 
 		internal bool Rename(string name, string newName)
 		{
+			if (newName.Length == 0)
+			{
+				lblStatus.Text = "Type the new name first.";
+				return false;
+			}
 			return Done(m_cli.RenamePcdFile(m_url + name, newName));
 		}
 
