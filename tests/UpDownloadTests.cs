@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using System.Xml;
@@ -172,9 +173,15 @@ public class UpDownloadTests : IDisposable
     string CancelSload5Password()
     {
         Process.Start("timeout", "30 xdotool search --sync --name ^Sload5$ windowfocus --sync").WaitForExit();
-        string sArgs = Directory.GetDirectories("/proc").Select(d => { try { return File.ReadAllText(d + "/cmdline").Replace('\0', ' '); } catch (Exception) { return ""; } })
+        Func<string> sload5 = () => Directory.GetDirectories("/proc").Select(d => { try { return File.ReadAllText(d + "/cmdline").Replace('\0', ' '); } catch (Exception) { return ""; } })
             .FirstOrDefault(s => s.Contains("Sload5.exe") && s.Contains(sFolder));
-        Process.Start("xdotool", "key Escape").WaitForExit();
+        string sArgs = sload5();
+        // Escape until the tool has gone: under load the first key may come before the window takes it.
+        for (int i = 0; i < 60 && sload5() != null; i++)
+        {
+            Process.Start("xdotool", "search --name ^Sload5$ windowfocus key Escape").WaitForExit();
+            Thread.Sleep(500);
+        }
         return sArgs;
     }
 
