@@ -543,7 +543,10 @@ public class DevConfDocumentTests
                 return true;
             },
             m => Answer(DialogResult.OK),
-            m => Modal() == null);
+            m => Modal() == null,
+            // The print ran inside the tick that chose Print...: under Mono, a close in the tick
+            // straight after so long a one leaves the program's loop running.
+            m => true);
         Assert.True(bLandscapeReadBack);
         Assert.True(iPages > 0);
     }

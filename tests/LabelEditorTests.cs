@@ -286,13 +286,23 @@ public class LabelEditorTests
             },
             m => Modal() == null && Click(Editor(), "Print ..."),
             m => Press("OK"),
-            // The labels go to the machine's PDF printer.
-            m => newPdfs().Length > 0 || DateTime.Now > start.AddSeconds(40),
+            // The labels go to the machine's PDF printer, which writes the file to its end.
+            m => newPdfs().Any(f => File.ReadAllText(f).TrimEnd().EndsWith("%%EOF")) || DateTime.Now > start.AddSeconds(40),
             m => { return CloseEditor(); });
         // Four labels from position 25 fill the page exactly: no blank page follows.
         Assert.Equal("1 / 1", sPages);
         string[] asPrinted = newPdfs();
         Assert.NotEmpty(asPrinted);
+        // As in the preview, the printed page ends with the footer text under the footer rule.
+        string sPng = Path.Combine(sFolder, "page");
+        System.Diagnostics.Process.Start("pdftoppm", "-png -r 50 -singlefile \"" + asPrinted[0] + "\" \"" + sPng + "\"").WaitForExit();
+        using (Bitmap page = new Bitmap(sPng + ".png"))
+        {
+            Func<int, int> ink = y => Enumerable.Range(0, page.Width).Count(x => page.GetPixel(x, y).R < 128);
+            int iLast = Enumerable.Range(0, page.Height).Last(y => ink(y) > 0);
+            Assert.InRange(ink(iLast), 1, page.Width / 4);
+            Assert.Contains(Enumerable.Range(iLast - 20, 20), y => ink(y) > page.Width / 2);
+        }
         foreach (string sPdf in asPrinted)
             File.Delete(sPdf);
     }

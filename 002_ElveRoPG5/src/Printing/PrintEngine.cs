@@ -90,10 +90,16 @@ namespace ElveRo.PG5.Printing
             {
                 document.DefaultPageSettings = pageSettings;
                 document.PrinterSettings = pageSettings.PrinterSettings;
-                document.BeginPrint += delegate { BeginPrint(); };
+                // libgdiplus places a printer page's text in points but its lines in page units:
+                // the printer gets the pages as the preview renders them.
+                List<Bitmap> pages = null;
+                document.BeginPrint += delegate { pages = RenderPages(); };
                 document.PrintPage += delegate(object sender, PrintPageEventArgs e)
                 {
-                    e.HasMorePages = PrintPage(e.Graphics, e.MarginBounds);
+                    e.Graphics.DrawImage(pages[0], 0, 0, pages[0].Width, pages[0].Height);
+                    pages[0].Dispose();
+                    pages.RemoveAt(0);
+                    e.HasMorePages = pages.Count > 0;
                 };
                 dialog.Document = document;
                 if (dialog.ShowDialog() != DialogResult.OK)
