@@ -558,7 +558,10 @@ public class DevConfDocumentTests
                 return true;
             },
             m => Answer(DialogResult.OK),
-            m => Modal() == null);
+            m => Modal() == null,
+            // The print ran inside the tick that chose Print...: under Mono, a close in the tick
+            // straight after so long a one leaves the program's loop running.
+            m => true);
         Assert.True(bLandscapeReadBack);
         Assert.True(iPages > 0);
         // The A410 in slot 1 prints the document's base address 16, not the template's 0.
