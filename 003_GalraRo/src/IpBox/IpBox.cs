@@ -18,8 +18,14 @@ namespace IpBox
 			tb_IP.MaxLength = 15;
 			this.Controls.Add(tb_IP);
 			// On leaving, the box keeps its text only as a valid dotted address, else the last one.
-			tb_IP.Leave += delegate { if (GetIPAddress != null && GetIPAddress.AddressFamily == AddressFamily.InterNetwork
-				&& GetIPAddress.ToString() == IP) sValid = IP; else tb_IP.Text = sValid; };
+			tb_IP.Leave += delegate
+			{
+				IPAddress addr = GetIPAddress;
+				if (addr != null && addr.AddressFamily == AddressFamily.InterNetwork && addr.ToString() == IP)
+					sValid = IP;
+				else
+					tb_IP.Text = sValid;
+			};
 		}
 
 		/// <summary>The address as text, for example "192.168.1.1".</summary>
