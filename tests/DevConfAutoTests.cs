@@ -107,6 +107,12 @@ namespace ElveRo.Tests
 			Assert.Null(auto.GetPropertyList(document, "onboardslots.slot1"));
 			// the device's own slot is fixed
 			Assert.False(auto.RemoveObjectFromSlot(document, "this.this"));
+			// a communication module takes the port numbers of the slot it is put into
+			Assert.True(auto.PutObjectInSlot(document, "pcd3.commsmodule.pcd3f110", "onboardslots.slot1"));
+			Assert.True(auto.SetSerialPGU(document, "onboardslots", "slot1", 110, true));
+			Assert.Equal("111", Property(document, "onboardslots", "slot1", "serialsbus2", "port2"));
+			Assert.True(auto.Save(document, FilePath("plant.pcd")));
+			Assert.Equal("110,-1,-1,-1,-1,-1,-1", IniStructure.ReadIni(FilePath("plant.5hw")).GetValue("SbusPgu", "PguPorts"));
 		}
 
 		[Theory]

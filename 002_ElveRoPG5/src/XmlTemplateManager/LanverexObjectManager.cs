@@ -574,10 +574,18 @@ namespace ElveRo.PG5.XmlTemplateManager
 			if (xOld != null)
 				xSlotNode.RemoveChild(xOld);
 			XmlElement xObject = CreateObjectNode(sObjectName, xSlotNode);
+			ApplySlotSettings(xSlotNode, xObject);
+			return xObject;
+		}
+
+		/// <summary>
+		/// Gives the object put into a device's slot node the values that the slot's template sets.
+		/// </summary>
+		public void ApplySlotSettings(XmlNode xSlotNode, XmlElement xObject)
+		{
 			XmlElement xOwner = xSlotNode.ParentNode == null || xSlotNode.ParentNode.ParentNode == null ? null : xSlotNode.ParentNode.ParentNode.ParentNode as XmlElement;
 			if (xOwner != null)
 				ApplySlotSettings(GetTemplateSlot(xOwner.GetAttribute("name"), ((XmlElement)xSlotNode.ParentNode).GetAttribute("name") + "." + ((XmlElement)xSlotNode).GetAttribute("name")), xObject);
-			return xObject;
 		}
 
 		/// <summary>

@@ -902,6 +902,8 @@ namespace ElveRo.PG5.DeviceConfigurator
                 // else get the list in the template
                 propertyListDataNode = objectManager.CreatePropertyListNode(objectData.Name, objectNode);
             }
+            // the slot's own values, such as the port number it stands for
+            objectManager.ApplySlotSettings(slotNode, (XmlElement)objectNode);
 
 
             // the label
