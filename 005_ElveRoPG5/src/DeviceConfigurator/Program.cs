@@ -101,7 +101,6 @@ namespace ElveRo.PG5.DeviceConfigurator
 
 			// update the widgets
 			mainForm.UpdateDockLabel();
-			mainForm.FollowActiveView();
 
 		}
 	}
