@@ -585,7 +585,7 @@ namespace ElveRo.PG5.XmlTemplateManager
 		{
 			XmlElement xOwner = xSlotNode.ParentNode == null || xSlotNode.ParentNode.ParentNode == null ? null : xSlotNode.ParentNode.ParentNode.ParentNode as XmlElement;
 			if (xOwner != null)
-				ApplySlotSettings(GetTemplateSlot(xOwner.GetAttribute("name"), ((XmlElement)xSlotNode.ParentNode).GetAttribute("name") + "." + ((XmlElement)xSlotNode).GetAttribute("name")), xObject);
+				ApplySlotSettings(GetTemplateSlot(xOwner.GetAttribute("name"), GetSlotFullName((XmlElement)xSlotNode)), xObject);
 		}
 
 		/// <summary>
