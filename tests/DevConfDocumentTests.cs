@@ -227,6 +227,9 @@ public class DevConfDocumentTests
         Func<MainForm, int> categories = m => ((TreeView)m.selectorWindow2.Controls[0]).Nodes.Count;
         Run(new[] { MakeDevice("first.xml") },
             m => { iCategories = categories(m); Click(m, "Open..."); return true; },
+            // Under Mono the dialog opens in the folder last used, refusing every file where that
+            // folder is gone; typing the file's folder first opens that one.
+            m => AnswerFile(sFolder),
             m => AnswerFile(sDevice),
             m =>
             {
