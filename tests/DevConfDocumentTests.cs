@@ -369,6 +369,57 @@ public class DevConfDocumentTests
         Assert.Equal("170", ((XmlElement)new XmlDocument { InnerXml = File.ReadAllText(sDevice) }.SelectSingleNode("//Slot[@name='this']//Item[@name='load5v']")).InnerText);
     }
 
+    /// <summary>Ctrl+Tab pressed in the active document window.</summary>
+    static void CtrlTab(MainForm mainForm)
+    {
+        object[] args = { Message.Create(View(mainForm).Handle, 0x100, (IntPtr)Keys.Tab, IntPtr.Zero), Keys.Control | Keys.Tab };
+        typeof(Form).GetMethod("ProcessCmdKey", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(View(mainForm), args);
+    }
+
+    [Fact]
+    public void SelectorAndPropertyWindowFollowTheActiveDocument()
+    {
+        string sDevice = MakeDevice("active.xml");
+        ViewForm pcd1 = null;
+        string[] asStations = null;
+        int iPcd3Categories = 0, iPcd1Categories = 0;
+        bool bPcd3Modified = true;
+        Func<MainForm, int> categories = m => ((TreeView)m.selectorWindow2.Controls[0]).Nodes.Count;
+        Func<MainForm, string, bool> shows = (m, sType) => m.xmlPropertyGrid1.Controls.Find("label_Item", true)[0].Text.StartsWith(sType + " : ");
+        Func<ViewForm, string> station = v => v.Document.GetDeviceElement().SelectSingleNode("SlotList/Category[@name='this']//Item[@name='sbusstation']").InnerText;
+        Run(new[] { Path.Combine(sFolder, "new.xml"), "pcd1.controller.pcd1m110" },
+            m => { pcd1 = View(m); m.OpenFile(sDevice); return true; },
+            m =>
+            {
+                if (!shows(m, "PCD3.M5540"))
+                    return false;
+                iPcd3Categories = categories(m);
+                CtrlTab(m);
+                return true;
+            },
+            m =>
+            {
+                if (!shows(m, "PCD1.M110"))
+                    return false;
+                iPcd1Categories = categories(m);
+                PropertyGridTests.Edit(m.xmlPropertyGrid1, "sbusstation", "7");
+                CtrlTab(m);
+                return true;
+            },
+            m =>
+            {
+                if (!shows(m, "PCD3.M5540"))
+                    return false;
+                asStations = new[] { station(pcd1), station(View(m)) };
+                bPcd3Modified = View(m).Document.IsModified;
+                return true;
+            });
+        Assert.Equal(new[] { 3, 2 }, new[] { iPcd3Categories, iPcd1Categories });
+        // The edit reaches the document shown when it was made, and only that one is marked.
+        Assert.Equal(new[] { "7", "0" }, asStations);
+        Assert.False(bPcd3Modified);
+    }
+
     [Fact]
     public void TemplateScriptsSetEpromSizeAndRefuseAnEmptyEnabledPassword()
     {

@@ -29,6 +29,7 @@ namespace ElveRo.PG5.DeviceConfigurator
 		#region Fields
 		public LanguageManager languageManager;
 		public XmlTemplateManager.LanverexObjectManager objectManager;
+		private ViewForm activatedView;
 		private CommunicationWndWithSPM commWndWithSPM;
 		private string sTitle;
 		private int iNewDocumentCount;
@@ -214,6 +215,23 @@ namespace ElveRo.PG5.DeviceConfigurator
 				commWndWithSPM.SendCancelled(document.FilePath);
 			if (document.IsOpen)
 				document.Close();
+		}
+
+		/// <summary>
+		/// Runs the document windows' own deactivation and activation, called while idle, once the
+		/// active document has changed: under Mono a document window's Deactivate and Activated do
+		/// not come on Ctrl+Tab, nor its Activated on Activate(), and a window being shown loses
+		/// its list's focus after its Activated, which drops the selection it was to show.
+		/// </summary>
+		public void FollowActiveView()
+		{
+			if (ActiveView == activatedView)
+				return;
+			if (activatedView != null && !activatedView.IsDisposed)
+				activatedView.ViewForm_Deactivate(this, EventArgs.Empty);
+			activatedView = ActiveView;
+			if (activatedView != null)
+				activatedView.viewForm_Activated(this, EventArgs.Empty);
 		}
 
 		private ViewForm FindView(string sFilePath)

@@ -101,6 +101,7 @@ namespace ElveRo.PG5.DeviceConfigurator
 
 			// update the widgets
 			mainForm.UpdateDockLabel();
+			mainForm.FollowActiveView();
 
 		}
 	}

@@ -877,6 +877,17 @@ namespace ElveRo.PG5.DeviceConfigurator
 			return lvi!=null ;
 		}
 
+		/// <summary>
+		/// Under Mono the view forgets its active list when the selector window takes the focus,
+		/// and a newly shown view's lists get none: the list holding the selected slot is made
+		/// active again.
+		/// </summary>
+		private void activateSelectedList()
+		{
+			foreach(Control control in this.Controls)
+				if(!(this.ActiveControl is CstmListView) && control is CstmListView && ((CstmListView)control).SelectedItems.Count > 0) this.ActiveControl = control;
+		}
+
 		private void ViewForm_Load(object sender, System.EventArgs e)
 		{
 			// Bug fix for the "tabbed MDI avec PropertyGrid" enhancement request
@@ -1013,19 +1024,22 @@ namespace ElveRo.PG5.DeviceConfigurator
 			if(bEnabled1) mainForm.selectorWindow2.menuItemCollapse_Click(null,null);
 
 			// set the selection to the first slot item
+			this.activateSelectedList();
 			listView_SelectedIndexChanged(sender,e);
 
 			// Activate view-related parts of the MessageWindow
 			mainForm.messageWindow1.SetClientMessageView(this.Handle.ToString());
 			// Subscribed on activation and removed in ViewForm_Deactivate, so message selections
-			// reach only the active view.
+			// reach only the active view; removed first, so it is held once where the activation
+			// runs again (MainForm.FollowActiveView after Activated).
+			mainForm.messageWindow1.MWMessageSelected -= new ElveRo.PG5.MessageWindow.MessageWindow.DelegateMessageSelected(On_MWMessageSelected);
 			mainForm.messageWindow1.MWMessageSelected += new ElveRo.PG5.MessageWindow.MessageWindow.DelegateMessageSelected(On_MWMessageSelected);
 			// Sets the context menu items' state for the current selection before the menu is ever
 			// opened.
 			this.contextMenu1_Popup(null,null);
 		}
 
-		private void ViewForm_Deactivate(object sender, EventArgs e)
+		public void ViewForm_Deactivate(object sender, EventArgs e)
 		{
 			Trace.WriteLineIf(ViewFormTraceSwitch.TraceVerbose, string.Format("Verbose: ViewForm deactivate '{0}'.",this.Text));
 			SaveProperties();
@@ -1668,10 +1682,7 @@ namespace ElveRo.PG5.DeviceConfigurator
 		public void SelectorDoubleClick(ElveRo.PG5.XmlTemplateManager.LanverexObjectData objectData)
 		{
 			if(document.ReadOnly) return;
-			// Under Mono the view forgets its active list when the selector window takes the
-			// focus: the list holding the selected slot is made active again.
-			foreach(Control control in this.Controls)
-				if(!(this.ActiveControl is CstmListView) && control is CstmListView && ((CstmListView)control).SelectedItems.Count > 0) this.ActiveControl = control;
+			this.activateSelectedList();
 			if(this.ActiveControl == null || !(this.ActiveControl is CstmListView))
 			{
 				return;
