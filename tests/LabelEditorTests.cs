@@ -105,7 +105,10 @@ public class LabelEditorTests
         return Editor().CurrentViewForm.Controls.OfType<Label>().ToArray();
     }
 
-    /// <summary>Clicks a menu command of the window as the user does; false while the window is not shown.</summary>
+    /// <summary>
+    /// Clicks a menu command of the window as the user does; false while the window is not shown
+    /// or the command is disabled (the main window enables Save only when idle after a change).
+    /// </summary>
     static bool Click(Form form, string sText)
     {
         if (form == null || !form.Visible)
@@ -113,6 +116,8 @@ public class LabelEditorTests
         ToolStripMenuItem item = form.MainMenuStrip.Items.OfType<ToolStripMenuItem>()
             .SelectMany(menu => menu.DropDownItems.OfType<ToolStripMenuItem>())
             .First(i => i.Text.Replace("&", "") == sText);
+        if (!item.Enabled)
+            return false;
         form.BeginInvoke(new MethodInvoker(item.PerformClick));
         return true;
     }
