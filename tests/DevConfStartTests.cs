@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Runtime.Remoting.Channels;
 using System.Threading;
 using System.Windows.Forms;
@@ -32,13 +33,24 @@ public class DevConfStartTests
                 // No earlier run's channel may answer this instance's search for a running one.
                 foreach (IChannel channel in ChannelServices.RegisteredChannels)
                     ChannelServices.UnregisterChannel(channel);
-                // Under Mono a timer starts only on a thread that has a window queue already.
-                using (Control queue = new Control())
-                    queue.CreateControl();
+                // Under Mono a timer starts only on a thread that has a window queue already; the
+                // window stays for the quit message below.
+                Control queue = new Control();
+                queue.CreateControl();
                 System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 200 };
                 int ticks = 0;
+                MainForm closed = null;
                 timer.Tick += (s, e) =>
                 {
+                    // Mono's X11 driver can read the closed main window's destruction before the
+                    // quit message that the window posted to itself, and then drops that message,
+                    // so the loop runs on with no window: a quit message goes to this thread's own.
+                    if (closed != null)
+                    {
+                        if (closed.IsDisposed)
+                            PostQuit(queue);
+                        return;
+                    }
                     MainForm mainForm = OwnForms().OfType<MainForm>().FirstOrDefault();
                     bool bTimedOut = ++ticks > 300;
                     // A dialog that a failed step left open is cancelled first, so the program can close.
@@ -50,18 +62,22 @@ public class DevConfStartTests
                     }
                     if (bTimedOut || onTick(mainForm))
                     {
-                        timer.Stop();
                         if (mainForm == null)
+                        {
+                            timer.Stop();
                             return;
+                        }
                         // Nothing is left to ask when the program closes.
                         foreach (ViewForm view in mainForm.MdiChildren)
                             view.Document.IsModified = false;
+                        closed = mainForm;
                         mainForm.Close();
                     }
                 };
                 timer.Start();
                 result = (int)typeof(MainForm).Assembly.EntryPoint.Invoke(null, new object[] { args });
                 timer.Dispose();
+                queue.Dispose();
             }
             catch (Exception e)
             {
@@ -74,6 +90,15 @@ public class DevConfStartTests
         if (error != null)
             throw error;
         return result;
+    }
+
+    /// <summary>Posts WM_QUIT to the window, through Mono's internal XplatUI.PostMessage.</summary>
+    static void PostQuit(Control window)
+    {
+        Type msg = typeof(Control).Assembly.GetType("System.Windows.Forms.Msg");
+        typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUI")
+            .GetMethod("PostMessage", BindingFlags.NonPublic | BindingFlags.Static, null, new[] { typeof(IntPtr), msg, typeof(IntPtr), typeof(IntPtr) }, null)
+            .Invoke(null, new object[] { window.Handle, Enum.ToObject(msg, 0x12), IntPtr.Zero, IntPtr.Zero });
     }
 
     /// <summary>
