@@ -42,9 +42,10 @@ public class DevConfStartTests
                 MainForm closed = null;
                 timer.Tick += (s, e) =>
                 {
-                    // Mono's X11 driver can read the closed main window's destruction before the
-                    // quit message that the window posted to itself, and then drops that message,
-                    // so the loop runs on with no window: a quit message goes to this thread's own.
+                    // Under Mono the loop at times ran on after the main window was closed and
+                    // disposed (why its quit message did not end it is not known), and
+                    // Application.ExitThread posts to that disposed window, which the loop drops:
+                    // a quit message goes to this thread's own window.
                     if (closed != null)
                     {
                         if (closed.IsDisposed)
