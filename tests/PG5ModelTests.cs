@@ -185,9 +185,11 @@ namespace ElveRo.Tests
 		[InlineData("pcd2.controller.pcd2m480", 1, 1)]
 		[InlineData("pcd3.controller.pcd3m5540", 1, 100)]
 		[InlineData("pcs1.controller.pcs1c8", 0, 0)]
-		public void ModemSurvivesTheRoundTrip(string sType, int iPguPort, int iModemPort)
+		// The S-Bus on the second port of the modem's module.
+		[InlineData("pcd2.controller.pcd2m480", 3, 2, 1)]
+		public void ModemSurvivesTheRoundTrip(string sType, int iPguPort, int iModemPort, int iSerialUsed = 0)
 		{
-			string sIni = "[SbusPgu]\nSbusUsed=1\nStation=3\nSerialUsed=0\nPguPorts=" + iPguPort + ",-1,-1,-1,-1,-1,-1\nModemUsed=1\nModemName=T81 modem\nModemInit=ATZ\nModemReset=ATH\n" +
+			string sIni = "[SbusPgu]\nSbusUsed=1\nStation=3\nSerialUsed=" + iSerialUsed + "\nPguPorts=" + iPguPort + ",-1,-1,-1,-1,-1,-1\nModemUsed=1\nModemName=T81 modem\nModemInit=ATZ\nModemReset=ATH\n" +
 				"[SbusModem]\nModemPorts=" + iModemPort + ",-1,-1,-1,-1,-1,-1\nBaudRate=9\nMode=2\nTsDelay=3\nTnDelay=4\nTimeout=500\n";
 			IniStructure source;
 			XmlElement xDevice;

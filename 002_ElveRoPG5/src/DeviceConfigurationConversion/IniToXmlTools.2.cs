@@ -544,7 +544,9 @@ namespace ElveRo.PG5.DeviceConfigurationConversion
                         break;
 
                     case 3:
-                        objectManager.SetObjectInSlotNode(DevTool.GetSlotObject("onboardcomms", "socketB1"), "pcd2.commsmodule.pcd2f520");
+                        // The modem's module on port 2 also serves this port, so it stays.
+                        if (!modemParameters.bModemUsed || modemParameters.iModemPort != 2)
+                            objectManager.SetObjectInSlotNode(DevTool.GetSlotObject("onboardcomms", "socketB1"), "pcd2.commsmodule.pcd2f520");
                         bRet &= DevTool.SetStringProperty("onboardcomms", "socketB1", "serialsbus2", "enabledserialsbus2", "1");
                         bRet &= SetSerialTiming2("onboardcomms", "socketB1", serialSBusParameters.timing);
                         break;
@@ -560,7 +562,9 @@ namespace ElveRo.PG5.DeviceConfigurationConversion
                         break;
 
                     case 5:
-                        objectManager.SetObjectInSlotNode(DevTool.GetSlotObject("onboardcomms", "socketB2"), "pcd2.commsmodule.pcd2f520");
+                        // The modem's module on port 4 also serves this port, so it stays.
+                        if (!modemParameters.bModemUsed || modemParameters.iModemPort != 4)
+                            objectManager.SetObjectInSlotNode(DevTool.GetSlotObject("onboardcomms", "socketB2"), "pcd2.commsmodule.pcd2f520");
 
                         bRet &= DevTool.SetStringProperty("onboardcomms", "socketB2", "serialsbus", "port", "4");
                         bRet &= DevTool.SetStringProperty("onboardcomms", "socketB2", "serialsbus2", "port2", "5");

@@ -478,8 +478,8 @@ namespace ElveRo.PG5.DeviceConfigurationConversion
 		/// <summary>
 		/// Unlike the PCD1/PCD2 version, serial S-Bus and the modem can both be enabled. When the
 		/// modem is also enabled, the serial branches do not break, so the loop goes on to later
-		/// slots to find the modem. Because the chain is if/else, a slot with serial enabled cannot
-		/// also supply the modem.
+		/// slots to find the modem. A slot with serial enabled can also supply the modem, as the
+		/// modem's module on socketB1 or socketB2 serves the S-Bus on its second port.
 		/// </summary>
 		public static bool SetSBusPGUAndModem_PCD2M480()
 		{
@@ -539,7 +539,7 @@ namespace ElveRo.PG5.DeviceConfigurationConversion
 							break;
 						}
 					}
-					else if(bEnabledModem == true && DevTool.GetPropertyValueStringFromSlot(xNode, "enabledmodem") == "1")			// modem
+					if(bEnabledModem == true && DevTool.GetPropertyValueStringFromSlot(xNode, "enabledmodem") == "1")			// modem
 					{
 						string sModemName = DevTool.GetPropertyValueStringFromSlot(xNode, "modemname");
 						string sModemInit = DevTool.GetPropertyValueStringFromSlot(xNode, "modeminit");
