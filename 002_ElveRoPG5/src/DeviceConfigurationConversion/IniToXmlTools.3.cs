@@ -242,7 +242,7 @@ namespace ElveRo.PG5.DeviceConfigurationConversion
 							if (bSBusInternalGatewayEnabled && iSBusGatewayPort == 100)
 								objectManager.SetObjectInSlotNode(DevTool.GetSlotObject("onboardslots", "slot0"), "pcd2.commsmodule.pcd2f210f110");
 							else
-								objectManager.SetObjectInSlotNode(DevTool.GetSlotObject("onboardslots", "slot0"), "pcd3.commsmodule.pcd2f221f110");
+								objectManager.SetObjectInSlotNode(DevTool.GetSlotObject("onboardslots", "slot0"), "pcd2.commsmodule.pcd2f221f110");
 							bSuccess &= DevTool.SetStringProperty("onboardslots", "slot0", "serialsbus", "port", "100");
 							bSuccess &= DevTool.SetStringProperty("onboardslots", "slot0", "serialsbus2", "port2", "101");
 							UpdateLabelText("onboardslots", "slot0", 0);
