@@ -31,8 +31,8 @@ namespace ElveRo.PG5.ObjectScript {
             System.CodeDom.Compiler.CompilerParameters options = new System.CodeDom.Compiler.CompilerParameters();
             options.GenerateInMemory = true;
             options.TreatWarningsAsErrors = false;
-            // Warnings are reported but, as TreatWarningsAsErrors is false, any entry in Errors
-            // still fails the compile, including warnings.
+            // Warnings are reported but, as TreatWarningsAsErrors is false, only entries in Errors
+            // that are errors fail the compile.
             options.WarningLevel = 4;
             options.ReferencedAssemblies.AddRange(this.references);
             System.CodeDom.Compiler.CompilerResults results;
@@ -49,7 +49,7 @@ namespace ElveRo.PG5.ObjectScript {
             }
 
             if (results != null) {
-                if (results.Errors.Count == 0)
+                if (!results.Errors.HasErrors)
                     return results.CompiledAssembly;
 
                 // Each error is traced with position and number so script authors can locate it.
