@@ -1087,7 +1087,7 @@ namespace ElveRo.PG5.PropertyHandling
 			try { prop.sTitle = xProperty.SelectSingleNode("Settings").Attributes["title"].Value; }
 			catch { Trace.WriteLineIf(PropertyList.PropListSwitch.TraceInfo, string.Format("Info: title not found for property '{0}'.", prop.Name)); }
 
-			try { prop.bFileExist = xProperty.SelectSingleNode("Settings").Attributes["mask"].Value.Equals("true"); }
+			try { prop.bFileExist = xProperty.SelectSingleNode("Settings").Attributes["fileexist"].Value.Equals("true"); }
 			catch { Trace.WriteLineIf(PropertyList.PropListSwitch.TraceInfo, string.Format("Info: file exist flag not found for property '{0}'.", prop.Name)); }
 
 			// Return the object
