@@ -1536,16 +1536,16 @@ namespace ElveRo.PG5.XMLTools
 				case 1:
 					// Pre-setting this range makes it non-empty, so the scan below skips reading
 					// the S-Bus gateway from the document.
-					rangeSBusInput = new Rectangle((int)iFromStation, 0, (int)iToStation + 1, 1);
+					rangeSBusInput = new Rectangle((int)iFromStation, 0, (int)iToStation - (int)iFromStation + 1, 1);
 					// goto case 0 shares the document scan with every caller type.
 					goto case 0;
 
 				case 2:
-					rangeProfibusInput = new Rectangle((int)iFromStation, 0, (int)iToStation + 1, 1);
+					rangeProfibusInput = new Rectangle((int)iFromStation, 0, (int)iToStation - (int)iFromStation + 1, 1);
 					goto case 0;
 
 				case 3:
-					rangeIPInput = new Rectangle((int)iFromStation, 0, (int)iToStation + 1, 1);
+					rangeIPInput = new Rectangle((int)iFromStation, 0, (int)iToStation - (int)iFromStation + 1, 1);
 					goto case 0;
 					
 				// Any type other than 0–3 returns false, which reads as "no overlap".
@@ -1940,6 +1940,9 @@ namespace ElveRo.PG5.XMLTools
 				}
 			}
 
+			if (iNewFreeFrom != -1 && iRange > 1 && iNewFreeLength < iRange)
+				return -1;
+
 			return iNewFreeFrom;
 		}
 
@@ -2020,8 +2023,9 @@ namespace ElveRo.PG5.XMLTools
 					iFirstRange, bAddressUsed, iAddressThreshold, iAddressMax, bMediaMappingEnabled);
 				
 				// mark all of its use
-				for (int i = iFirstAddress; i < iFirstAddress + iFirstRange; i++)
-					bAddressUsed[i] = true;
+				if (iFirstAddress >= 0)
+					for (int i = iFirstAddress; i < iFirstAddress + iFirstRange; i++)
+						bAddressUsed[i] = true;
 				
 				// and find the second address
 				iSecondAddress = GetValidAddress(
@@ -2158,6 +2162,9 @@ namespace ElveRo.PG5.XMLTools
 				}
 			}
 
+			if (iNewFreeFrom != -1 && iRequiredAddressRange > 1 && iNewFreeLength < iRequiredAddressRange)
+				return -1;
+
 			return iNewFreeFrom;
 		}
 		
@@ -2259,9 +2266,23 @@ namespace ElveRo.PG5.XMLTools
 				{
 					if (HasSlot(objectNode))
 					{
-						// The result of the expansion is returned directly, so slots of this level
-						// after the one holding the expansion are not checked.
-						return MemoryImageRangeFittsWithMediaMappingState(sSlotsPath + ".expansion.slots", iThresholdValue, out sSlotFullName, out sObjectFullName, out bWarning);
+						// A conflict in the expansion is returned directly; otherwise the slots of
+						// this level after the one holding the expansion are still checked.
+						string sSubSlotFullName, sSubObjectFullName;
+						bool bSubWarning;
+						if (!MemoryImageRangeFittsWithMediaMappingState(sSlotsPath + ".expansion.slots", iThresholdValue, out sSubSlotFullName, out sSubObjectFullName, out bSubWarning))
+						{
+							sSlotFullName = sSubSlotFullName;
+							sObjectFullName = sSubObjectFullName;
+							bWarning = bSubWarning;
+							return false;
+						}
+						if (bSubWarning)
+						{
+							bWarning = true;
+							sSlotFullName = sSubSlotFullName;
+							sObjectFullName = sSubObjectFullName;
+						}
 					}
 				}
 			}
@@ -3278,10 +3299,10 @@ namespace ElveRo.PG5.XMLTools
 								if (HasPowerSupply(xObjectNode))
 								{
 									// An expansion with its own supply gets its own budget and
-									// message. Its consumption is not added here, and the break
-									// skips the remaining slots of this category.
+									// message. Its consumption is not added here, and the
+									// remaining slots of this category are still checked.
 									CheckPowerConsumptionInExpansionWithPowerSupply(xObjectNode, sContainerSlot, sContainerObject, sPowerSupplySpec, ref overloadMessages);
-									break;
+									continue;
 								}
 								// An expansion without a supply draws from the current budget, so
 								// its children add to the same total.
