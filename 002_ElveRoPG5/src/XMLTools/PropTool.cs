@@ -1279,16 +1279,14 @@ namespace ElveRo.PG5.XMLTools
             }
 
             // Check if the specified description is already in use, to prevent duplicates
-            string sExpression = string.Format("Category/Item[child::Desc='{0}']",
-                                                sDesc);
+            string sExpression = string.Format("Category/Item[child::Desc={0}]",
+                                                ToXPathLiteral(sDesc));
 
             XmlNodeList cListSameDescNode = xPropertiesRoot.SelectNodes(sExpression);
-            // The new description is rejected when two or more properties already use it. When
-            // exactly one other property uses it, the description is still written, so after this
-            // call two properties share it.
+            // The new description is rejected when any other property already uses it.
             if (cListSameDescNode != null && cListSameDescNode.Count > 0)
             {
-                if (cListSameDescNode.Count > 1)
+                if (cListSameDescNode.Count > 1 || cListSameDescNode[0].SelectSingleNode("Desc") != xDescription)
                 {
                     Trace.WriteLineIf(PropToolSwitch.TraceWarning,
                                       string.Format("Warning: property description of '{0}' not set (multi-defined description '{1}').",
@@ -1305,6 +1303,25 @@ namespace ElveRo.PG5.XMLTools
 
             // Overwrite the description
             xDescription.InnerText = sDesc;
+        }
+
+        /// <summary>
+        /// Build an XPath string literal for the given text.
+        /// </summary>
+        /// <param name="sValue">Text value</param>
+        /// <returns>XPath literal expression</returns>
+        private static string ToXPathLiteral(string sValue)
+        {
+            string s = sValue ?? string.Empty;
+            if (!s.Contains("'"))
+            {
+                return "'" + s + "'";
+            }
+            if (!s.Contains("\""))
+            {
+                return "\"" + s + "\"";
+            }
+            return "concat('" + s.Replace("'", "',\"'\",'") + "')";
         }
 
         /// <summary>
