@@ -287,6 +287,12 @@ public class GalraRoTests : IDisposable
         Assert.Equal(new object[] { 2, "+", "10.0.0.5", 47809, "255.255.255.0", true, "secret", 5, "0123", "pw" },
             new object[] { dl.ip.nOPMode, dl.ip.strEnableAutoCon, bbmd.sAddr, bbmd.nPort, bbmd.sMask, dl.ptp.bEnable,
                 ((BACnet_PTP_ListPwd)dl.ptp.alPwd[0]).sPassword, remote.nBACnetNo, remote.sRemoteNo, remote.sPassword });
+
+        // A password line with an identification, as another tool writes it, keeps both.
+        string sLink = Save("link.bnt");
+        File.WriteAllText(sLink, File.ReadAllText(sLink, System.Text.Encoding.GetEncoding(1252)).Replace("in_passwd1 = secret,", "in_passwd1 = secret,modem 1"), System.Text.Encoding.GetEncoding(1252));
+        main.OpenProject(sLink);
+        Assert.Equal("modem 1", ((BACnet_PTP_ListPwd)cfg.pcd3Datalink.ptp.alPwd[0]).sIdentification);
     }
 
     string[] Shown() { return Tree.Nodes[0].Nodes.Cast<TreeNode>().Select(n => ((PCD3Object)n.Tag).sName).ToArray(); }

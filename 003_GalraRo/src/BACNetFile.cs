@@ -573,12 +573,13 @@ namespace GalraRo
                                             }
 
                                             // A value like "pwd,ident" splits into two parts and
-                                            // keeps only the password; a single value adds an
-                                            // empty password entry.
+                                            // keeps the password and the identification; a single
+                                            // value adds an empty password entry.
                                             if (sValues.GetLength(0) == 2)
                                             {
                                                 BACnet_PTP_ListPwd pwd = new BACnet_PTP_ListPwd();
                                                 pwd.sPassword = sValues[0];
+                                                pwd.sIdentification = sValues[1];
                                                 pcd3Config.pcd3Datalink.ptp.alPwd.Add(pwd);
                                             }
                                             else if (sValues.GetLength(0) == 1)
