@@ -300,7 +300,7 @@ namespace GalraRo
 						}
 						case "description":
 						{
-							strPosts[pos] = prop.oValue.ToString();
+							strPosts[pos] = prop.oValue.ToString().Replace(EDESep, ",");
 							break;
 						}
 						case "unit-code":
@@ -957,7 +957,7 @@ namespace GalraRo
 							String[] vals = (String[])arDataForClient[i];
 							// A client row is skipped if any mandatory column is empty. All empty
 							// mandatory columns are listed, not only the first.
-							for(int j=0; j < vals.Length; j++)
+							for(int j=0; j < arColumns.Count; j++)
 							{
 								if((vals[j].Trim() == "") && (((EColumn)arColumns[j]).bMandatory))
 								{
