@@ -419,7 +419,7 @@ namespace GalraRo
 				ObjectFile oFile = new ObjectFile (sr);						
 				// The header line is trimmed of blanks and separators before it is split. An empty
 				// or missing header line leaves head empty, and all rows are ignored.
-				string firstLine = sr.ReadLine ();				
+				string firstLine = sr.ReadLine () ?? "";
 				firstLine = firstLine.Trim();				
 				firstLine = firstLine.Trim (EXCSep[0]);
 				if (firstLine != "")
@@ -508,21 +508,20 @@ namespace GalraRo
 			if (di.Exists )
 			{				
 				SortedList slist = new SortedList (); // serverobjekte einlesen
-
-				BuildImportFile(pcd3Config.DefaultServerDevice, ref slist, di.FullName, true);			
-				foreach (PCD3Object o in pcd3Config.DefObjList)
-					BuildImportFile(o, ref slist, di.FullName, true);			
-
 				SortedList clslist = new SortedList (); // client objekte einlesen
-				BuildImportFile(pcd3Config.DefaultClientDevice, ref clslist, di.FullName, false);
-				foreach (PCD3Object o in pcd3Config.DefClObjList)
-					BuildImportFile(o, ref clslist, di.FullName, false);
-				
 				// di.FullName ends with the trailing backslash given in sPathName. That is needed
 				// because this file name is appended directly.
 				string sTmpFile = di.FullName + "pcd3_excImport.tmp"; // Datei ist verfuegbar, temporaere Datei wird angelegt
 				try 
 				{
+					BuildImportFile(pcd3Config.DefaultServerDevice, ref slist, di.FullName, true);			
+					foreach (PCD3Object o in pcd3Config.DefObjList)
+						BuildImportFile(o, ref slist, di.FullName, true);			
+
+					BuildImportFile(pcd3Config.DefaultClientDevice, ref clslist, di.FullName, false);
+					foreach (PCD3Object o in pcd3Config.DefClObjList)
+						BuildImportFile(o, ref clslist, di.FullName, false);
+				
 					using (StreamWriter sw = new StreamWriter (sTmpFile, false, System.Text.Encoding.GetEncoding(1252)))
 					{
 
@@ -654,8 +653,10 @@ namespace GalraRo
 					if (bRet)
 					{
 						if (owner is frmPCD3Main)
+						{
 							(owner as frmPCD3Main).BuildTree ();
-						(owner as frmPCD3Main).SetPrjModified(true);
+							(owner as frmPCD3Main).SetPrjModified(true);
+						}
 						// Clear runs only after the import has succeeded, because the failure
 						// branch needs the old list back.
 						oldDevList.Clear();
