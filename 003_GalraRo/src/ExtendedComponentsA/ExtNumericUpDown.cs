@@ -199,7 +199,7 @@ namespace ExtendedComponentsA
 				try 
 				{
 					// store the value in int for checking of Max/Min
-					int number = int.Parse(workText);
+					int number = int.Parse(workText, NumberStyles.Integer | NumberStyles.AllowThousands);
 					// Input outside the int range makes Parse throw and is rejected even if
 					// Maximum allows it.
 					workDecimal = System.Convert.ToDecimal(number);
@@ -254,7 +254,7 @@ namespace ExtendedComponentsA
 				{
 					// store the value in uint for checking of Max/Min
 
-					uint number = uint.Parse(workText);
+					uint number = uint.Parse(workText, NumberStyles.Integer | NumberStyles.AllowThousands);
 					workDecimal = System.Convert.ToDecimal(number);
 					// check Maximum
 					if (workDecimal > Maximum)
