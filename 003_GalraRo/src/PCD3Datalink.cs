@@ -62,7 +62,7 @@ namespace GalraRo
 				public char				cParity='n';
 				public char				cHandshake='n';
 				/// <summary>
-				/// SetConType always writes 0x03, which GetConType maps to index 2.
+				/// The default 0x03 is what GetConType maps to index 2.
 				/// </summary>
 				public int				nConType=0x03;
 				public string			sModemInit="";
@@ -102,7 +102,13 @@ namespace GalraRo
 		//0:W3 slave	1:W3 master		2:LANVEREX proprietary
 		public void SetConType( int nIndex )
 		{
-			ptp.port.nConType = 0x03;
+			switch( nIndex )
+			{
+				case 0: ptp.port.nConType=1; break;
+				case 1: ptp.port.nConType=2; break;
+				case 2: ptp.port.nConType=3; break;
+				default: ptp.port.nConType=0x03; break;
+			}
 		}
 
 		/// <summary>
