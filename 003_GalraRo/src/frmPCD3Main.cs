@@ -2004,6 +2004,7 @@ namespace GalraRo
 								MessageBoxButtons.YesNo,
 								MessageBoxIcon.Stop) == DialogResult.No)
 								return;
+							continue;
 						}
 						else
 						{
@@ -3105,9 +3106,9 @@ namespace GalraRo
 					}
 
 				}
-				bool bOK = true;
+				bool bOK = newDevice != null;
 				// If the preset loaded with errors, the user decides whether to keep the device.
-				if (newDevice.bError)
+				if (bOK && newDevice.bError)
 				{
 					bOK = MessageBox.Show(this,
 						string.Format(pcd3Config.Texts[TextCtrl.TextId.ERR_MAIN_DEVPRESET], newDevice.sMessage),	
@@ -3550,6 +3551,7 @@ namespace GalraRo
                         device = dev;
                     }
                 }
+                if (device == null) return null;
                 if (cmp[1] == this.pcd3Config.DefaultClientDevice.sShortcut)
                 {
                     return device;
