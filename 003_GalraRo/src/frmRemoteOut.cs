@@ -105,6 +105,7 @@ namespace GalraRo
 			// 
 			this.tb_Pwd.Location = new System.Drawing.Point(96, 72);
 			this.tb_Pwd.Name = "tb_Pwd";
+			this.tb_Pwd.PasswordChar = '*';
 			this.tb_Pwd.Size = new System.Drawing.Size(184, 20);
 			this.tb_Pwd.TabIndex = 26;
 			this.tb_Pwd.TextChanged += new System.EventHandler(this.tb_Pwd_TextChanged);
