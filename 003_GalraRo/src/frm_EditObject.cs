@@ -72,9 +72,10 @@ namespace GalraRo
 		{
 			bGlbFlag = false;
 			FlagList.Clear();
+			FlagValueList.Clear();
 			sInfo = "";
 			sName = "";
-			// FlagValueList and GroupList are not cleared here, while FlagList is.
+			// GroupList is not cleared here, while FlagList and FlagValueList are.
 			DefinitionList.Clear();
 		}
 
