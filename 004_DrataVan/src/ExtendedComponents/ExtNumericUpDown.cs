@@ -176,7 +176,7 @@ namespace DrataVan.ExtendedComponents
 				{
 
 					// Text outside the int range throws and is rejected rather than clamped.
-					int i = int.Parse(workText);
+					int i = int.Parse(workText, System.Globalization.NumberStyles.Integer | System.Globalization.NumberStyles.AllowThousands);
 					workDecimal = System.Convert.ToDecimal(i);
 
 					// To large check
@@ -228,7 +228,7 @@ namespace DrataVan.ExtendedComponents
 				{
 
 					// Text above uint.MaxValue throws and is rejected rather than clamped.
-					uint ui = uint.Parse(workText);
+					uint ui = uint.Parse(workText, System.Globalization.NumberStyles.Integer | System.Globalization.NumberStyles.AllowThousands);
 					workDecimal = System.Convert.ToDecimal(ui);
 
 					// To large check
