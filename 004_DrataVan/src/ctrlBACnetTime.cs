@@ -232,24 +232,24 @@ namespace DrataVan{
 			}
 			//set the fields from the strings
 			if(IsNumeric(sTimeSeq[0])){
-				nudHour.Value = decimal.Parse(sTimeSeq[0]);
+				nudHour.Value = Math.Max(nudHour.Minimum, Math.Min(nudHour.Maximum, decimal.Parse(sTimeSeq[0])));
 			}else{
 				// A non-numeric element, such as the "?" that BuildPropertyString writes, means
 				// -1.
 				nudHour.Value = -1;
 			}
 			if(IsNumeric(sTimeSeq[1])){
-				nudMinute.Value = decimal.Parse(sTimeSeq[1]);
+				nudMinute.Value = Math.Max(nudMinute.Minimum, Math.Min(nudMinute.Maximum, decimal.Parse(sTimeSeq[1])));
 			}else{
 				nudMinute.Value = -1;
 			}
 			if(IsNumeric(sTimeSeq[2])){
-				nudSecond.Value = decimal.Parse(sTimeSeq[2]);
+				nudSecond.Value = Math.Max(nudSecond.Minimum, Math.Min(nudSecond.Maximum, decimal.Parse(sTimeSeq[2])));
 			}else{
 				nudSecond.Value = -1;
 			}
 			if(IsNumeric(sTimeSeq[3])){
-				nudHundreths.Value = decimal.Parse(sTimeSeq[3]);
+				nudHundreths.Value = Math.Max(nudHundreths.Minimum, Math.Min(nudHundreths.Maximum, decimal.Parse(sTimeSeq[3])));
 			}else{
 				nudHundreths.Value = -1;
 			}
