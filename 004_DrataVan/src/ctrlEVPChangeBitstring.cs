@@ -372,7 +372,7 @@ namespace DrataVan
 		{
 			string row = sRow.Replace("t","1").Replace("T","1");
 			string[] col = ScanSequence(DeleteUnusedBrackets(row));
-			int len = (int)nBitCount;
+			int len = (col == null) ? 0 : (int)nBitCount;
 			if (col != null && col.Length<= nBitCount)
 			{
 				len = col.Length;
