@@ -88,9 +88,9 @@ namespace DrataVan
 
 				ObjectsProperty op = ctrlProp.GetSelectedProp();
 
-				// When the first element starts with a bracket, the value is wrapped in outer
+				// When the value starts with a bracket, it is wrapped in outer
 				// brackets that must be stripped before the type tag is read.
-				if (strVal[0].Trim().StartsWith("("))
+				if (strVal[ind].Trim().StartsWith("("))
 				{
 					sTmp = DeleteOuterBrackets(strVal[ind]);
 				}
@@ -103,8 +103,8 @@ namespace DrataVan
 				{
 					// Only the one character after "[" is read as the type index; for "[2] 5" this
 					// gives type 2 and value " 5".
-					sVar = sTmp.Substring((strVal[ind].IndexOf("[", 0, 1)+1),1);		// Präambel
-					sVal = sTmp.Substring(strVal[ind].IndexOf("]", 0)+1);
+					sVar = sTmp.Substring((sTmp.IndexOf("[", 0, 1)+1),1);		// Präambel
+					sVal = sTmp.Substring(sTmp.IndexOf("]", 0)+1);
 
 					if (IsNumeric(sVar))
 					{
@@ -113,7 +113,7 @@ namespace DrataVan
 						{
 							// A tag of 0 on a property with a fixed type selects the property's
 							// own type instead of Null.
-							if ((int)selType == 0 && op.vType != ValueType.Null)cbbType.SelectedIndex = (int)op.vType;
+							if ((int)selType == 0 && op != null && op.vType != ValueType.Null)cbbType.SelectedIndex = (int)op.vType;
 							else cbbType.SelectedIndex = (int)selType;
 						}
 					}
@@ -122,7 +122,7 @@ namespace DrataVan
 				{
 					sVar = "";
 					sVal = sTmp;
-					cbbType.SelectedIndex = (int)op.vType;
+					if (op != null) cbbType.SelectedIndex = (int)op.vType;
 				}
 
 				// Moves from the value to the priority element.
@@ -134,6 +134,7 @@ namespace DrataVan
 				{
 					switch (op.vType)
 					{
+						case ValueType.Double:
 						case ValueType.Real:
 							SetValueReal();
 							d_Val=0;
@@ -288,6 +289,10 @@ namespace DrataVan
 			{
 				// A ticked Null box overrides the selected type.
 				sProperty += "[0] NULL";
+			}
+			else if (cbbType.SelectedItem == null)
+			{
+				sProperty += tbValue.Text.Trim();
 			}
 			else if (cbbType.SelectedItem.ToString() == ValueType.Real.ToString() ||
 						cbbType.SelectedItem.ToString() == ValueType.Double.ToString() ||
