@@ -132,7 +132,7 @@ namespace DrataVan
 
 			// 5. Process ID
 			if(this.IsNumeric(c[4]))
-				this.nudProcID.Value = int.Parse(c[4]);
+				this.nudProcID.Value = uint.Parse(c[4]);
 
 			// 6. Issue Confirmed Notifications
 			if(c[5] == "T" || c[5]== "1")
