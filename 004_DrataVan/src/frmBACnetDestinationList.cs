@@ -380,7 +380,7 @@ namespace DrataVan
                 }
 
                 string[] sSplit = ScanSequence(sProp);
-                if (sSplit == null || sSplit.Length < 2)
+                if (sSplit == null || sSplit.Length != 7)
                 {
                     return;
                 }
