@@ -192,8 +192,10 @@ namespace DrataVan
 					}
 					else
 					{
-						if (IsNumeric(sDevPart[1]))
-							this.nudDevInst.Value = (decimal)int.Parse(sDevPart[1]);
+						int iDev;
+						if (IsNumeric(sDevPart[1]) && int.TryParse(sDevPart[1], out iDev)
+							&& (iDev >= this.nudDevInst.Minimum) && (iDev <= this.nudDevInst.Maximum))
+							this.nudDevInst.Value = (decimal)iDev;
 					}
 				}
 				else
@@ -210,8 +212,10 @@ namespace DrataVan
 						}
 						else
 						{
-							if (IsNumeric(sDevPart[1]))
-								this.nudDevInst.Value = (decimal)int.Parse(sDevPart[1]);
+							int iDev;
+							if (IsNumeric(sDevPart[1]) && int.TryParse(sDevPart[1], out iDev)
+								&& (iDev >= this.nudDevInst.Minimum) && (iDev <= this.nudDevInst.Maximum))
+								this.nudDevInst.Value = (decimal)iDev;
 						}
 					}
 
