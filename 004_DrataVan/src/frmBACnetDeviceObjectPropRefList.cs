@@ -329,7 +329,7 @@ namespace DrataVan
 					}
 					else
 					{
-						lv_List.SelectedItems[0].SubItems[1].Text = seq[1];
+						lv_List.SelectedItems[0].SubItems[1].Text = seq.Length > 1 ? seq[1] : "";
 						lv_List.SelectedItems[0].SubItems[2].Text = "";
 					}
 				}
@@ -389,7 +389,7 @@ namespace DrataVan
 					{
 						// With only two pieces there is no device, so the device column is left
 						// blank.
-						NameItem.SubItems.Add(sSplit[1]);
+						NameItem.SubItems.Add(sSplit.Length > 1 ? sSplit[1] : "");
 						NameItem.SubItems.Add("");
 					}
 				}
