@@ -353,13 +353,18 @@ namespace DrataVan
 
         private void frmBACnetExceptionSchedule_Load(object sender, System.EventArgs e)
         {
-            // A parse failure is swallowed. Rows added before it stay, and the dialog still opens.
+            // A parse failure is reported. Rows added before it stay, and the dialog still opens.
             try
             {
                 ScanPropertyString();
             }
-            catch
+            catch (Exception ex)
             {
+                MessageBox.Show(this,
+                    ex.Message,
+                    Texts.GetText(DTTextCtrl.TextId.WARNING_HEAD),
+                    MessageBoxButtons.OK,
+                    MessageBoxIcon.Warning);
             }
         }
     }
