@@ -445,7 +445,7 @@ namespace DrataVan {
 			0,
 			0});
 			this.nudFloatValue.Minimum = new System.Decimal(new int[] {
-			1,
+			4194302,
 			0,
 			0,
 			-2147483648});
