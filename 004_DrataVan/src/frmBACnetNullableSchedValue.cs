@@ -59,7 +59,7 @@ namespace DrataVan
             {
                 if (iStart < 0 || iEnd < iStart)
                 {
-                    sType = this.sProperty.Substring(0, iEnd - 1).TrimStart('[').Trim();
+                    sType = this.sProperty.Substring(0, iEnd).TrimStart('[').Trim();
                     sValue = this.sProperty.Substring(iEnd + 1).Trim();
                 }
             }
@@ -172,7 +172,7 @@ namespace DrataVan
                         sReturn = this.nudValue.Text.Replace(decimalSep, ".");
                         break;
                     case AnyType.BinaryPV:
-                        sReturn = this.cbValue.SelectedItem.ToString();
+                        sReturn = this.cbValue.Text;
                         break;
                     default:
                         // Text equal to "NULL", ignoring case and outer spaces, is written as "[0]
@@ -338,8 +338,6 @@ namespace DrataVan
         {
             try
             {
-                ScanPropertyString();
-
                 switch (this.TypeAny)
                 {
                     case AnyType.Real:
@@ -358,7 +356,7 @@ namespace DrataVan
                         this.tbValue.Hide();
                         break;
                     case AnyType.Unsigned:
-                        this.nudValue.Minimum = new decimal(1);
+                        this.nudValue.Minimum = Convert.ToDecimal(uint.MinValue);
                         this.nudValue.Maximum = Convert.ToDecimal(uint.MaxValue);
                         this.nudValue.DecimalPlaces = 0;
                         this.cbValue.Hide();
@@ -376,6 +374,8 @@ namespace DrataVan
                         this.nudValue.Hide();
                         break;
                 }
+
+                ScanPropertyString();
             }
             catch
             {
