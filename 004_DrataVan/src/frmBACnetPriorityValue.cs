@@ -269,7 +269,7 @@ namespace DrataVan
                         if (this.nType == 0)
                         {
                             this.rbReal.Checked = true;
-                            this.nudReal.Value = decimal.Parse( sProperty );
+                            this.nudReal.Value = decimal.Parse( sProperty, System.Globalization.CultureInfo.InvariantCulture );
                        }
                         else if (this.nType == 1)
                         {
