@@ -310,7 +310,7 @@ public class frmBACnetTimeValue : DatatypeBaseForm
 					}
 					break;
 				case AnyType.BinaryPV		:
-					subValue	= cb_Value.SelectedItem.ToString( );
+					subValue	= ( cb_Value.SelectedItem != null ) ? cb_Value.SelectedItem.ToString( ) : cb_Value.Text;
 					break;
 				default						:
 					subValue	= tb_Value.Text;
