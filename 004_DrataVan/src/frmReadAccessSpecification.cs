@@ -362,7 +362,7 @@ namespace DrataVan
                 if(IsNumeric(objSeq[1]))
                 {
                     // A value outside 0..4194302, or one int.Parse cannot hold, throws here.
-                    // frmReadAccessSpecification_Load swallows that exception.
+                    // frmReadAccessSpecification_Load reports that exception as a parse error.
                     nudObjInst.Value = int.Parse(objSeq[1]);
                 }
                 else
@@ -499,14 +499,16 @@ namespace DrataVan
 
             try
             {
-                // Parse exceptions are swallowed, so the form may show a partly read
-                // specification.
+                // Parse exceptions are reported as a parse error, and the form may show a partly
+                // read specification.
                 ScanPropertyString();
             }
             catch
             {
                 // Falsche Daten in SPV
-                // Es ist aber noch nichts weiteres zu tun
+                MessageBox.Show(this, Texts.GetText(DTTextCtrl.TextId.ERR_PARSE_READ_ACC_SPEC), 
+                    Texts.GetText(DTTextCtrl.TextId.WARNING_HEAD),
+                    MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
