@@ -120,6 +120,7 @@ namespace ElveRo.PG5.ConfigurationConversion
             outputTransferDefinitionList.Clear();
             dbxSlotConfigurationList.Clear();
             dbxModuleDescriptionList.Clear();
+            moduleConfigurationList = null;
         }
         
         private void OpenBinFile(string sFilePath)
