@@ -184,6 +184,8 @@ namespace ElveRo.PG5.ConfigurationConversion
 		public string GetOnlineChannel(string sIniDataFilePath)
 		{
 			IniStructure iniConfig = IniStructure.ReadIni(sIniDataFilePath);
+			if (iniConfig == null)
+				return null;
 			return iniConfig.GetValue("GoOnline","Channel");
 		}
 
