@@ -16,6 +16,8 @@ namespace ElveRo.PG5.ConfigurationConversion
 		{
 			// Read 5hw file
 			IniStructure iniStructure = IniStructure.ReadIni(sDeviceFilePath);
+			if (iniStructure == null)
+				return null;
 			// Return GoOnline's Channel's value
 			return iniStructure.GetValue("GoOnline","Channel");
 		}
