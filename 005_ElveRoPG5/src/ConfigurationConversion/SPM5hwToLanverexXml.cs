@@ -72,7 +72,8 @@ namespace ElveRo.PG5.ConfigurationConversion
 				return null;
 			}
 			// get device element and load the device configuration into
-			this.SetDeviceConfiguration(xmlDoc.GetDeviceElement());
+			if (this.SetDeviceConfiguration(xmlDoc.GetDeviceElement()) != true)
+				return null;
 			return xmlDoc;
 		}
 
