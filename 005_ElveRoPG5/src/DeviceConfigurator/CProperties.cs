@@ -104,9 +104,8 @@ namespace ElveRo.PG5.DeviceConfigurator
 						item.Value = CStringItem.Find(item.Value, strlstnode);
 					}
 
-					// Only editable password items are masked; read-only ones keep their stored
-					// text.
-					if (item.Type == "saiapassword" && item.IsEnabled)
+					// Password items are always masked, editable or read-only.
+					if (item.Type == "saiapassword")
 					{
 						item.Value = "*****";
 					}
