@@ -129,6 +129,16 @@ namespace ElveRo.PG5.DeviceConfigurator
             }
 
             ProcessSlotCategories(Document.ObjectData.Name, objectNode, 0);
+
+            // A slot still waiting after the last one is printed now.
+            if (savePrintParams != null)
+            {
+                bReentered = true;
+
+                CPrintParams saved = savePrintParams;
+                savePrintParams = null;
+                PrintSlotData(saved.slotNode, saved.objectName, saved.slotColumnData, saved.slotData, saved.objectNode, saved.slotCategoryData, saved.identlevel);
+            }
         }
 
         /// <param name="identlevel">0 for device, else 1 for slots, 2 for split text</param>
