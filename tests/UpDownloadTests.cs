@@ -195,7 +195,7 @@ public class UpDownloadTests : IDisposable
         File.WriteAllBytes(Path.Combine(sController, "DBX13.bin"), DBxBlock.Assemble(File.ReadAllText(Path.Combine(sFolder, "_ioplant.src")), 13));
 
         DialogResult result = DialogResult.None;
-        bool bClicked = false, bShown = false;
+        bool bClicked = false, bShown = false, bRedoLeft = true;
         string[] asModules = null;
         int iStation = -1;
         RunProgram(new[] { Path.Combine(sFolder, "other.pcd"), sDEVICE }, mainForm =>
@@ -218,11 +218,18 @@ public class UpDownloadTests : IDisposable
             DevTool.xDeviceRoot = document.GetDeviceElement();
             asModules = new[] { DevTool.GetSlotContents("onboardslots.slot0"), DevTool.GetSlotContents("onboardslots.slot1") };
             iStation = DevTool.GetIntProperty("this", "this", "sbus", "sbusstation");
+            // The upload is undone and redone once; nothing is left to redo.
+            ViewForm view = (ViewForm)mainForm.MdiChildren[0];
+            view.Undo();
+            view.Redo();
+            string sAction;
+            bRedoLeft = view.CanRedo(out sAction);
             return true;
         });
         Assert.Equal(DialogResult.OK, result);
         Assert.Equal(new[] { "pcd2.iomodule.pcd2e110", "pcd2.iomodule.pcd2a410" }, asModules);
         Assert.Equal(7, iStation);
+        Assert.False(bRedoLeft);
     }
 
     [Fact]

@@ -2494,6 +2494,7 @@ namespace ElveRo.PG5.DeviceConfigurator
 					}
 				}
 
+				if(lv2 == null) lv2 = lv1;
 				if(key == Keys.Home)
 				{
 					this.selectSlot(lv1.Items[0]);
@@ -2749,7 +2750,7 @@ namespace ElveRo.PG5.DeviceConfigurator
 			// Undo takes the newest entry; slot actions move unchanged onto the redo list.
 			UndoRedoData undoRedoData = (UndoRedoData) undoArray[0];
 			undoArray.RemoveAt(0);
-			if(undoRedoData.Action != UndoRedoActions.ChangeDeviceType)
+			if(undoRedoData.Action != UndoRedoActions.ChangeDeviceType && undoRedoData.Action != UndoRedoActions.Upload && undoRedoData.Action != UndoRedoActions.LabelEdition)
 			{
 				if(redoArray.Count == MAXUNDOLEVEL)
 				{
@@ -2868,7 +2869,7 @@ namespace ElveRo.PG5.DeviceConfigurator
 			if(redoArray.Count == 0) return;
 			UndoRedoData undoRedoData = (UndoRedoData) redoArray[0];
 			redoArray.RemoveAt(0);
-			if(undoRedoData.Action != UndoRedoActions.ChangeDeviceType)
+			if(undoRedoData.Action != UndoRedoActions.ChangeDeviceType && undoRedoData.Action != UndoRedoActions.Upload && undoRedoData.Action != UndoRedoActions.LabelEdition)
 			{
 				if(undoArray.Count == MAXUNDOLEVEL)
 				{
