@@ -435,7 +435,15 @@ namespace ElveRo.PG5.DeviceConfigurator
                 // Generated from the saved file on disk, so it must follow the successful
                 // xmlDoc.Save above.
                 CpuFilesGenerator CpuFilesGenerator = new CpuFilesGenerator();
-                CpuFilesGenerator.GenerateFiles(sDataFilePath, this.objectManager);
+                try
+                {
+                    CpuFilesGenerator.GenerateFiles(sDataFilePath, this.objectManager);
+                }
+                catch (Exception ex)
+                {
+                    Trace.WriteLineIf(DevDocTraceSwitch.TraceError, String.Format("Error: cpu source file of '{0}' not written ({1}).", sDataFilePath, ex.Message));
+                    return false;
+                }
             }
 
             // Clearing the flag raises SendFileSaved only if the document was modified; a save

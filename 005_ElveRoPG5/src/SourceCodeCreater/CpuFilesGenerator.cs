@@ -422,21 +422,21 @@ namespace ElveRo.PG5.SourceCodeCreater
 			{
 				try
 				{
-					// Overwrite is allowed, so an existing file is replaced; a failed copy is only
-					// traced and the temp file is still deleted.
+					// Overwrite is allowed, so an existing file is replaced; a failed copy is
+					// traced, the temp file is kept and the error is passed to the caller.
 					System.IO.File.Copy(sNewFile, sExistingFile, true);
 				}
 				catch (Exception eUnableToCopy)
 				{
 					System.Diagnostics.Trace.WriteLineIf(SCC_Global.SourceCodeCreaterSwitch.TraceError, string.Format("Error : unable to copy the file '{0}' into '{1}' ('{2}').", sNewFile, sExistingFile, eUnableToCopy.Message));
+					throw;
 				}
 			}
 
 			// delete the temporary file
 			try
 			{
-				// The temporary file is deleted even when it matched the existing file or could
-				// not be copied.
+				// The temporary file is deleted when it matched the existing file or was copied.
 				System.IO.File.Delete(sNewFile);
 			}
 			catch (Exception eUnabelToDelete)
