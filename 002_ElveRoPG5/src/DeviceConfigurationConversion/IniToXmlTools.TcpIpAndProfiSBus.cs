@@ -784,7 +784,6 @@ namespace ElveRo.PG5.DeviceConfigurationConversion
         {
             //
             // Warning :
-            // Bug # 3259  : PCD2.M480 - compilation issue.
             // The property <ProfiSbusGateway/Active> is no more used. The property <ProfiSbusGateway/EnableGatewayProfiSbus> becomes meaningful
             //               and the property <ProfiSbusGateway/FromStn> becomes the old <ProfiSbusGateway/FirstStnProfiSbus>.
             bool bOk = DevTool.SetStringProperty("onboardcomms", sSlot, "gatewayprofisbus", "enabledgatewayprofisbus", "1");
