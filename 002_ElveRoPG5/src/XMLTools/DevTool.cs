@@ -1887,63 +1887,9 @@ namespace ElveRo.PG5.XMLTools
 			}
 
 			// -1 is returned when no free block is found. It is also returned when a free run
-			// started but ended before reaching iRange.
-			int iNewFreeFrom	= -1;
-			int iNewFreeLength	= 0;
-
-			// Unmapped ranges are searched from the threshold up to iAddressMax; mapped ranges
-			// only below the threshold.
-			int iStartFromAddress = iAddressThreshold; // Addresses allocated on Media range by default
-			int iCount = iAddressMax;
-
-			//If Media mapping for the slot is @mediatoperipheral
-			if( bMediaMappingEnabled == true)
-			{
-				iStartFromAddress = 0;
-				iCount = iAddressThreshold;
-			}
-			
-			for( int i = iStartFromAddress; i < iCount; i++ )
-			{
-				if(bAddressUsed[i] == true)
-				{
-					// Reset the free address range
-					iNewFreeFrom	= -1 ;
-					iNewFreeLength	=  0 ;
-				}
-				else
-				{
-					// Update the Free address
-					if(iNewFreeFrom == -1)
-					{
-						// Start a new group of free addresses
-						iNewFreeFrom = i;
-
-						// A one-address request is met by the first free address. The length
-						// counter only decides longer requests.
-						if(iRange == 1) break;
-
-						iNewFreeLength = 1;
-					}
-					else
-					{
-						// Increment the free range countdown
-						iNewFreeLength += 1;
-
-						// Check if found the range of free addresses
-						if( iNewFreeLength >= iRange )
-						{
-							// The search is first fit: the lowest block that is large enough wins.
-							break;
-						}
-					}
-				}
-			}
-
-			if (iNewFreeFrom != -1 && iRange > 1 && iNewFreeLength < iRange)
-				return -1;
-
-			return iNewFreeFrom;
+			// started but ended before reaching iRange. Unmapped ranges are searched from the
+			// threshold up to iAddressMax; mapped ranges only below the threshold.
+			return GetValidAddress(iRange, bAddressUsed, iAddressThreshold, iAddressMax, bMediaMappingEnabled);
 		}
 
 		/// <summary>
@@ -2112,7 +2058,7 @@ namespace ElveRo.PG5.XMLTools
 		/// <returns></returns>
 		private static int GetValidAddress(int iRequiredAddressRange, bool[] bAddressUsed, int iAddressThreshold, int iAddressMax, bool bMediaMappingEnabled)
 		{
-			// Same first-fit search as in GetMemoryImageAddress, with the same -1 result when
+			// The first-fit search of GetMemoryImageAddress and GetMemoryImageAddresses; -1 when
 			// nothing fits.
 			int iStartFromAddress = iAddressThreshold; // Addresses allocated on Media range by default
 			int iCount = iAddressMax;
