@@ -131,14 +131,7 @@ namespace ElveRo.PG5.DeviceConfigurator
             ProcessSlotCategories(Document.ObjectData.Name, objectNode, 0);
 
             // A slot still waiting after the last one is printed now.
-            if (savePrintParams != null)
-            {
-                bReentered = true;
-
-                CPrintParams saved = savePrintParams;
-                savePrintParams = null;
-                PrintSlotData(saved.slotNode, saved.objectName, saved.slotColumnData, saved.slotData, saved.objectNode, saved.slotCategoryData, saved.identlevel);
-            }
+            PrintSavedSlot();
         }
 
         /// <param name="identlevel">0 for device, else 1 for slots, 2 for split text</param>
@@ -248,12 +241,10 @@ namespace ElveRo.PG5.DeviceConfigurator
         }
 
         /// <summary>
-        /// Prints one slot: its first column text as a header, the other non-empty columns as one
-        /// multi-line entry, then its properties.
+        /// Prints the slot that waits for the next one (first column text '+'), if any.
         /// </summary>
-        private void PrintSlotData(XmlNode slotNode, string objectName, SlotColumnData slotColumnData, LanverexObjectData slotData, XmlNode objectNode, LanverexObjectData slotCategoryData, int identlevel)
+        private void PrintSavedSlot()
         {
-            // if reentered
             if (savePrintParams != null)
             {
                 bReentered = true;
@@ -262,6 +253,16 @@ namespace ElveRo.PG5.DeviceConfigurator
                 savePrintParams = null;
                 PrintSlotData(saved.slotNode, saved.objectName, saved.slotColumnData, saved.slotData, saved.objectNode, saved.slotCategoryData, saved.identlevel);
             }
+        }
+
+        /// <summary>
+        /// Prints one slot: its first column text as a header, the other non-empty columns as one
+        /// multi-line entry, then its properties.
+        /// </summary>
+        private void PrintSlotData(XmlNode slotNode, string objectName, SlotColumnData slotColumnData, LanverexObjectData slotData, XmlNode objectNode, LanverexObjectData slotCategoryData, int identlevel)
+        {
+            // if reentered
+            PrintSavedSlot();
 
             // get tag0
             string tag0 = Document.GetSlotColumnText(objectName, slotNode, slotData, (string)(slotColumnData.Contents[0]), Language);
