@@ -1294,7 +1294,7 @@ namespace ElveRo.PG5.XMLTools
 
                     return;
                 }
-                else if (cListSameDescNode[0].SelectSingleNode("Desc") == xDescription)
+                else
                 {
                     // There is only one property with this label and it is "this" property. There is nothing to do
                     return;
