@@ -183,10 +183,7 @@ namespace ElveRo.PG5.ConfigurationConversion
 		/// <param name="sIniDataFilePath">Path to the INI file</param>
 		public string GetOnlineChannel(string sIniDataFilePath)
 		{
-			IniStructure iniConfig = IniStructure.ReadIni(sIniDataFilePath);
-			if (iniConfig == null)
-				return null;
-			return iniConfig.GetValue("GoOnline","Channel");
+			return SPM5hwInfo.GetOnlineChannel(sIniDataFilePath);
 		}
 
 
