@@ -317,6 +317,17 @@ namespace ElveRo.Tests
 				} while (labels.MorePages && iPages < 10);
 				Assert.Equal(3, iPages);
 				Assert.Equal(new float[] { 20, 20, 20 }, paged.Drawn);
+
+				// A column taller than a whole page is cut on its page, and what follows takes the next.
+				PrintElement tall = new PrintElement(null);
+				tall.AddElements(new List<CTwoColPrintElement> { new CTwoColPrintElement(
+					new CPrintColumn(EheaderLevel.headerFour, string.Join("\n", new string[100]).Replace("\n", "line\n"), 0, new ParagraphFormat(font, 2, 2)), null) });
+				tall.AddShortText("After", font);
+				tall.OnBeginDraw();
+				tall.Draw(engine, 0, graphics, new RectangleF(0, 0, 300, 200));
+				Assert.True(tall.MorePages);
+				tall.Draw(engine, 0, graphics, new RectangleF(0, 0, 300, 200));
+				Assert.False(tall.MorePages);
 			}
 		}
 

@@ -142,6 +142,16 @@ namespace ElveRo.PG5.Printing
                         bMorePages = true; // needs another page...
                         break;
                     }
+                    else if (iPrimitiveNumber == this.iPrimitiveStartNumber)
+                    {
+                        // The first primitive of the page does not fit the empty page either, and
+                        // no later page is taller: it is drawn cut at the page end and the next
+                        // primitive starts the next page.
+                        primitive.Draw(engine, fYPos, graphics, elementBounds);
+                        iPrimitiveStartNumber = iPrimitiveNumber + 1;
+                        bMorePages = iPrimitiveStartNumber < printPrimitives.Count;
+                        break;
+                    }
                     else
                     {
                         // no fit - just remember to draw this primitive on a new page...
