@@ -288,11 +288,13 @@ public class GalraRoTests : IDisposable
             new object[] { dl.ip.nOPMode, dl.ip.strEnableAutoCon, bbmd.sAddr, bbmd.nPort, bbmd.sMask, dl.ptp.bEnable,
                 ((BACnet_PTP_ListPwd)dl.ptp.alPwd[0]).sPassword, remote.nBACnetNo, remote.sRemoteNo, remote.sPassword });
 
-        // A password line with an identification, as another tool writes it, keeps both.
+        // A password line with an identification, as another tool writes it, keeps both, and
+        // so does the port's baud rate.
         string sLink = Save("link.bnt");
-        File.WriteAllText(sLink, File.ReadAllText(sLink, System.Text.Encoding.GetEncoding(1252)).Replace("in_passwd1 = secret,", "in_passwd1 = secret,modem 1"), System.Text.Encoding.GetEncoding(1252));
+        File.WriteAllText(sLink, System.Text.RegularExpressions.Regex.Replace(File.ReadAllText(sLink, System.Text.Encoding.GetEncoding(1252)).Replace("in_passwd1 = secret,", "in_passwd1 = secret,modem 1"), "baudrate = \\d+", "baudrate = 38400"), System.Text.Encoding.GetEncoding(1252));
         main.OpenProject(sLink);
         Assert.Equal("modem 1", ((BACnet_PTP_ListPwd)cfg.pcd3Datalink.ptp.alPwd[0]).sIdentification);
+        Assert.Equal(38400, cfg.pcd3Datalink.ptp.port.nBaudRate);
     }
 
     string[] Shown() { return Tree.Nodes[0].Nodes.Cast<TreeNode>().Select(n => ((PCD3Object)n.Tag).sName).ToArray(); }

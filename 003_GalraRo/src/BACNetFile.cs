@@ -549,6 +549,34 @@ namespace GalraRo
                                         {
                                             pcd3Config.pcd3Datalink.ptp.port.nLanverexPort = Int32.Parse(sData);
                                         }
+                                        else if (sName == "baudrate")
+                                        {
+                                            pcd3Config.pcd3Datalink.ptp.port.nBaudRate = Int32.Parse(sData);
+                                        }
+                                        else if (sName == "databits")
+                                        {
+                                            pcd3Config.pcd3Datalink.ptp.port.nDataBits = Int32.Parse(sData);
+                                        }
+                                        else if (sName == "stopbits")
+                                        {
+                                            pcd3Config.pcd3Datalink.ptp.port.nStopBits = Int32.Parse(sData);
+                                        }
+                                        else if (sName == "parity")
+                                        {
+                                            pcd3Config.pcd3Datalink.ptp.port.cParity = Char.Parse(sData);
+                                        }
+                                        else if (sName == "handshake")
+                                        {
+                                            pcd3Config.pcd3Datalink.ptp.port.cHandshake = Char.Parse(sData);
+                                        }
+                                        else if (sName == "connection")
+                                        {
+                                            pcd3Config.pcd3Datalink.ptp.port.nConType = Int32.Parse(sData);
+                                        }
+                                        else if (sName == "mdm_init")
+                                        {
+                                            pcd3Config.pcd3Datalink.ptp.port.sModemInit = sData;
+                                        }
                                         else if (sName == "auto_connect")
                                         {
                                             pcd3Config.pcd3Datalink.ptp.sAutoCon = sData;
@@ -1369,8 +1397,6 @@ namespace GalraRo
                 sw.WriteLine("port_id = {0}", nPortID);
                 sw.WriteLine("type = ptp");
                 sw.WriteLine("net_number = {0}", pcd3Config.pcd3Datalink.ptp.nNetworkNo);
-                // Baudrate, databits, stopbits, parity, handshake, connection and mdm_init are
-                // written here, but import reports them as not understood.
                 sw.WriteLine("device = {0}", pcd3Config.pcd3Datalink.ptp.port.nLanverexPort);
                 sw.WriteLine("baudrate = {0}", pcd3Config.pcd3Datalink.ptp.port.nBaudRate);
                 sw.WriteLine("databits = {0}", pcd3Config.pcd3Datalink.ptp.port.nDataBits);
