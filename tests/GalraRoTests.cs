@@ -143,6 +143,12 @@ public class GalraRoTests : IDisposable
         EditProp("present-value", f => { Value(f, "42.5"); Ok(f); });
         EditProp("units", f => { ((ComboBox)Field(f, "ValueCtrl")).SelectedIndex = 1; Ok(f); });
         EditProp("priority-array", f => { Find<TextBox>(f, "tb_Value2").Text = "20"; Ok(f); });
+        // An address for only one of the two is refused, and Cancel then leaves both as they were.
+        object oPriorities = av.GetProperty("priority-array").oValue;
+        EditProp("priority-array", f => { Find<RadioButton>(f, "rb_Addr").Checked = true; Find<TextBox>(f, "tb_Addr").Text = "R 100"; Ok(f); f.DialogResult = DialogResult.Cancel; },
+            Keep(DialogResult.OK));
+        Assert.Equal(T("ED_PROP_CORR_ADDRESS"), message);
+        Assert.Equal(oPriorities, av.GetProperty("priority-array").oValue);
         Assert.Equal(new object[] { "Flow temp", "42.5", "percent", "20" },
             new[] { "description", "present-value", "units", "relinquish-default" }.Select(d => av.GetProperty(d).oValue));
         Assert.Contains("Flow temp", Props.Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text));

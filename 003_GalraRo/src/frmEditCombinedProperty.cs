@@ -809,6 +809,27 @@ namespace GalraRo{
 
 		private void bu_OK_Click(object sender, System.EventArgs e)
 		{
+			// An empty address or symbol box keeps the dialog open before any flag or value is
+			// written, so Cancel afterwards leaves both properties as they were.
+			TextBox tbEmpty = null;
+			if(rb_Addr.Checked)
+			{
+				tbEmpty = (tb_Addr.Text == "") ? tb_Addr : ((tb_Addr2.Text == "") ? tb_Addr2 : null);
+			}
+			else if(rb_Symbol.Checked)
+			{
+				tbEmpty = (tb_Symbol.Text == "") ? tb_Symbol : ((tb_Symbol2.Text == "") ? tb_Symbol2 : null);
+			}
+			if(tbEmpty != null)
+			{
+				MessageBox.Show(
+					this,
+					pcd3Conf.Texts.GetText(rb_Addr.Checked ? TextCtrl.TextId.ED_PROP_CORR_ADDRESS : TextCtrl.TextId.ED_PROP_CORR_SYMBOL),
+					(tbEmpty == tb_Addr || tbEmpty == tb_Symbol) ? pcd3Prop_1.sName : pcd3Prop_2.sName,
+					MessageBoxButtons.OK,
+					MessageBoxIcon.Information);
+				return;
+			}
 			if(cb_Persistent.Enabled)
 			{
 				if(cb_Persistent.Checked)
@@ -935,9 +956,7 @@ namespace GalraRo{
 			}
 			else if(rb_Addr.Checked)
 			{
-				// OK returns without setting DialogResult, so the dialog stays open. Flags were
-				// already written to both properties above, so they keep those changes even if the
-				// user then cancels.
+				// The empty boxes were refused at the start, before anything was written.
 				if(tb_Addr.Text == "")
 				{
 					MessageBox.Show(
@@ -952,8 +971,6 @@ namespace GalraRo{
 				{
 					pcd3Prop_1.oValue = pcd3Prop_1.ExpandString(tb_Addr.Text, EnumFormat.ADDRESS);
 				}
-				// The first property's value is already overwritten when the second one fails this
-				// check.
 				if(tb_Addr2.Text == "")
 				{
 					MessageBox.Show(
@@ -1133,10 +1150,10 @@ namespace GalraRo{
 			{
 				return;
 			}
-			// Persistence applies only to fixed values. With an address or symbol reference both
-			// checkboxes are cleared, disabled and hidden, so OK then deletes any stored
-			// Persistent flag only if the checkbox is still enabled.
-			if(rb_Value.Checked)
+			// Persistence applies only to fixed values of a server property. With an address or
+			// symbol reference, or for a client property, both checkboxes are cleared, disabled and
+			// hidden, so OK leaves any stored Persistent flag as it is.
+			if(rb_Value.Checked && !bClientProp)
 			{
 				if(propNo == 0 || propNo == 1)
 				{
