@@ -221,6 +221,11 @@ public class DrataVanTests
         Assert.Equal(new[] { "(a,b", null }, f.ParseBrackets("(a,b"));
         Assert.Equal("(?,07-03-2024)", f.BuildDateString(new DateTime(2024, 3, 7)));
         Assert.Equal(new DateTime(2024, 3, 7), f.ScanDateString("(?,07-03-2024)"));
+        // Stripping stops at a bracket that never closes, and an empty pair is no date.
+        var unclosed = System.Threading.Tasks.Task.Run(() => f.DeleteUnusedBrackets("(a,b"));
+        Assert.True(unclosed.Wait(5000));
+        Assert.Equal("(a,b", unclosed.Result);
+        Assert.Equal(DateTime.Today, f.ScanDateString("()").Date);
     }
 
     [Fact]

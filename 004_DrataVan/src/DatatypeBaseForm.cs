@@ -154,6 +154,10 @@ namespace DrataVan
 					// inner text can replace it.
 					if (sData[1] == null)
 					{
+						// A bracket that never closes comes back unchanged, and another pass
+						// would find it again.
+						if (sData[0] == sProperty)
+							break;
 						sProperty = sData[0];
 					}
 					// Stop as soon as the text no longer opens with a bracket; "(a),b" after
@@ -205,6 +209,11 @@ namespace DrataVan
 				return DateTime.Now;
 			}
 			sDate = DeleteUnusedBrackets(sDate);
+			// An empty bracket pair holds no value either.
+			if (sDate == null)
+			{
+				return DateTime.Now;
+			}
 	
 			char []charData = {','};
 			string []strData;
