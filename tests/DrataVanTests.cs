@@ -159,6 +159,7 @@ public class DrataVanTests
     [InlineData(DataType.BACnetAddressBindingList, "(((device,5),(2,0x0A0B)))")]
     [InlineData(DataType.BACnetVtSessionList, "((1,2,(3,0x0A0B)))")]
     [InlineData(DataType.BACnetObjPropReference, "((analog-input,1),512)")]
+    [InlineData(DataType.BACnetEventParameter, "([5] (10,-20,80,0.5))")]
     public void UnchangedValueComesBackAsGiven(DataType type, string value)
     {
         Assert.Equal(value, Edit(type, value, f => Ok(f)).GetPropertyValue());
@@ -242,5 +243,26 @@ public class DrataVanTests
             f => Ok(f),
             f => Ok(f));
         Assert.Equal("(0)", di.GetPropertyValue());
+        // An event type that the list lacks leaves the editor on its first type.
+        Assert.StartsWith("([0] ", Edit(DataType.BACnetEventParameter, "([6] ())", f => Ok(f)).GetPropertyValue());
+        // An extended parameter that the list cannot read is reported when the list opens.
+        string shown = null;
+        Edit(DataType.BACnetEventParameter, "([9] (1,2,(([4] 1.5),[])))",
+            f => ((Button)Find(f, "buExtParams")).PerformClick(),
+            f => { Form box = Application.OpenForms.Cast<Form>().Last(o => o.Visible); shown = box.GetType().Name; box.Close(); },
+            f => Ok(f),
+            f => Ok(f));
+        Assert.Equal("MessageBoxForm", shown);
+    }
+
+    [Fact]
+    public void ActionCommandKeepsAnUnsignedZero()
+    {
+        string sCommand = "(((analog-input,1),notification-class,-,[2] 0,16,0,F,F))";
+        var di = Edit(DataType.BACnetActionArray, sCommand,
+            f => { ((ListView)Find(f, "lv_List")).Items[0].Selected = true; ((Button)Find(f, "bu_Edit")).PerformClick(); },
+            f => Ok(f),
+            f => Ok(f));
+        Assert.Equal(sCommand, di.GetPropertyValue());
     }
 }

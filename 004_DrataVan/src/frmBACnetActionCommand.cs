@@ -157,8 +157,6 @@ namespace DrataVan
 								nudValInt.Value = Convert.ToDecimal(u_Val);
 							else
 							{
-								// Unsigned values have a minimum of 1, so setting 0 here would
-								// throw.
 								nudValInt.Value = nudValInt.Minimum;
 								cbToNull.Checked = true;
 							}
@@ -472,7 +470,7 @@ namespace DrataVan
 			nudValInt.Show();
 			tbValue.Hide();
 			cbbValue.Hide();
-			nudValInt.Minimum = 1;
+			nudValInt.Minimum = 0;
 			nudValInt.Maximum = Convert.ToDecimal(UInt32.MaxValue);
 			nudValInt.DecimalPlaces = 0;
 			activeControl = nudValInt;

@@ -129,9 +129,9 @@ namespace DrataVan
                 intType = int.Parse(sType);
             }
             // Setting SelectedItem raises cbbEventType_SelectedIndexChanged, which shows the
-            // matching group. GetEventItem returns null for a type missing from
-            // BACnetEventTypes.EventTypes.
-            cbbEventType.SelectedItem = GetEventItem(intType);
+            // matching group. A type missing from BACnetEventTypes.EventTypes keeps the type that
+            // Load selected, so the dialog always has one to show and to write.
+            cbbEventType.SelectedItem = GetEventItem(intType) ?? cbbEventType.SelectedItem;
 
             switch (intType)
             {
@@ -1107,7 +1107,7 @@ namespace DrataVan
             0,
             0});
             this.nudOoRHigh.Minimum = new decimal(new int[] {
-            1,
+            4194302,
             0,
             0,
             -2147483648});
@@ -1125,7 +1125,7 @@ namespace DrataVan
             0,
             0});
             this.nudOoRLow.Minimum = new decimal(new int[] {
-            1,
+            4194302,
             0,
             0,
             -2147483648});

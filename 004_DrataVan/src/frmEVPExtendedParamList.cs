@@ -407,14 +407,19 @@ namespace DrataVan
             // and drops the row otherwise.
             BuildGrid();
 
-            // Parse errors are swallowed. Rows added before the failure stay, and the rest of the
-            // list is lost.
+            // A parse error is reported. Rows added before the failure stay, and the dialog still
+            // opens.
             try
             {
                 ScanPropertyString();
             }
-            catch
+            catch (Exception ex)
             {
+                MessageBox.Show(this,
+                    ex.Message,
+                    Texts.GetText(DTTextCtrl.TextId.WARNING_HEAD),
+                    MessageBoxButtons.OK,
+                    MessageBoxIcon.Warning);
             }
         }
 
@@ -491,12 +496,12 @@ namespace DrataVan
                                 try
                                 {
                                     // The text is parsed with the current culture, which is why
-                                    // the grid keeps the local separator. Only a FormatException
-                                    // falls back to 0.
+                                    // the grid keeps the local separator. Text that is no number,
+                                    // or one beyond the editor's range, falls back to 0.
                                     decimal floatValue = Convert.ToDecimal(strValue);
                                     nudFloatValue.Value = floatValue;
                                 }
-                                catch(System.FormatException ex)
+                                catch(System.Exception ex)
                                 {
                                     nudFloatValue.Value = new decimal(0);
                                     ex.ToString(); //dummy operation
