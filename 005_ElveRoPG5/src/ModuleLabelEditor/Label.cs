@@ -423,14 +423,12 @@ namespace ElveRo.PG5.ModuleLabelEditor
         //-----------------------------------------------------
 		private void SetSelection()
 		{
-			// Set/remove the selection indicator on the border
+			// Set/remove the selection indicator on every border, as creation sets it on each.
 			foreach (LabelElement element in labelElementList)
 			{
-				// Only the first border in the list gets the selection flag.
 				if (element is Border)
 				{
 					((Border)element).Selected = bSelected;
-					break;
 				}
 			}
 
