@@ -109,6 +109,8 @@ namespace ElveRo.PG5.ModuleLabelEditor
             {
                 components.Dispose();
             }
+            // The grid belongs to the main form and outlives this view.
+            this.mainForm.xmlPropertyGrid1.PropertyValueChanged -= new XmlPropertyGrid.XmlPropertyGrid.DelegatePropertyValueChanged(this.xmlPropertyGrid1_PropertyValueChanged);
             base.Dispose( disposing );
         }
 
