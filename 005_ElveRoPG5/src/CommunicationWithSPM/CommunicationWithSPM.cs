@@ -12,7 +12,7 @@ namespace ElveRo.PG5.CommunicationWithSPM
     [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Auto)]
     public struct COPYDATASTRUCT
     {
-        public uint dwData;
+        public UIntPtr dwData;
         public uint cbData;
         /// <summary>
         /// Points at the payload, cbData bytes long; it is valid only for the duration of the

@@ -343,10 +343,10 @@ namespace ElveRo.PG5.CommunicationWithSPM
 
                     // Packs "CSHW" into dwData, first character highest: 0x43<<24 + 0x53<<16 +
                     // 0x48<<8 + 0x57 = 0x43534857.
-                    cd.dwData = ((uint)applicationID[0] << 24) +
+                    cd.dwData = (UIntPtr)(((uint)applicationID[0] << 24) +
                                 ((uint)applicationID[1] << 16) +
                                 ((uint)applicationID[2] << 8) +
-                                applicationID[3];
+                                applicationID[3]);
 
                     try
                     {
