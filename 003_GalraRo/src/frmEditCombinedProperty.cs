@@ -956,66 +956,13 @@ namespace GalraRo{
 			}
 			else if(rb_Addr.Checked)
 			{
-				// The empty boxes were refused at the start, before anything was written.
-				if(tb_Addr.Text == "")
-				{
-					MessageBox.Show(
-						this, 
-						pcd3Conf.Texts.GetText(TextCtrl.TextId.ED_PROP_CORR_ADDRESS), 
-						pcd3Prop_1.sName, 
-						MessageBoxButtons.OK, 
-						MessageBoxIcon.Information);
-					return;
-				}
-				else
-				{
-					pcd3Prop_1.oValue = pcd3Prop_1.ExpandString(tb_Addr.Text, EnumFormat.ADDRESS);
-				}
-				if(tb_Addr2.Text == "")
-				{
-					MessageBox.Show(
-						this,
-						pcd3Conf.Texts.GetText(TextCtrl.TextId.ED_PROP_CORR_ADDRESS), 
-						pcd3Prop_2.sName, 
-						MessageBoxButtons.OK, 
-						MessageBoxIcon.Information);
-					return;
-				}
-				else
-				{
-					pcd3Prop_2.oValue = pcd3Prop_2.ExpandString(tb_Addr2.Text, EnumFormat.ADDRESS);
-				}
+				pcd3Prop_1.oValue = pcd3Prop_1.ExpandString(tb_Addr.Text, EnumFormat.ADDRESS);
+				pcd3Prop_2.oValue = pcd3Prop_2.ExpandString(tb_Addr2.Text, EnumFormat.ADDRESS);
 			}
 			else if(rb_Symbol.Checked)
 			{
-				if(tb_Symbol.Text == "")
-				{
-					MessageBox.Show(
-						this, 
-						pcd3Conf.Texts.GetText(TextCtrl.TextId.ED_PROP_CORR_SYMBOL), 
-						pcd3Prop_1.sName,
-						MessageBoxButtons.OK, 
-						MessageBoxIcon.Information);
-					return;
-				}
-				else
-				{
-					pcd3Prop_1.oValue = pcd3Prop_1.ExpandString(tb_Symbol.Text, EnumFormat.SYMBOL);
-				}
-				if(tb_Symbol2.Text == "")
-				{
-					MessageBox.Show(
-						this, 
-						pcd3Conf.Texts.GetText(TextCtrl.TextId.ED_PROP_CORR_SYMBOL), 
-						pcd3Prop_2.sName, 
-						MessageBoxButtons.OK, 
-						MessageBoxIcon.Information);
-					return;
-				}
-				else
-				{
-					pcd3Prop_2.oValue = pcd3Prop_2.ExpandString(tb_Symbol2.Text, EnumFormat.SYMBOL);
-				}
+				pcd3Prop_1.oValue = pcd3Prop_1.ExpandString(tb_Symbol.Text, EnumFormat.SYMBOL);
+				pcd3Prop_2.oValue = pcd3Prop_2.ExpandString(tb_Symbol2.Text, EnumFormat.SYMBOL);
 			}
 			else
 			{
